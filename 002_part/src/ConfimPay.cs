@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+
+public class ConfimPay
+{
+   
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class RewardItemUI : MonoBehaviour {
+	public Text m_labNum;
+    public Image m_icon;
+    public GameObject m_other;
+    public Image m_image;
+
+    /// <summary>
+    /// Without a format item for the count the label shows the format text unchanged; item must not
+    /// be null when m_labNum is set, since its Count is read.
+    /// </summary>
+    public void init(Item item, string stf = "X{0}", bool isShowOther = false,Sprite sprite = null)
+    {
+        // Each part is updated only when its reference is set, so prefabs may omit any of them.
+        if (m_labNum != null)
+            m_labNum.text = string.Format(stf, item.Count);
+        if (m_other != null)
+        {
+            m_other.SetActive(isShowOther);
+        }
+        if (m_image != null)
+        {
+            GameHelper.SetSpriteCustom(m_image, sprite);
+        }
+    }
+
+    /// <summary>
+    /// Here stf is shown as given, with no count formatted into it.
+    /// </summary>
+    public void init(string icon, string stf, bool isShowOther, string sprite)
+    {
+        if (m_icon != null)
+            GameHelper.SetSpriteCustom(m_icon, icon);
+        if (m_labNum != null)
+            m_labNum.text = stf;
+        if (m_other != null)
+        {
+            m_other.SetActive(isShowOther);
+        }
+        if (m_image != null)
+        {
+            GameHelper.SetSpriteCustom(m_image, sprite);
+        }
+    }
+    public void init(Item item, string stf, bool isShowOther, string sprite)
+    {
+    }
+    public void init(int itemID, int count, string stf = "X{0}", bool isShowOther = false)
+    {
+        
+    }
+}

@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using UnityEngine;
+using System.Collections;
+
+class UIBufferHelper : MonoBehaviour {
+
+    public static UIBufferHelper instance;
+    /// <summary>
+    /// Shared across all instances and never cleared, so lists outlive scene changes.
+    /// </summary>
+    public static Dictionary<Object, List<GameObject>> s_dictPoor = new Dictionary<Object, List<GameObject>>();
+
+    public void Awake()
+    {
+        // The last instance to wake replaces any earlier one.
+        instance = this;
+    }
+
+    public void DestroyObject(GameObject obj, Object key, float duration)
+    {
+        StartCoroutine(DestroyObject1(obj, key, duration));
+    }
+    IEnumerator DestroyObject1(GameObject obj, Object key,float duration)
+    {
+        // The wait counts scaled time, so a time scale of zero delays pooling indefinitely.
+        yield return new WaitForSeconds(duration);
+        DestroyObject(obj, key);
+    }
+
+
+    public void DestroyObject(GameObject obj, Object key)
+    {
+        if (obj != null)
+        {
+            // Only active objects are moved under the pool, so a hidden object keeps its parent.
+            if (obj.activeInHierarchy)
+            {
+                obj.transform.parent = transform;
+            }
+            obj.SetActive(false);
+            // The same object added twice appears twice in the key's list.
+            getListPoor(key).Add(obj);
+        }
+    }
+
+    public void ShowChild(bool isShow)
+    {
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            transform.GetChild(i).gameObject.SetActive(isShow);
+        }
+    }
+
+
+    public static List<GameObject> getListPoor(Object key)
+    {
+        if (!s_dictPoor.ContainsKey(key))
+        {
+            s_dictPoor.Add(key, new List<GameObject>());
+        }
+        return s_dictPoor[key];
+    }
+}

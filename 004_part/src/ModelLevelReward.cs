@@ -1,0 +1,50 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class ModelLevelReward
+{
+    public int LevelID;
+    List<Item> _listItem;
+
+    public string RewardItem = "2_500#1_20";
+
+    public void init()
+    {
+        // Always starts from an empty list, so calling init again never duplicates items.
+        _listItem = new List<Item>();
+        // Entries are separated by '#' and each entry splits on '_'; "2_500#1_20" yields two
+        // pairs.
+        string[] item1000 = RewardItem.Split('#');
+        foreach(string item in item1000)
+        {
+            string[] items = item.Split('_');
+        }
+        
+    }
+    /// <summary>
+    /// 奖励是否领取
+    /// </summary>
+    public bool isGet
+    {
+        get
+        {
+            return true;
+        }
+        set
+        {
+        }
+    }
+    public List<Item> listItem
+    {
+        get
+        {
+            return _listItem;
+        }
+    }
+    /// <summary>
+    /// 领取奖励
+    /// </summary>
+    public void getReward()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Factory for BuildComponentInfoData, using the shared default creation behaviour.
+/// </summary>
+public class BuildComponentFactory : DefaultDataSerializableFactory<BuildComponentInfoData>
+{
+
+}

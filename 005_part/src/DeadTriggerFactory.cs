@@ -1,0 +1,7 @@
+/// <summary>
+/// Factory for DeadTriggerData, using the shared default creation behaviour.
+/// </summary>
+public class DeadTriggerFactory : DefaultDataSerializableFactory<DeadTriggerData>
+{
+
+}
