@@ -1,0 +1,2 @@
+// Stand-in for the Unity engine: namespaces the game imports.
+namespace UnityEngine { }
