@@ -1,2 +1,0 @@
-// Stand-in for the Unity engine: namespaces the game imports.
-namespace UnityEngine { }
