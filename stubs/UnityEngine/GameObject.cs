@@ -79,7 +79,7 @@ namespace UnityEngine
             if (depth > 7) return;
             foreach (FieldInfo f in Fields(o.GetType()))
             {
-                if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) continue;
+                if (f.IsStatic || f.IsInitOnly || Object.Skip(f) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) continue;
                 if (f.GetValue(o) is not null) continue;
                 Type t = f.FieldType;
                 if (t.IsArray) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));

@@ -105,10 +105,12 @@ namespace UnityEngine
         // Engine stand-in types copy every field but [NonSerialized]; game types copy what Unity serializes.
         internal static bool Serialized(FieldInfo f)
         {
-            if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) return false;
+            if (f.IsStatic || f.IsInitOnly || f.IsLiteral || Skip(f)) return false;
             if (f.DeclaringType.Assembly == typeof(Object).Assembly) return true;
             return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
         }
+
+        internal static bool Skip(FieldInfo f) => f.IsDefined(typeof(NonSerializedAttribute), false);
 
         internal static IEnumerable<FieldInfo> Fields(Type t)
         {
@@ -145,7 +147,7 @@ namespace UnityEngine
             if (!t.IsDefined(typeof(SerializableAttribute), false)) return null;
             object copy = Activator.CreateInstance(t, true);
             foreach (FieldInfo f in Fields(t))
-                if (!f.IsStatic && !f.IsNotSerialized && !f.IsLiteral && (f.IsPublic || t.Assembly == typeof(Object).Assembly || f.IsDefined(typeof(SerializeField), true)))
+                if (!f.IsStatic && !Skip(f) && !f.IsLiteral && (f.IsPublic || t.Assembly == typeof(Object).Assembly || f.IsDefined(typeof(SerializeField), true)))
                     f.SetValue(copy, CopyValue(f.GetValue(v), map, depth + 1));
             return copy;
         }
