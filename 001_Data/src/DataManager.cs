@@ -304,7 +304,7 @@ public static class DataManager
                     {
                         var msg = string.Format("Do you wanna spend ${0} to buy {1} {2}"
                             , payItem2.priceInRMB, payItem2.count, getDataByID(2).name);
-                        UDataSupport.Instance.ShowCurrencyConfirmDialog(2, payItem.priceInLess, payItem.chargeId, payItem.priceInRMB,
+                        UDataSupport.Instance.ShowCurrencyConfirmDialog(2, payItem.priceInLess, payItem2.chargeId, payItem2.priceInRMB,
                         msg, new System.Action<bool>((result) =>
                         {
                             if (result) payItem2.GiveReward();
@@ -316,7 +316,7 @@ public static class DataManager
                     {
                         var msg = string.Format("Do you wanna spend ${0} to buy {1} {2}"
                             , payItem1.priceInRMB, payItem1.count, getDataByID(1).name);
-                        UDataSupport.Instance.ShowCurrencyConfirmDialog(1, payItem.priceInLess, payItem.chargeId, payItem.priceInRMB,
+                        UDataSupport.Instance.ShowCurrencyConfirmDialog(1, payItem.priceInLess, payItem1.chargeId, payItem1.priceInRMB,
                         msg, new System.Action<bool>((result) =>
                         {
                             if (result) payItem1.GiveReward();
@@ -335,14 +335,14 @@ public static class DataManager
                 case UDealPayReason.Upgrade:
                     payItem = UPay.GetPayConfigItem(data.id, countOrLevel, UDealPayReason.Upgrade);
                     // 看看金币能不能支付
-                    payItem1 = UPay.GetPayConfigItem(1, payItem.priceInLess, reason);
-                    payItem2 = UPay.GetPayConfigItem(2, payItem.priceInLess, reason);
+                    payItem1 = UPay.GetPayConfigItem(1, payItem.priceInLess, UDealPayReason.Buy);
+                    payItem2 = UPay.GetPayConfigItem(2, payItem.priceInLess, UDealPayReason.Buy);
 
                     if (GetCoinCount() < payItem.priceInCoin)
                     {
                         var msg = string.Format("Do you wanna spend ${0} to buy {1} {2}"
                             , payItem2.priceInRMB, payItem2.count, getDataByID(2).name);
-                        UDataSupport.Instance.ShowCurrencyConfirmDialog(2, payItem.priceInLess, payItem.chargeId, payItem.priceInRMB,
+                        UDataSupport.Instance.ShowCurrencyConfirmDialog(2, payItem.priceInLess, payItem2.chargeId, payItem2.priceInRMB,
                         msg, new System.Action<bool>((result) =>
                         {
                             if (result) payItem2.GiveReward();
@@ -354,7 +354,7 @@ public static class DataManager
                     {
                         var msg = string.Format("Do you wanna spend ${0} to buy {1} {2}"
                             , payItem1.priceInRMB, payItem1.count, getDataByID(1).name);
-                        UDataSupport.Instance.ShowCurrencyConfirmDialog(1, payItem.priceInLess, payItem.chargeId, payItem.priceInRMB,
+                        UDataSupport.Instance.ShowCurrencyConfirmDialog(1, payItem.priceInLess, payItem1.chargeId, payItem1.priceInRMB,
                         msg, new System.Action<bool>((result) =>
                         {
                             if (result) payItem1.GiveReward();
