@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: assets (TextAsset, Sprite, Texture, Material, Mesh, AudioClip, RuntimeAnimatorController), blank but keeping their values.
+// Stand-in for the Unity engine: assets (TextAsset, Sprite, Texture2D, Material, Mesh, AudioClip, RuntimeAnimatorController), blank but keeping their values.
 using System;
 using System.Text;
 
@@ -7,16 +7,14 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         byte[] m_Bytes = new byte[0];
-        public TextAsset() { }
-        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+        internal TextAsset() { }
         internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
         public string text => Encoding.UTF8.GetString(m_Bytes).TrimStart('\uFEFF');
         public byte[] bytes => (byte[])m_Bytes.Clone();
         public override string ToString() => text;
     }
 
-    public class Texture : Object { }
-    public class Texture2D : Texture { }
+    public class Texture2D : Object { }
     public class Sprite : Object { }
     public class AudioClip : Object { }
     public class RuntimeAnimatorController : Object { }
@@ -24,8 +22,7 @@ namespace UnityEngine
     public class Material : Object
     {
         internal Material() { }
-        public Material(Material source) { name = source.name; color = source.color; }
-        public Color color = Color.white;
+        public Material(Material source) { name = source.name; }
     }
 
     public sealed class Mesh : Object
@@ -36,7 +33,7 @@ namespace UnityEngine
         int[] m_Triangles = new int[0];
         public Mesh() { }
         public Vector3[] vertices { get => (Vector3[])m_Vertices.Clone(); set => m_Vertices = (Vector3[])(value ?? new Vector3[0]).Clone(); }
-        public Vector3[] normals { get => (Vector3[])m_Normals.Clone(); set => m_Normals = (Vector3[])(value ?? new Vector3[0]).Clone(); }
+        public Vector3[] normals => (Vector3[])m_Normals.Clone();
         public Vector2[] uv { get => (Vector2[])m_Uv.Clone(); set => m_Uv = (Vector2[])(value ?? new Vector2[0]).Clone(); }
         public Vector4[] tangents { get => (Vector4[])m_Tangents.Clone(); set => m_Tangents = (Vector4[])(value ?? new Vector4[0]).Clone(); }
         public int[] triangles
@@ -50,7 +47,6 @@ namespace UnityEngine
                 RecalculateBounds();
             }
         }
-        public int vertexCount => m_Vertices.Length;
         public Bounds bounds { get; set; }
 
         /// <summary>Each vertex gets the normalized sum of its triangles' normals (Cross(b-a, c-a), as Unity's clockwise front faces).</summary>

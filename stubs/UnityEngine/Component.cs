@@ -16,7 +16,6 @@ namespace UnityEngine
         public T GetComponent<T>() => m_GameObject is null ? default : m_GameObject.GetComponent<T>();
         public Component GetComponent(Type type) => m_GameObject?.GetComponent(type);
         public T[] GetComponents<T>() => m_GameObject is null ? new T[0] : m_GameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject is null ? default : m_GameObject.GetComponentInChildren<T>(includeInactive);
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
             => m_GameObject?.SendMessage(methodName, value, options);
         /// <summary>Called when the component first becomes (or is added) active in the hierarchy.</summary>
@@ -77,16 +76,13 @@ namespace UnityEngine
         public static void print(object message) => Debug.Log(message);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Host.Start(this, routine, null);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
-            MethodInfo m = Find(GetType(), methodName, value == null ? 0 : 1) ?? Find(GetType(), methodName, 0);
+            MethodInfo m = Find(GetType(), methodName, 0);
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
-            return Host.Start(this, routine, methodName);
+            return Host.Start(this, (IEnumerator)m.Invoke(this, null), methodName);
         }
         public void StopCoroutine(string methodName) => Host.Stop(this, c => c.methodName == methodName);
-        public void StopCoroutine(Coroutine routine) => Host.Stop(this, c => c == routine);
         public void StopAllCoroutines() => Host.Stop(this, c => true);
     }
 

@@ -106,17 +106,6 @@ namespace UnityEngine
             foreach (Component c in components) if (c is T t && Alive(c)) list.Add(t);
             return list.ToArray();
         }
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            if (includeInactive || activeInHierarchy)
-                foreach (Component c in components) if (c is T t && Alive(c)) return t;
-            foreach (Transform child in transform.children)
-            {
-                T t = child.gameObject.GetComponentInChildren<T>(includeInactive);
-                if (t is not null) return t;
-            }
-            return default;
-        }
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {

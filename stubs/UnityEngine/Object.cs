@@ -31,7 +31,6 @@ namespace UnityEngine
         /// <summary>Takes effect at the end of the current frame (or after t seconds).</summary>
         public static void Destroy(Object obj, float t = 0f) { if (Alive(obj)) Host.ScheduleDestroy(obj, t); }
         public static void DestroyObject(Object obj, float t = 0f) => Destroy(obj, t);
-        public static void DestroyImmediate(Object obj) { if (Alive(obj)) Host.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target) { }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
@@ -49,8 +48,6 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) => Instantiate(original, null, false, Vector3.zero, Quaternion.identity);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate(original, null, true, position, rotation);
-        public static Object Instantiate(Object original, Transform parent) => Instantiate(original, parent, false, Vector3.zero, Quaternion.identity);
-        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
 
         static Object Instantiate(Object original, Transform parent, bool place, Vector3 position, Quaternion rotation)
         {

@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine: Transform, the hierarchy with local and world position, rotation and scale.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Vector3 m_LocalPosition = Vector3.zero, m_LocalScale = Vector3.one;
         Quaternion m_LocalRotation = Quaternion.identity;
@@ -45,7 +44,6 @@ namespace UnityEngine
         }
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 local = m_Parent is null ? p : m_Parent.InverseTransformPoint(p);
@@ -90,6 +88,5 @@ namespace UnityEngine
             }
             return t;
         }
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }
 }

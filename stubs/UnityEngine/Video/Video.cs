@@ -39,8 +39,6 @@ namespace UnityEngine.Video
             Host.Tickers.Add(Tick);
         }
 
-        public void Stop() => isPlaying = false;
-
         bool Tick(float dt)
         {
             if (!isPlaying || !Alive(this)) return false;
