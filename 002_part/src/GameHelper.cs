@@ -176,7 +176,8 @@ public enum TypeButtonPay
     Upgrade,//升级
     Reborn,//涅槃
     QuickUpgrade,//快速升级
-    QuickReborn//快速涅槃
+    QuickReborn,//快速涅槃
+    GetFree//免费领取
 }
 
 public enum GameModel
@@ -243,6 +244,7 @@ public enum ItemIDCustom
     Magnet = 20,
     RideShard = 21,
     Pet = 18001,
+    Pet_Start = 18001,
     Task_start = 18100,
 
     /// <summary>
@@ -285,6 +287,7 @@ public enum ItemIDCustom
     Snow_Board = 960,//滑雪板
 
     Role1 = 1000,
+    Player_Start = 1000,
     HpRecover = 1001,
     YiJiBiSha = 1002,
     PAOZHU = 1003,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameHelper;
 using Data;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using Data;
-using GameHelper;
 
 public class CardManager
 {
