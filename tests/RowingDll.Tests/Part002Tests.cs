@@ -49,7 +49,7 @@ public class Part002Tests
     [Fact]
     public void StarRowShowsFullOtherAndEmpty()
     {
-        UILevelStar row = Open<UILevelStar>("UI/UILevelStar");
+        UILevelStar row = Open<UILevelStar>("UILevelStar");
         row.init(1, 3);
         Sprite[] want = { row.m_stringBlood, row.m_stringOther, row.m_stringOther, row.m_stringEmpty };
         for (int i = 0; i < want.Length; i++) Assert.Same(want[i], row.m_listBlood[i].sprite);
@@ -61,7 +61,7 @@ public class Part002Tests
     [Fact]
     public void RewardCellEveryOverloadSetsLabelMarkerIconAndImage()
     {
-        RewardItemUI cell = Open<RewardItemUI>("UI/RewardItemUI");
+        RewardItemUI cell = Open<RewardItemUI>("RewardItemUI");
         Sprite gem = Resources.Load<Sprite>("reward_gem");
         cell.init(new Item(1, 5), "X{0}", true, gem);
         Assert.Equal(("X5", true, "1"), (cell.m_labNum.text, cell.m_other.activeSelf, cell.m_icon.sprite.name));
