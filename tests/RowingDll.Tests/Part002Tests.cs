@@ -9,7 +9,7 @@ public class Part002Tests
     static T Open<T>(string view) where T : Component
     {
         Host.Reset();
-        GameObject go = Object.Instantiate(Resources.Load<GameObject>(view));
+        GameObject go = (GameObject)Object.Instantiate(Resources.Load<GameObject>(view));
         Host.Step(0.02f);
         return go.GetComponent<T>();
     }
