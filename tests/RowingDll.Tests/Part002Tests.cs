@@ -8,7 +8,7 @@ public class Part002Tests
 {
     static T Open<T>(string view) where T : Component
     {
-        Host.Reset();
+        TestEnv.Fresh();
         GameObject go = (GameObject)Object.Instantiate(Resources.Load<GameObject>(view));
         Host.Step(0.02f);
         return go.GetComponent<T>();
@@ -81,7 +81,7 @@ public class Part002Tests
     [Fact]
     public void UIPoolParksObjectsNowOrAfterDelay()
     {
-        Host.Reset();
+        TestEnv.Fresh();
         UIBufferHelper pool = new GameObject("UIBufferHelper").AddComponent<UIBufferHelper>();
         Assert.Same(pool, UIBufferHelper.instance);
         var key = new GameObject("prefab");
@@ -111,7 +111,7 @@ public class Part002Tests
     [Fact]
     public void PayUISwitchesReadFieldsOrTheMasterOverride()
     {
-        Host.Reset();
+        TestEnv.Fresh();
         PushControl push = new GameObject("PushControl").AddComponent<PushControl>();
         push.buttonPayConfig = 3; push.buttonBuyQuickUpgrade = 4; push.buttonBuyWing = 5; push.buttonRMBSmall = 6;
         push.ShowBtUI = 7; push.PackageBigButton = 8; push.isShowEndBuy = 9;
@@ -136,7 +136,7 @@ public class Part002Tests
     [Fact]
     public void SpritesBySpriteOrNameLoadEachNameOnce()
     {
-        Host.Reset();
+        TestEnv.Fresh();
         Image a = new GameObject("a").AddComponent<Image>(), b = new GameObject("b").AddComponent<Image>();
         Sprite given = Resources.Load<Sprite>("given");
         GameHelper.SetSpriteCustom(a, given);
