@@ -242,6 +242,7 @@ public static class DataManager
             case UDealPayReason.Buy:
                 return buyCount;
             case UDealPayReason.QuickUpgrade:
+            case UDealPayReason.UpgradeFree:
                 // QuickUpgrade prices the jump straight to the cap, so levelUp in the pay flow can
                 // span many levels.
                 return getLevelMax(data);
@@ -261,7 +262,7 @@ public static class DataManager
     }
 
 
-    public static int getDataCurrent(UDataType type, int id)
+    public static int getDataCurrent(UDataType type, int id = -1)
     {
         // The id argument is the default returned when nothing has been saved for this type.
         return UPlayerUtils.GetInt("DataManager" + type,id);

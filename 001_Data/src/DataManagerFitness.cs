@@ -7,6 +7,43 @@ using System.Collections.Generic;
 public static class DataManagerFitness
 {
     private static List<UDataFitLevelConfig> levels = null;
+    private static List<UDataFitnessConfig> fitnessList = null;
+
+    /// <summary>
+    /// Every fitness item, in table order, which is the order they unlock in.
+    /// </summary>
+    public static List<UDataFitnessConfig> FitnessList
+    {
+        get
+        {
+            if (fitnessList == null)
+            {
+                fitnessList = UDataManager.Find<UDataFitnessConfig>();
+            }
+            return fitnessList;
+        }
+    }
+
+    public static int GetUnlockCount()
+    {
+        return FitnessList.FindAll(data => data.isGet()).Count;
+    }
+
+    /// <summary>
+    /// The next item to unlock, or null once all are unlocked.
+    /// </summary>
+    public static UDataFitnessConfig GetUnLockItem()
+    {
+        return FitnessList.Find(data => !data.isGet());
+    }
+
+    /// <summary>
+    /// The sprite of the item at a level: entry level - 1 of its levelModel list "a,b,c".
+    /// </summary>
+    public static string GetLevelModel(UDataFitnessConfig data, int level)
+    {
+        return data.levelModel.Split(',')[level - 1];
+    }
 
     public static int GetFitnessLevel(int fitnessId)
     {

@@ -1,8 +1,75 @@
+using System.Collections.Generic;
+
 /// <summary>
-/// 关卡表的管理类
+/// 关卡表的管理类: star conditions are "a,b,c", one per star; star rewards are one list per star,
+/// split by ',', of items "id_count" split by '#'.
 /// </summary>
 public static class DataManagerLevel
 {
+    private static List<UDataLevelConfig> list = null;
+
+    public static UDataLevelConfig getDataByID(int id)
+    {
+        if (list == null)
+        {
+            list = UDataManager.Find<UDataLevelConfig>();
+        }
+        return list.Find(data => data.id == id);
+    }
+
+    /// <summary>
+    /// Id of level 1; level n has the id getIDStart() + n - 1.
+    /// </summary>
+    public static int getIDStart()
+    {
+        return UDataLevelConfig.MIN_ID;
+    }
+
+    public static List<int> getStarCondition(UDataLevelConfig data)
+    {
+        List<int> conditions = new List<int>();
+        foreach (string condition in (data.starsCondition ?? "").Split(','))
+        {
+            if (condition.Length > 0) conditions.Add(int.Parse(condition));
+        }
+        return conditions;
+    }
+
+    /// <summary>
+    /// Stars a result earns: the conditions it meets. Falling conditions are time limits, met at
+    /// or under; rising ones are met at or over.
+    /// </summary>
+    public static int getResultStarNum(UDataLevelConfig data, int resultNum)
+    {
+        List<int> conditions = getStarCondition(data);
+        bool isTimeLimit = conditions.Count > 1 && conditions[0] > conditions[1];
+        int starNum = 0;
+        foreach (int condition in conditions)
+        {
+            if (isTimeLimit ? resultNum <= condition : resultNum >= condition) starNum++;
+        }
+        return starNum;
+    }
+
+    /// <summary>
+    /// The reward items of each star; an item's value is its count.
+    /// </summary>
+    public static List<UDataItem>[] getStarReward(UDataLevelConfig data)
+    {
+        string[] stars = (data.starsReward ?? "").Split(',');
+        List<UDataItem>[] rewards = new List<UDataItem>[stars.Length];
+        for (int i = 0; i < stars.Length; i++)
+        {
+            rewards[i] = new List<UDataItem>();
+            foreach (string item in stars[i].Split('#'))
+            {
+                string[] idCount = item.Split('_');
+                if (idCount.Length == 2) rewards[i].Add(new UDataItem { id = int.Parse(idCount[0]), value = int.Parse(idCount[1]) });
+            }
+        }
+        return rewards;
+    }
+
     /// <summary>
     /// Saved count of levels opened by the SDK; the map opens levels up to it.
     /// </summary>

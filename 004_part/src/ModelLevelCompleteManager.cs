@@ -90,20 +90,29 @@ public class ModelLevelCompleteManager
     public void UpdateMessage(int score,int starNum,bool isTimeLimit,bool isOpenNext)
     {
         Debug.LogError("更新存档记录");
-        // Works on a fresh ModelLevelMessage, not a stored record, so star and status changes here
-        // are not kept in completeMessages.
-        ModelLevelMessage msg = new ModelLevelMessage();
+        // The record of the level being played (level n is entry n - 1).
+        ModelLevelCompleteMessage msg = completeMessages[ModelLevelManager.instance.CurLevelID - 1];
         // Stars only ever rise: a lower result never replaces a better one.
-        if (msg.star < starNum)
+        if (msg.StarNum < starNum)
         {
-            msg.star = starNum;
+            msg.StarNum = starNum;
         }
 
         // Any level that has at least one star is marked open.
-        if (msg.star > 0 && msg.mStatue != LevelStatue.Open)
+        if (msg.StarNum > 0 && !msg.CanChallenge)
         {
-            msg.mStatue = LevelStatue.Open;
+            msg.CanChallenge = true;
         }
+        // The best score is the lowest time on a time limit level, else the highest score.
+        if (msg.BestScore == 0 || (isTimeLimit ? score < msg.BestScore : score > msg.BestScore))
+        {
+            msg.BestScore = score;
+        }
+        if (isOpenNext && msg.LevelID < completeMessages.Count)
+        {
+            completeMessages[msg.LevelID].CanChallenge = true;
+        }
+        Save();
     }
     /// <summary>
     /// 获得关卡星星数量
@@ -113,7 +122,7 @@ public class ModelLevelCompleteManager
     public int GetStarNum(int level)
     {
         Debug.LogError("----获得关卡的星星数量---");
-        return 3;
+        return level >= 1 && level <= completeMessages.Count ? completeMessages[level - 1].StarNum : 0;
     }
     public string getMapIcon(int level)
     {
@@ -147,6 +156,10 @@ public class ModelLevelCompleteManager
     public int GetAllStarNumber()
     {
         int num = 0;
+        foreach (ModelLevelCompleteMessage msg in completeMessages)
+        {
+            num += msg.StarNum;
+        }
         return num;
     }
     private static ModelLevelCompleteManager _instance;
@@ -165,10 +178,34 @@ public class ModelLevelCompleteManager
     {
         Read();
     }
+    /// <summary>
+    /// The saved records, then a new one for each level of the table not yet saved; level 1 and
+    /// the levels the SDK opened (DataManagerLevel.setLevelTo) are open.
+    /// </summary>
     private void Read()
     {
+        completeMessages = new List<ModelLevelCompleteMessage>();
+        foreach (string message in UPlayerUtils.GetString(COMPLETE_MESSAGE, "").Split('#'))
+        {
+            if (message.Length > 0) completeMessages.Add(new ModelLevelCompleteMessage(message));
+        }
+        for (int id = completeMessages.Count + 1; DataManagerLevel.getDataByID(DataManagerLevel.getIDStart() + id - 1) != null; id++)
+        {
+            completeMessages.Add(new ModelLevelCompleteMessage(id, false));
+        }
+        int levelTo = UPlayerUtils.GetInt(DataManagerLevel.c_keyLevelTo, 1);
+        foreach (ModelLevelCompleteMessage msg in completeMessages)
+        {
+            msg.CanChallenge |= msg.LevelID <= levelTo;
+        }
     }
     private void Save()
     {
+        List<string> messages = new List<string>();
+        foreach (ModelLevelCompleteMessage msg in completeMessages)
+        {
+            messages.Add(msg.ToString());
+        }
+        UPlayerUtils.Save(COMPLETE_MESSAGE, string.Join("#", messages));
     }
 }

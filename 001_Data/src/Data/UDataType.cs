@@ -46,6 +46,11 @@ namespace Data
         UDataRoleBuffConfig,//角色BuffConfig表,配置角色的buff
         UDataSceneConfig,  //场景
         UDataTaskItemConfig, //任务道具
+        role = UDataRole,
+        pet = UDataPetConfig,
+        mount = UDataMountConfig,
+        wing = UDataWingsConfig,
+        equip = UDataEquip,
     }
 
 

@@ -1,0 +1,6 @@
+/// <summary>
+/// A model shown in a UI preview.
+/// </summary>
+public class ModelInfoItem
+{
+}

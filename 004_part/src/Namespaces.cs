@@ -1,0 +1,5 @@
+// Namespaces of the maker's framework that 004's files import and take nothing from.
+namespace UMT { }
+namespace Tool { }
+namespace Callator { }
+namespace GameResource { }

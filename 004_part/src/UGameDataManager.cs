@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The values of the current run by GameData key; a key nothing has set reads 0.
+/// </summary>
+public static class UGameDataManager
+{
+    private static Dictionary<string, int> s_values = new Dictionary<string, int>();
+
+    public static int getVali(string key)
+    {
+        int value;
+        return s_values.TryGetValue(key, out value) ? value : 0;
+    }
+}
