@@ -29,13 +29,14 @@ class LevelSymbolItem:MonoBehaviour
     {
         num.text = "" + message.id;
         
-        // Renderer.materials returns a copy of the array. Writing into that copy does not change
-        // the renderer. Only the body.material assignment in the locked branch takes effect.
+        // Renderer.materials returns a copy of the array, so only the body.material assignments
+        // take effect.
         for (int matCounter = 0; matCounter < body.materials.Length; matCounter++)
         {
             if (message.isOpen)
             {
                 body.materials[matCounter] = lightBody; 
+                body.material = lightBody;
             }
             else
             {

@@ -13,8 +13,8 @@ public class ModelLevelGameMessage
 
     public ModelLevelGameMessage(UDataLevelConfig message)
     {
-        // One slot per star condition; the values are not filled here and stay 0.
-        starConditions = new int[DataManagerLevel.getStarCondition(message).Count];
+        // One slot per star condition.
+        starConditions = DataManagerLevel.getStarCondition(message).ToArray();
 
         iconSpriteName = message.name;
         targetID = message.levelTarget;

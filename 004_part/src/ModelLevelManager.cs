@@ -103,13 +103,12 @@ public class ModelLevelManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Counts as failed only when the star count equals the number of star conditions, the same
-    /// count that would otherwise mean all conditions were met.
+    /// Counts as failed when the result meets none of the star conditions.
     /// </summary>
     public bool isChallegeFail(int resultNum)
     {
         int starNum = DataManagerLevel.getResultStarNum(m_dictMessages[curLevelID], resultNum);
-        return (starNum == DataManagerLevel.getStarCondition(m_dictMessages[curLevelID]).Count) ? true : false;
+        return (starNum == 0) ? true : false;
     }
 
     /// <summary>
@@ -130,6 +129,7 @@ public class ModelLevelManager : MonoBehaviour {
         }
         else
         {
+            result.rewardItems = new List<UDataItem>();
             if (isGetReward) getRewardByItems(result.rewardItems);
             //星级奖励
             for (int i = getLevelStarNumer(curLevelID); i < starNum; i++)
@@ -213,12 +213,17 @@ public class ModelLevelManager : MonoBehaviour {
         LoadConfig();
     }
 
+    /// <summary>
+    /// Fills the catalogue from the level table, by level number.
+    /// </summary>
     public void LoadConfig()
     {
-        // Empties the table before loading, so it stays empty until ModelLevelConfig fills it
-        // again.
         m_dictMessages.Clear();
         ModelLevelConfig.getInstance();
+        foreach (UDataLevelConfig config in UDataManager.Find<UDataLevelConfig>())
+        {
+            m_dictMessages[config.level] = config;
+        }
     }
 
     private void OnCfgUpdateResult(string cfgName)
@@ -237,10 +242,18 @@ public class ModelLevelManager : MonoBehaviour {
 
     public void getRewardByItems(List<UDataItem> items)
     {
+        foreach (UDataItem item in items)
+        {
+            getRewardByItems(item);
+        }
     }
 
+    /// <summary>
+    /// Adds the item's value to its count.
+    /// </summary>
     public void getRewardByItems(UDataItem items)
     {
+        DataManager.addCount(items.id, items.value);
     }
 
     public int getPlayerVipLevel()

@@ -21,7 +21,7 @@ public class PhysicalSystem
 	private DateTime Last_Change_Time;
 	/// <summary>
 	/// Permanent stamina always succeeds; otherwise this succeeds only when the current count
-	/// covers the cost, and nothing is subtracted here.
+	/// covers the cost, which is then subtracted.
 	/// </summary>
 	public bool costPhysicalPoint(int value){
         if (isPermanent()) {
@@ -29,6 +29,7 @@ public class PhysicalSystem
 		}
 		changeThePhysicalMessage();
 		if (physicalPoint.Count >= value) {
+			physicalPoint.Count -= value;
 			Save();
 			return true;
 		}
@@ -73,7 +74,7 @@ public class PhysicalSystem
     {
         get
         {
-            return _itemVIP;
+            return _itemVIP = new Item((int)ItemIDCustom.VIP, DataManager.getCount((int)ItemIDCustom.VIP));
         }
     }
 	/// <summary>
@@ -104,13 +105,15 @@ public class PhysicalSystem
 	private void addPhysicalNumber(int value)
 	{
 		changeThePhysicalMessage();
+		physicalPoint.Count += value;
+		Save();
 	}
     private static Item _itemPhysicalPoint;
     private static Item itemPhysicalPoint
     {
         get
         {
-            return _itemPhysicalPoint;
+            return _itemPhysicalPoint = new Item((int)ItemIDCustom.Physical, DataManager.getCount((int)ItemIDCustom.Physical));
         }
     }
 	private void changeThePhysicalMessage()
@@ -134,6 +137,11 @@ public class PhysicalSystem
 				// Example: remainTime 100, deltaT 450 leaves 350 after the first tick, so the next
 				// tick is 300 - 50 = 250 seconds away.
 				deltaT -= remainTime;
+				// One point for the tick reached and one for each whole interval after it, up to
+				// the limit.
+				if (physicalPoint.Count < getPhysicalLimit()) {
+					physicalPoint.Count = Math.Min(getPhysicalLimit(), physicalPoint.Count + 1 + deltaT / Recover_Interval);
+				}
 				remainTime = Recover_Interval - (deltaT % Recover_Interval);
                     if (physicalPoint.Count >= getPhysicalLimit())
                     {
@@ -166,13 +174,35 @@ public class PhysicalSystem
 		}
 	}
 	
+	/// <summary>
+	/// The count is the stamina item's count; the countdown and the time it was taken at are
+	/// saved beside it, the time as ticks.
+	/// </summary>
 	public void Save()
 	{
+		DataManager.setCount(physicalPoint.id, physicalPoint.Count);
+		UPlayerUtils.Save(Save_Remain, remainTime);
+		UPlayerUtils.Save(Save_LastChange, Last_Change_Time.Ticks.ToString());
+		UPlayerUtils.Save(Permanent_Physical, isPermanentPhysical ? 1 : 0);
     }
     
     
+    /// <summary>
+    /// A player with nothing saved starts full.
+    /// </summary>
     private void Read()
 	{
+		physicalPoint = itemPhysicalPoint;
+		isPermanentPhysical = UPlayerUtils.GetInt(Permanent_Physical, 0) == 1;
+		string lastChange = UPlayerUtils.GetString(Save_LastChange, "");
+		if (lastChange.Length == 0) {
+			physicalPoint.Count = getPhysicalLimit();
+			physicalFull();
+			Save();
+		} else {
+			remainTime = UPlayerUtils.GetInt(Save_Remain, Recover_Interval);
+			Last_Change_Time = new DateTime(long.Parse(lastChange));
+		}
         changeThePhysicalMessage();
     }
 
