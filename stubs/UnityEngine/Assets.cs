@@ -22,7 +22,8 @@ namespace UnityEngine
     public class Material : Object
     {
         internal Material() { }
-        public Material(Material source) { name = source.name; }
+        public Material(Material source) { name = source.name; mainTextureOffset = source.mainTextureOffset; }
+        public Vector2 mainTextureOffset { get; set; }
     }
 
     public sealed class Mesh : Object
@@ -33,7 +34,7 @@ namespace UnityEngine
         int[] m_Triangles = new int[0];
         public Mesh() { }
         public Vector3[] vertices { get => (Vector3[])m_Vertices.Clone(); set => m_Vertices = (Vector3[])(value ?? new Vector3[0]).Clone(); }
-        public Vector3[] normals => (Vector3[])m_Normals.Clone();
+        public Vector3[] normals { get => (Vector3[])m_Normals.Clone(); set => m_Normals = (Vector3[])(value ?? new Vector3[0]).Clone(); }
         public Vector2[] uv { get => (Vector2[])m_Uv.Clone(); set => m_Uv = (Vector2[])(value ?? new Vector2[0]).Clone(); }
         public Vector4[] tangents { get => (Vector4[])m_Tangents.Clone(); set => m_Tangents = (Vector4[])(value ?? new Vector4[0]).Clone(); }
         public int[] triangles
