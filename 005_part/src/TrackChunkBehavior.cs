@@ -36,7 +36,7 @@ public class TrackChunkBehavior : MonoBehaviour {
     public Mesh trackMesh;
 
 
-    public TrackMaterialType materialType;//数据类型
+    public TrackMaterialType.TrackMaterialType materialType;//数据类型
 
     public MeshCollider trackMeshCollider;
     #endregion
@@ -182,7 +182,7 @@ public class TrackChunkBehavior : MonoBehaviour {
 
             if (chunk.trackMeshGenerator != null
                 && chunk.trackMeshGenerator is TrackMeshGeneratorDefault3D
-                && trackMaterial.type == TrackMaterialType.Half3D) {
+                && trackMaterial.type == TrackMaterialType.TrackMaterialType.Half3D) {
                 InitPipeHeads(model == null  ? gameObject : model, chunk) ;
             }
 
@@ -338,7 +338,7 @@ public class TrackChunkBehavior : MonoBehaviour {
             // Offset from track centre to the pipe axis: half width over cos of half the polygon's
             // interior angle. E.g. trisCount 6 gives interior angle 120, half 60, cos 0.5, so dis
             // equals the full track width.
-            float dis = (defaultmesh.trackWidth / 2.0f) / Mathf.Cos((defaultmesh.trisCount - 2) * 180 / defaultmesh.trisCount
+            float dis = (defaultmesh.trackWidth / 2.0f) / Mathf.Cos((defaultmesh.trisCount - 2) * 180f / defaultmesh.trisCount
                 / 2 * Mathf.Deg2Rad);
             TrackWaypoint first = chunk.waypoints[0];
             TrackWaypoint last = chunk.waypoints[chunk.waypoints.Length - 1];

@@ -1,0 +1,179 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// One object for both directions. Writing puts each value into the DataObject under its key;
+/// reading overwrites a field only when its key is there, so a record keeps its defaults for
+/// missing keys. Vectors, quaternions and vector arrays are float arrays, bools and enums ints, a
+/// Color32 one packed int. Nested records are child objects whose type is the factory's id.
+/// </summary>
+public class DataSerializer
+{
+    DataObject dataObject;
+    bool isWriting;
+
+    public DataSerializer(DataObject dataObject, bool isWriting)
+    {
+        this.dataObject = dataObject;
+        this.isWriting = isWriting;
+    }
+
+    /// <summary>A new DataObject holding the record, typed by the factory.</summary>
+    public static DataObject Write(IDataSerializable data, IDataSerializableFactory factory)
+    {
+        DataObject obj = new DataObject();
+        obj.type = factory.GetSerializableType(data);
+        data.Serialize(new DataSerializer(obj, true));
+        return obj;
+    }
+
+    /// <summary>A new record of the object's type, filled from it.</summary>
+    public static IDataSerializable Read(DataObject obj, IDataSerializableFactory factory)
+    {
+        IDataSerializable data = factory.GetInstance(obj.type);
+        data.Serialize(new DataSerializer(obj, false));
+        return data;
+    }
+
+    public void Serialize(string key, ref int value)
+    {
+        if (isWriting) dataObject.SetInt(key, value);
+        else value = dataObject.GetInt(key, value);
+    }
+
+    public void Serialize(string key, ref float value)
+    {
+        if (isWriting) dataObject.SetFloat(key, value);
+        else value = dataObject.GetFloat(key, value);
+    }
+
+    public void Serialize(string key, ref string value)
+    {
+        if (isWriting) dataObject.SetString(key, value);
+        else value = dataObject.GetString(key, value);
+    }
+
+    public void Serialize(string key, ref bool value)
+    {
+        if (isWriting) dataObject.SetInt(key, value ? 1 : 0);
+        else value = dataObject.GetInt(key, value ? 1 : 0) != 0;
+    }
+
+    public void Serialize<T>(string key, ref T value) where T : struct, Enum
+    {
+        if (isWriting) dataObject.SetInt(key, Convert.ToInt32(value));
+        else value = (T)Enum.ToObject(typeof(T), dataObject.GetInt(key, Convert.ToInt32(value)));
+    }
+
+    public void Serialize(string key, ref Color32 value)
+    {
+        int c = value.r << 24 | value.g << 16 | value.b << 8 | value.a;
+        if (isWriting) dataObject.SetInt(key, c);
+        else
+        {
+            c = dataObject.GetInt(key, c);
+            value = new Color32((byte)(c >> 24), (byte)(c >> 16), (byte)(c >> 8), (byte)c);
+        }
+    }
+
+    public void Serialize(string key, ref Vector2 value)
+    {
+        float[] f = Floats(key, 2, value.x, value.y);
+        if (f != null) value = new Vector2(f[0], f[1]);
+    }
+
+    public void Serialize(string key, ref Vector3 value)
+    {
+        float[] f = Floats(key, 3, value.x, value.y, value.z);
+        if (f != null) value = new Vector3(f[0], f[1], f[2]);
+    }
+
+    public void Serialize(string key, ref Quaternion value)
+    {
+        float[] f = Floats(key, 4, value.x, value.y, value.z, value.w);
+        if (f != null) value = new Quaternion(f[0], f[1], f[2], f[3]);
+    }
+
+    public void Serialize(string key, ref Vector4 value)
+    {
+        float[] f = Floats(key, 4, value.x, value.y, value.z, value.w);
+        if (f != null) value = new Vector4(f[0], f[1], f[2], f[3]);
+    }
+
+    public void Serialize(string key, ref Vector3[] value)
+    {
+        float[] f = null;
+        if (isWriting && value != null)
+        {
+            f = new float[value.Length * 3];
+            for (int i = 0; i < value.Length; i++) { f[i * 3] = value[i].x; f[i * 3 + 1] = value[i].y; f[i * 3 + 2] = value[i].z; }
+        }
+        f = FloatArray(key, f, 3);
+        if (f == null) return;
+        value = new Vector3[f.Length / 3];
+        for (int i = 0; i < value.Length; i++) value[i] = new Vector3(f[i * 3], f[i * 3 + 1], f[i * 3 + 2]);
+    }
+
+    public void Serialize(string key, ref Quaternion[] value)
+    {
+        float[] f = null;
+        if (isWriting && value != null)
+        {
+            f = new float[value.Length * 4];
+            for (int i = 0; i < value.Length; i++) { f[i * 4] = value[i].x; f[i * 4 + 1] = value[i].y; f[i * 4 + 2] = value[i].z; f[i * 4 + 3] = value[i].w; }
+        }
+        f = FloatArray(key, f, 4);
+        if (f == null) return;
+        value = new Quaternion[f.Length / 4];
+        for (int i = 0; i < value.Length; i++) value[i] = new Quaternion(f[i * 4], f[i * 4 + 1], f[i * 4 + 2], f[i * 4 + 3]);
+    }
+
+    /// <summary>A null record is not written; a read one comes new from the factory.</summary>
+    public void Serialize<T>(string key, ref T value, IDataSerializableFactory factory) where T : IDataSerializable
+    {
+        if (isWriting)
+        {
+            if (value != null) dataObject.SetDataObject(key, Write(value, factory));
+            return;
+        }
+        DataObject obj = dataObject.GetDataObject(key, null);
+        if (obj != null) value = (T)Read(obj, factory);
+    }
+
+    /// <summary>Null elements are skipped when writing, so the read array holds only the others.</summary>
+    public void Serialize<T>(string key, ref T[] value, IDataSerializableFactory factory) where T : IDataSerializable
+    {
+        if (isWriting)
+        {
+            if (value == null) return;
+            T[] items = Array.FindAll(value, v => v != null);
+            dataObject.SetDataObjectArray(key, Array.ConvertAll(items, v => Write(v, factory)));
+            return;
+        }
+        DataObject[] objs = dataObject.GetDataObjectArray(key, null);
+        if (objs != null) value = Array.ConvertAll(objs, o => (T)Read(o, factory));
+    }
+
+    float[] Floats(string key, int count, params float[] current)
+    {
+        if (isWriting)
+        {
+            dataObject.SetFloatArray(key, current);
+            return null;
+        }
+        float[] f = dataObject.GetFloatArray(key, null);
+        return f != null && f.Length == count ? f : null;
+    }
+
+    /// <summary>Writes the flat array (when there is one) and returns null; reading returns it when its length fits.</summary>
+    float[] FloatArray(string key, float[] flat, int stride)
+    {
+        if (isWriting)
+        {
+            if (flat != null) dataObject.SetFloatArray(key, flat);
+            return null;
+        }
+        float[] f = dataObject.GetFloatArray(key, null);
+        return f != null && f.Length % stride == 0 ? f : null;
+    }
+}

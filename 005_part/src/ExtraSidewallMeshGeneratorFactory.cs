@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+public class ExtraSidewallMeshGeneratorFactory : IDataSerializableFactory
+{
+    public static readonly ExtraSidewallMeshGeneratorFactory Instance = new ExtraSidewallMeshGeneratorFactory();
+
+    public int GetSerializableType(IDataSerializable data)
+    {
+        return (int)((ExtraSidewallMeshGenerator)data).type;
+    }
+
+    public IDataSerializable GetInstance(int type)
+    {
+        if (type == (int)ExtraSidewallMeshGeneratorType.Cave)
+            return new ExtraSidewallMeshGeneratorCave();
+        return new ExtraSidewallMeshGenerator((ExtraSidewallMeshGeneratorType)type);
+    }
+
+    public Dictionary<int, string> GetTypes()
+    {
+        return new Dictionary<int, string> { { 0, "无" }, { 1, "洞穴" } };
+    }
+}

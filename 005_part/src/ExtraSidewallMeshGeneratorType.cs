@@ -1,0 +1,5 @@
+public enum ExtraSidewallMeshGeneratorType
+{
+    None = 0,
+    Cave = 1
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A record that writes and reads its fields, by key, through one DataSerializer.
+/// </summary>
+public interface IDataSerializable
+{
+    void Serialize(DataSerializer dataSerializer);
+}

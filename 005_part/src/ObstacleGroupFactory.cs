@@ -1,0 +1,7 @@
+/// <summary>
+/// Factory for ObstacleGroupData, using the shared default creation behaviour.
+/// </summary>
+public class ObstacleGroupFactory : DefaultDataSerializableFactory<ObstacleGroupData>
+{
+
+}

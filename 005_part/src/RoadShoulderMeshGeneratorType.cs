@@ -1,0 +1,4 @@
+public enum RoadShoulderMeshGeneratorType
+{
+    Default = 1
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The road segment a chunk was laid out for.
+/// </summary>
+public class Segment
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Editor handle of a chunk behaviour in the level editor.
+/// </summary>
+public class TrackChunkEditorBehavior : MonoBehaviour
+{
+}

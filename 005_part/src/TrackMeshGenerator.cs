@@ -1,0 +1,28 @@
+/// <summary>
+/// Builds the road surface: per track point a row left edge, left segment, right segment, right
+/// edge. The collider uses the same mesh unless a generator fills the collider builder.
+/// </summary>
+public class TrackMeshGenerator : IDataSerializable
+{
+    public TrackMeshGeneratorType type = TrackMeshGeneratorType.Default;
+
+    protected MeshBuilder colliderMeshBuilder;
+
+    public void SetColliderMeshCollider(MeshBuilder builder)
+    {
+        colliderMeshBuilder = builder;
+    }
+
+    public virtual void GenerateMesh(MeshBuilder builder, TrackPoint[] trackPoints, TrackMaterial trackMaterial, TrackChunk chunk, TrackChunk lastChunk)
+    {
+        for (int i = 0; i < trackPoints.Length; i++)
+        {
+            TrackPoint p = trackPoints[i];
+            builder.AddRow(new[] { p.left, p.leftSegment, p.rightSegment, p.right }, chunk.absoluteDistance + p.distance, i > 0);
+        }
+    }
+
+    public virtual void Serialize(DataSerializer dataSerializer)
+    {
+    }
+}

@@ -1,0 +1,5 @@
+public enum TrackMeshGeneratorType
+{
+    Default = 1,
+    Default3D = 2
+}

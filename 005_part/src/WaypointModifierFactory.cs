@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+
+public class WaypointModifierFactory : IDataSerializableFactory
+{
+    public static readonly WaypointModifierFactory Instance = new WaypointModifierFactory();
+
+    public int GetSerializableType(IDataSerializable data)
+    {
+        return 0;
+    }
+
+    public IDataSerializable GetInstance(int type)
+    {
+        return new WaypointModifier();
+    }
+
+    public Dictionary<int, string> GetTypes()
+    {
+        return new Dictionary<int, string> { { 0, "默认" } };
+    }
+}
