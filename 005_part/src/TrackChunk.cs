@@ -276,10 +276,8 @@ public sealed class TrackChunk : IDataSerializable
 			// The search starts at the interpolated index recorded for this span's first waypoint,
 			// so only the path from that point on is examined.
 			TrackWaypoint interpolatedWaypoint = WaypointInterpolator.Interpolate(interpolatedWaypoints, pos, out interpolatedTangetDistance, trackWaypoint.interpolatedStartAt);
-			// Lateral distances beyond ±1 count as off the road; the negative bound is checked
-			// only on the first span, so on later spans a point before the start is still
-			// accepted.
-			if ((num == 0 && interpolatedTangetDistance < -1f) || interpolatedTangetDistance > 1f)
+			// Lateral distances beyond ±1 count as off the road.
+			if (interpolatedTangetDistance < -1f || interpolatedTangetDistance > 1f)
 			{
 				// The first span that is not skipped decides the result; later spans are never
 				// tried.
