@@ -391,15 +391,17 @@ public class Part005Tests
         // The pipe road: three pipes, a flat collider and the pipe heads.
         TrackChunk pipe = TrackChunk.GetStraightChunk(20);
         pipe.trackType = TrackMaterialType.TrackMaterialType.Half3D;
-        pipe.trackMeshGenerator = new TrackMeshGeneratorDefault3D { showCenterTrackStartPipeHead = true, showRightTrackEndPipeHead = true };
+        pipe.trackMeshGenerator = new TrackMeshGeneratorDefault3D { trisCount = 8, showCenterTrackStartPipeHead = true, showRightTrackEndPipeHead = true };
         TrackChunkBehavior pipes = Build(pipe);
-        Assert.Equal(3 * 9 * 7, MeshOf(pipes, "Track").vertices.Length);
+        Assert.Equal(3 * 9 * 9, MeshOf(pipes, "Track").vertices.Length);
         Near(new Vector3(-5, 0, 0), MeshOf(pipes, "Track").vertices[0]);
         Assert.Equal(9 * 4, pipes.trackMeshCollider.sharedMesh.vertices.Length);
         Transform heads = pipes.transform.Find("PipeHeads");
         Assert.Equal(2, heads.childCount);
-        Near(new Vector3(0, -2, 0), heads.Find("中道起点钢管接头").localPosition);
-        Near(new Vector3(5, -2, 20), heads.Find("右道终点钢管接头").localPosition);
+        float radius = 1 / (float)Math.Sin(Math.PI / 8); // pipe sides 2 wide
+        Near(new Vector3(0, -radius, 0), heads.Find("中道起点钢管接头").localPosition);
+        Near(new Vector3(5, -radius, 20), heads.Find("右道终点钢管接头").localPosition);
+        Near(new Vector3(-5, -2 * radius, 20), MeshOf(pipes, "Track").vertices[8 * 9 + 4]);
         Assert.Equal("PipeHead", heads.Find("中道起点钢管接头").GetComponent<MeshRenderer>().material.name.Replace(" (Instance)", ""));
 
         // Update scrolls the material with the game time.
