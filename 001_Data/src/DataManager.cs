@@ -451,8 +451,6 @@ public static class DataManager
                         case UDealPayReason.Upgrade:
                             break;
                         case UDealPayReason.QuickUpgrade:
-                            // Adds the property's maximum rather than setting it, so the resulting
-                            // value depends on what the mount already had.
                             DataManagerMount.addProperty(wc, DataManagerMount.TypeProperty.MountAttackLevel, DataManagerMount.GetPropertyMaxValue(wc, DataManagerMount.TypeProperty.MountAttackLevel));
                             DataManagerMount.addProperty(wc, DataManagerMount.TypeProperty.MountDefenseLevel, DataManagerMount.GetPropertyMaxValue(wc, DataManagerMount.TypeProperty.MountDefenseLevel));
                             DataManagerMount.addProperty(wc, DataManagerMount.TypeProperty.MountHPLevel, DataManagerMount.GetPropertyMaxValue(wc, DataManagerMount.TypeProperty.MountHPLevel));

@@ -49,7 +49,7 @@ public static class DataManagerMount
 
     public static void addProperty(this UDataMountConfig data, TypeProperty type, int addValue)
     {
-        UPlayerUtils.Save("DataManager" + type + data.id, getProperty(data, type) + addValue);
+        UPlayerUtils.Save("DataManager" + type + data.id, Math.Min(getProperty(data, type) + addValue, GetPropertyMaxValue(data, type)));
     }
 
     public static int GetPropertyMaxValue(UDataMountConfig data, TypeProperty type)

@@ -11,10 +11,6 @@ public static class DataManagerRole
     /// </summary>
     class DataRole
     {
-        /// <summary>
-        /// Only role is set when the table loads. The other fields keep their defaults, so the
-        /// getters below return null or empty lists.
-        /// </summary>
         public UDataRole role;
         public List<UDataEquip> equips;
         public UDataMountConfig mount;
@@ -145,6 +141,9 @@ public static class DataManagerRole
             for (int i = 0; i < temps.Count; i++)
             {
                 DataRole role = new DataRole(temps[i]);
+                role.equips = DataManagerEquip.getDataByCondition(equip => equip.getRole() == role.role);
+                role.mount = DataManagerMount.getDataByID(temps[i].mount);
+                role.wing = DataManagerWing.getDataByID(temps[i].wings);
                 list.Add(role);
             }
         }
@@ -168,8 +167,6 @@ public static class DataManagerRole
             // Matches by reference, so the role must come from this table.
             if (list[i].role == role)
             {
-                // wing is never set in this file, so this returns null unless it is assigned
-                // elsewhere.
                 return list[i].wing;
             }
         }
@@ -296,9 +293,7 @@ public static class DataManagerRole
     {
         init();
         List<UDataEquip> temps = getEquips(role);
-        // Also scans from the end, so it returns the last unowned entry, not the one right after
-        // the current equipment.
-        for (int j = temps.Count - 1; j >= 0; j--)
+        for (int j = 0; j < temps.Count; j++)
         {
             if (!DataManager.isGet(temps[j]))
                 return temps[j];

@@ -161,7 +161,6 @@ public static class DataManagerTask
         {
             return;
         }
-        // Adds progress under the task id. ClearTempStatus resets item ids instead.
         DataManager.addCount(id, 1);
 
     }
@@ -188,12 +187,10 @@ public static class DataManagerTask
         Init();
         for (int i = 0; i < list.Count; i++)
         {
-            DataManager.setCount(list[i].itemID, 0);
+            DataManager.setCount(list[i].id, 0);
         }
         UPlayerUtils.Save(finishedTaskCount, 0);
-        // This key differs in case from the LastTaskID constant, so the assigned task is left as
-        // it is.
-        UPlayerUtils.DeleteKey("lastTaskID");
+        UPlayerUtils.DeleteKey(LastTaskID);
     }
     public static bool CanRefreshTask()
     {
