@@ -35,27 +35,27 @@ public static class UPay
     /// <summary>Only a test sets this: the billing service then answers paid.</summary>
     public static bool AnswerPaid;
 
-    private static Dictionary<int, string[]> s_prices;
+    private static Dictionary<string, string[]> s_prices;
 
     /// <summary>
     /// Prices countOrLevel units of an item from prices.txt ("itemId coin diamond rmb chargeId"
-    /// per unit, tab-separated); priceInLess is how much coin and diamond the player lacks.
+    /// per unit, tab-separated; the "*" line prices any other item); priceInLess is how much coin
+    /// and diamond the player lacks.
     /// </summary>
     public static UPayItem GetPayConfigItem(int itemId, int countOrLevel, UDealPayReason reason)
     {
         if (s_prices == null)
         {
-            s_prices = new Dictionary<int, string[]>();
+            s_prices = new Dictionary<string, string[]>();
             foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "SDK", "prices.txt")))
             {
                 string[] cells = line.Split('\t');
-                int id;
-                if (cells.Length >= 5 && int.TryParse(cells[0], out id)) s_prices[id] = cells;
+                if (cells.Length >= 5) s_prices[cells[0]] = cells;
             }
         }
         UPayItem item = new UPayItem { itemId = itemId, count = countOrLevel, reason = reason };
         string[] price;
-        if (s_prices.TryGetValue(itemId, out price))
+        if (s_prices.TryGetValue(itemId.ToString(), out price) || s_prices.TryGetValue("*", out price))
         {
             item.priceInCoin = int.Parse(price[1]) * countOrLevel;
             item.priceInDiamond = int.Parse(price[2]) * countOrLevel;
