@@ -277,6 +277,9 @@ public static class DataManager
         // Only one payment can be in progress; starting another overwrites these statics and the
         // earlier callback is lost.
         s_callbackDealPay = action;
+        // UpgradeFree is the one-key max level offered as free (TypeButtonPay.GetFree): paid as a
+        // QuickUpgrade.
+        if (reason == UDealPayReason.UpgradeFree) reason = UDealPayReason.QuickUpgrade;
         s_data = data;
         s_reason = reason;
         s_countOrLevel = countOrLevel;

@@ -78,7 +78,7 @@ public class DropBoxController : MonoBehaviour
         // third entries skip the draw.
         if (needDropBox || (Random.Range(0,100) >= showRate))
         {
-            box.SetActive(false);
+            box.SetActive(true);
             if (curDropType == DropType.PetGift)
             {
                 return;

@@ -555,6 +555,15 @@ public class TaskFailUI : UPanelBase<TaskFailUI>
                     }
                 }, PagesId.失败界面);
                 break;
+            case UDataType.role:
+                DataManager.dealPay(roleData, UDealPayReason.UpgradeFree, (bool isConfirm) =>
+                {
+                    if (isConfirm)
+                    {
+                        RefeshAfterOneKeyUpGrade();
+                    }
+                }, PagesId.失败界面);
+                break;
         }
     }
 

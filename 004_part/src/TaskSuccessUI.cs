@@ -51,6 +51,7 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
         m_roleData = DataManagerRole.getDataByID(m_roleId);
         ShowModel();
         SaveGameReward();
+        RefreshSlider();
         //发送游戏结束Log
         USDKUtils.ULogSender.SendGameOverLog(true, UPlayerUtils.GetInt("KaiJiaResurrection", 0), DynamicData.RunDistance, DynamicData.RunScore, (int)DynamicData.RunTime, UGameDataManager.getVali(GameData.PickUp_Id));
     }
@@ -134,9 +135,8 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
         // The bonus coins are added to currency 2, which is the same count RefreshSlider measures
         // against.
         DataManager.addCount(2, finalCoin);
-        // The high score is stored as a float key but compared with the int finalScore. A tie does
-        // not count as a new record.
-        if (finalScore > UPlayerUtils.GetFloat("HIGHSCORE", 0))
+        // The high score is saved as an int. A tie does not count as a new record.
+        if (finalScore > UPlayerUtils.GetInt("HIGHSCORE", 0))
         {
             newRecord.SetActive(true);
             UPlayerUtils.Save("HIGHSCORE", finalScore);
@@ -175,8 +175,7 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
         USDKUtils.ULogSender.SendPageLog(false, "TaskSuccessUI", "UnlockJumpBtn", "点击解锁物品返回对应界面");
         UIGameResult.Instance.HidePanelSelf(true);
         UPlayerUtils.Save("IsNeedPlayBgm", 1);
-        // This uses lockedItem from RefreshSlider, so RefreshSlider must run before this button
-        // can be used.
+        // This uses lockedItem from RefreshSlider, which Show runs.
         ModelLevelUIController.ModelLevelImpl.OnGameOver(5, lockedItem.sceneIndex);
     }
 

@@ -1,6 +1,26 @@
+using UnityEngine;
+
 /// <summary>
-/// The result panel that holds the win and failure screens.
+/// The result panel that holds the win and failure screens: the run's end opens it on one of them.
 /// </summary>
 public class UIGameResult : UPanelBase<UIGameResult>
 {
+    public TaskSuccessUI successUI;
+    public TaskFailUI failUI;
+
+    /// <summary>
+    /// Opens the panel (built from its view the first time) on the win screen when isWin, else on
+    /// the failure screen. The screens read the run from the game data, not from message.
+    /// </summary>
+    public static void Show(object message, bool isWin)
+    {
+        if (Instance == null)
+        {
+            Instantiate(Resources.Load<GameObject>("UIGameResult"));
+        }
+        Instance.successUI.Hide();
+        Instance.failUI.Hide();
+        Instance.HidePanelSelf(false);
+        if (isWin) Instance.successUI.Show(); else Instance.failUI.Show();
+    }
 }

@@ -12,15 +12,16 @@ public class VideoControl : MonoBehaviour
     {
         this.callback = callback;
         this.resPath = resPath;
+        // The handlers are added on the first Play only, so each end calls back once.
+        if (video == null) {
         video = this.gameObject.GetComponent<VideoPlayer>();
-        // Each Play call adds another pair of handlers that are never removed, so call Play once
-        // per object.
         video.errorReceived += delegate (VideoPlayer vp, string msg) { 
             VideoEnd(VideoEndType.ERROR); 
         };
         video.loopPointReached += delegate (VideoPlayer vp) {
             VideoEnd(VideoEndType.END);
         };
+        }
         video.playOnAwake = false;
         var clip = Resources.Load<VideoClip>(resPath);
         if (clip == null)
