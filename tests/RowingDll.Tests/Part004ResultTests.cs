@@ -21,8 +21,9 @@ public class Part004ResultTests
     {
         foreach (Type type in new[] { typeof(PhysicalSystem), typeof(ModelLevelCompleteManager) })
             type.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        new GameObject("GameStart").AddComponent<GameStart>().map = new GameObject("Map").AddComponent<MapScroller>();
-        UnityEngine.Object.FindObjectOfType<GameStart>().physical = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI_Physical"))).GetComponent<UI_Physical>();
+        GameStart start = new GameObject("GameStart").AddComponent<GameStart>();
+        start.map = new GameObject("Map").AddComponent<MapScroller>();
+        start.physical = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI_Physical"))).GetComponent<UI_Physical>();
         Host.Step(0.02f);
         var run = (Dictionary<string, int>)typeof(UGameDataManager).GetField("s_values", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         run.Clear();
