@@ -17,5 +17,6 @@ public class CardItem
 
     public void Parse()
     {
+        item = new Item(itemId, count);
     }
 }

@@ -21,7 +21,8 @@ public class CardManager
 
     static void LoadCfg()
     {
-    
+        items = CfgManager.Load<List<CardItem>>(CFG_NAME);
+        foreach (CardItem item in items) item.Parse();
     }
 
     /// <summary>

@@ -14,6 +14,12 @@ public class LevelGiftManager
 
     private static void LoadCfg()
     {
+        rewardItems.Clear();
+        foreach (LevelGiftItem item in CfgManager.Load<List<LevelGiftItem>>(CfgName))
+        {
+            if (!rewardItems.ContainsKey(item.level)) rewardItems[item.level] = new List<LevelGiftItem>();
+            rewardItems[item.level].Add(item);
+        }
     }
 
     /// <summary>

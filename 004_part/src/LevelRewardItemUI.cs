@@ -17,7 +17,7 @@ public class LevelRewardItemUI : MonoBehaviour {
     /// </summary>
     public void Show(string spriteName, int nums,Vector3 pos)
     {
-        tran.localPosition = pos;
+        transform.localPosition = pos;
         gameObject.SetActive(true);
         ImageUtil.SetSprite(spLogo, spriteName);
         if (autoFitPicture)

@@ -29,6 +29,11 @@ public class LuckyMananger : MonoBehaviour {
     }
     void LoadConfig()
     {
+        foreach (LuckyReward reward in CfgManager.Load<List<LuckyReward>>(c_fileNameLuck))
+        {
+            reward.init();
+            m_dictLucky[reward.ID] = reward;
+        }
     }
     public int getCount()
     {
@@ -50,8 +55,6 @@ public class LuckyMananger : MonoBehaviour {
     //获得当前奖励
     public LuckyReward getCurLuckyReward()
     {
-        // m_curRewardID always reads -1 and its setter discards values, so this lookup only
-        // succeeds if a reward is keyed -1.
         if (m_dictLucky.ContainsKey(m_curRewardID))
         {
             return m_dictLucky[m_curRewardID];
@@ -64,7 +67,6 @@ public class LuckyMananger : MonoBehaviour {
     //奖励ID增加
     public void setNextLuckReward()
     {
-        // Has no lasting effect because the setter ignores the value.
         m_curRewardID +=1;
     }
     //当前奖励ID
@@ -72,10 +74,11 @@ public class LuckyMananger : MonoBehaviour {
     {
         get
         {
-            return -1;
+            return UPlayerUtils.GetInt("LuckyCurRewardID", 1);
         }
         set
         {
+            UPlayerUtils.Save("LuckyCurRewardID", value);
         }
     }
 
@@ -98,6 +101,7 @@ public class LuckyReward
         foreach(string item in item1000)
         {
             string[] items = item.Split(',');
+            listItem.Add(new Item(int.Parse(items[0]), int.Parse(items[1])));
         }
     }
 }

@@ -20,6 +20,7 @@ public class ModelLevelConfig  {
 
     static void LoadModelLevelCfg()
     {
+        instance = CfgManager.Load<ModelLevelConfig>("model_level_config");
     }
 
     static void OnCfgUpgradeResult(string cfgName)

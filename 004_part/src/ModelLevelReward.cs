@@ -18,6 +18,7 @@ public class ModelLevelReward
         foreach(string item in item1000)
         {
             string[] items = item.Split('_');
+            _listItem.Add(new Item(int.Parse(items[0]), int.Parse(items[1])));
         }
         
     }
@@ -28,10 +29,11 @@ public class ModelLevelReward
     {
         get
         {
-            return true;
+            return UPlayerUtils.GetInt("ModelLevelReward" + LevelID, 0) == 1;
         }
         set
         {
+            UPlayerUtils.Save("ModelLevelReward" + LevelID, value ? 1 : 0);
         }
     }
     public List<Item> listItem
@@ -46,5 +48,7 @@ public class ModelLevelReward
     /// </summary>
     public void getReward()
     {
+        foreach (Item item in _listItem) DataManager.addCount(item.id, item.Count);
+        isGet = true;
     }
 }

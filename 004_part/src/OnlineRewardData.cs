@@ -50,6 +50,7 @@ public class OnlineRewardData
             {
                 int type = int.Parse(item2.Split('_')[0]);
                 int count = int.Parse(item2.Split('_')[1]);
+                rewardItems.Add(new Item(type, count));
             }
             result.Add(rewardItems);
         }

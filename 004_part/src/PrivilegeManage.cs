@@ -127,8 +127,12 @@ public class PrivilegeManage
     void loadPrivilegeAttrs()
     {
         
-        var list = new List<PrivilegeItem>();
-        
+        var list = CfgManager.Load<List<PrivilegeItem>>(c_privilege_attrs_filename);
+        foreach (var item in list)
+        {
+            item.init();
+            m_dicPrivilege[item.ID] = item;
+        }
     }
 
     /// <summary>
@@ -153,8 +157,10 @@ public class PrivilegeManage
 
     #region 用户产生服务额外自动奖励
     //给日常任务卡添加额外奖励
+    Privilege m_privilegeAward;
     public void setPrivilegeAward(Privilege pri)
     {
+        m_privilegeAward = pri;
     }
 
     //初始化日常任务卡额外奖励
@@ -172,8 +178,15 @@ public class PrivilegeManage
     #endregion
 
     //使用特权物品
+    /// <summary>
+    /// Grants the award's coins, diamonds and magnets, then clears it. Collect, shield and double
+    /// coin have no item id in this game.
+    /// </summary>
     public void UsePrivilege()
     {
-
+        DataManager.addCount((int)ItemIDCustom.Coin, m_privilegeAward.coinNumber);
+        DataManager.addCount((int)ItemIDCustom.Diamond, m_privilegeAward.diamondNumber);
+        DataManager.addCount((int)ItemIDCustom.Magnet, m_privilegeAward.magnetNum);
+        initPrivilegeAward(out m_privilegeAward);
     }
 }

@@ -95,24 +95,24 @@ public class TaskCardsManager
     {
         get
         {
-            return -1;
+            return UPlayerUtils.GetInt("TaskCardsCurTask", 1);
         }
         set
         {
+            UPlayerUtils.Save("TaskCardsCurTask", value);
         }
     }
 
     public void AddTaskID()
     {
-        // The index may reach Count before wrapping. With 3 cards it runs 0, 1, 2, 3, then back to
-        // 0.
+        // Card ids start at 1. With 3 cards it runs 1, 2, 3, then back to 1.
         if (m_curTask + 1 <= m_taskCardsManager.Count)
         {
             m_curTask += 1;
         }
         else
         {
-            m_curTask = 0;
+            m_curTask = 1;
         }
     }
 
@@ -124,8 +124,12 @@ public class TaskCardsManager
     void loadTaskCardsManager()
     {
 
-        var list = new List<TaskCardsItem>();
-        
+        var list = CfgManager.Load<List<TaskCardsItem>>(c_task_cards_attrs);
+        foreach (var item in list)
+        {
+            item.init();
+            m_taskCardsManager[item.ID] = item;
+        }
     }
 
     void OnCfgUpdateResult(string cfgName)
@@ -173,11 +177,13 @@ public class TaskCardsManager
     //保存随机成日常任务卡进度
     public void saveTaskCardsData(TaskCardsData tcd)
     {
+        UPlayerUtils.Save("TaskCardsProgress" + tcd.itemID, tcd.itemNumber);
     }
 
     //获得随机成日常任务卡进度
     public void getTaskCardsData(TaskCardsData tcd)
     {
+        tcd.itemNumber = UPlayerUtils.GetInt("TaskCardsProgress" + tcd.itemID, 0);
     }
 
     public List<TaskCardsData> getCompleteTaskCardsProgressList()
@@ -187,11 +193,12 @@ public class TaskCardsManager
         var taskitem = m_taskCardsManager[m_curTask];
         
         // The card must have at least three goals, or indexing throws ArgumentOutOfRangeException.
-        // itemNumber is left at 0.
+        // itemNumber is the saved progress on that goal's item.
         for (int i = 0; i < 3; i++)
         {
             var tcd = new TaskCardsData();
             tcd.itemID = taskitem.m_taskItemIDList[i];
+            getTaskCardsData(tcd);
             result.Add(tcd);
         }
         
@@ -202,6 +209,7 @@ public class TaskCardsManager
     {
         for (int i = 0; i < result.Count; i++)
         {
+            saveTaskCardsData(result[i]);
         }
     }
 
@@ -209,6 +217,9 @@ public class TaskCardsManager
     {
         for (int i = 0; i < 3; i++)
         {
+            var tcd = new TaskCardsData();
+            tcd.itemID = getTaskCards(m_curTask).m_taskItemIDList[i];
+            saveTaskCardsData(tcd);
         }
     }
 

@@ -41,6 +41,7 @@ public class TaskCardsUI : MonoBehaviour
     {
         // Needs an instance whose Awake has run; otherwise s_instance is null and this throws
         // NullReferenceException.
+        s_instance.gameObject.SetActive(true);
         s_instance.refresh();
     }
 
@@ -84,11 +85,21 @@ public class TaskCardsUI : MonoBehaviour
     //刷新任务
     private void refreshTask()
     {
+        for (int i = 0; i < m_objectTaskItems.Count; i++)
+        {
+            m_objectTaskItems[i].SetActive(i < m_taskItem.m_taskInfoList.Count);
+            if (i < m_taskItem.m_taskInfoList.Count) m_objectTaskItems[i].transform.Find("Info").GetComponent<Text>().text = m_taskItem.m_taskInfoList[i];
+        }
     }
 
     //刷新奖励
     private void refreshReward() 
     {
+        for (int i = 0; i < m_objectReward.Count; i++)
+        {
+            m_objectReward[i].SetActive(i < m_taskItem.m_rewardItemIDList.Count);
+            if (i < m_taskItem.m_rewardItemIDList.Count) m_objectReward[i].GetComponent<RewardItemUI>().init(m_taskItem.m_rewardItemIDList[i], m_taskItem.m_rewardNumberList[i]);
+        }
     }
 
     public void onClickGotReward()
@@ -99,8 +110,10 @@ public class TaskCardsUI : MonoBehaviour
             switch (m_taskItem.m_rewardItemIDList[i])
             {
                 case 1:
+                    DataManager.addCount(1, m_taskItem.m_rewardNumberList[i]);
                     break;
                 case 2:
+                    DataManager.addCount(2, m_taskItem.m_rewardNumberList[i]);
                     break;
             }
         }
@@ -117,6 +130,7 @@ public class TaskCardsUI : MonoBehaviour
     private IEnumerator close()
     {
         yield return null;
+        gameObject.SetActive(false);
     }
 
 }

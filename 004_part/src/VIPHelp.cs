@@ -5,11 +5,16 @@ using System;
 public class VipHelp
 {
     /// <summary>
-    /// Always returns an empty list; the input string is never read.
+    /// "id_count#id_count" as Items, e.g. "2_500#1_20".
     /// </summary>
     public static List<Item> changeStringToItems(String str)
     {
         List<Item> itemList = new List<Item>();
+        foreach (string one in changeStringToStrings(str))
+        {
+            string[] idCount = one.Split('_');
+            itemList.Add(new Item(int.Parse(idCount[0]), int.Parse(idCount[1])));
+        }
         return itemList;
     }
     /// <summary>
