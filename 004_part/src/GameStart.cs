@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's start: registers the SDK bridge and the game's side of the level screens, puts the
-/// level manager in the scene with the level catalogue and progress, lays a node on the map for
-/// each level, and turns the stamina HUD on.
+/// The game's start: registers the SDK bridge and the game's side of the level screens, loads the
+/// reward configs, puts the level manager in the scene with the level catalogue and progress, lays
+/// a node on the map for each level, and turns the stamina HUD on.
 /// </summary>
 public class GameStart : MonoBehaviour
 {
@@ -15,6 +15,10 @@ public class GameStart : MonoBehaviour
     {
         new DataSuport();
         ModelLevelUIController.ModelLevelImpl = new ModelLevelImpl();
+        CardManager.Initilize();
+        LevelGiftManager.Initialize();
+        PrivilegeManage.instance.Initialize();
+        TaskCardsManager.intance.Initialize();
         ModelLevelManager manager = new GameObject("ModelLevelManager").AddComponent<ModelLevelManager>();
         manager.Initialize();
         ModelLevelCompleteManager.instance.Init();
