@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Camera (renders nothing; main is the first live enabled camera in the scene).
+// Stand-in for the Unity engine: Camera (renders nothing; main is the first live active camera in the scene).
 namespace UnityEngine
 {
     public class Camera : Behaviour

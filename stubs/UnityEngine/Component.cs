@@ -14,7 +14,6 @@ namespace UnityEngine
         public GameObject gameObject { get => m_GameObject; internal set => m_GameObject = value; }
         public Transform transform => m_GameObject?.transform;
         public T GetComponent<T>() => m_GameObject is null ? default : m_GameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => m_GameObject?.GetComponent(type);
         public T[] GetComponents<T>() => m_GameObject is null ? new T[0] : m_GameObject.GetComponents<T>();
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
             => m_GameObject?.SendMessage(methodName, value, options);
@@ -24,18 +23,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        [NonSerialized] bool m_Enabled = true;
-        public bool enabled
-        {
-            get => m_Enabled;
-            set
-            {
-                if (m_Enabled == value) return;
-                m_Enabled = value;
-                if (this is MonoBehaviour mb && awoken && gameObject is not null && gameObject.activeInHierarchy) mb.Send(value ? "OnEnable" : "OnDisable");
-            }
-        }
-        internal bool isActiveAndEnabled => m_Enabled && Alive(this) && gameObject is not null && gameObject.activeInHierarchy;
+        internal bool isActiveAndEnabled => Alive(this) && gameObject is not null && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -46,7 +34,7 @@ namespace UnityEngine
         internal override void Wake()
         {
             if (!awoken) { awoken = true; Send("Awake"); }
-            if (enabled && Alive(this) && gameObject.activeInHierarchy) Send("OnEnable");
+            if (Alive(this) && gameObject.activeInHierarchy) Send("OnEnable");
         }
 
         internal static MethodInfo Find(Type type, string name, int args)

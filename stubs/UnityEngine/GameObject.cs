@@ -54,7 +54,7 @@ namespace UnityEngine
         {
             if (loading) return;
             foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour mb) { mb.StopAllCoroutines(); if (mb.awoken && mb.enabled) mb.Send("OnDisable"); }
+                if (c is MonoBehaviour mb) { mb.StopAllCoroutines(); if (mb.awoken) mb.Send("OnDisable"); }
             foreach (Transform child in transform.children.ToArray())
                 if (child.gameObject.activeSelf) child.gameObject.Deactivate();
         }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's player loop: Host (the one non-Unity entry: Step and Reset), Time and Input.
+// Stand-in for the Unity engine's player loop: Host (the one non-Unity entry: Step and Reset) and Time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,7 +8,7 @@ namespace UnityEngine
     /// <summary>
     /// The host drives frames: Host.Step(dt) advances Time, then runs Start (once, for new behaviours), Update,
     /// the tickers (tweens, video players), coroutines, LateUpdate, and at last the pending Destroy calls.
-    /// Host.Reset() drops every scene object and pending work and zeroes Time and Input.
+    /// Host.Reset() drops every scene object and pending work and zeroes Time.
     /// </summary>
     public static class Host
     {
@@ -21,7 +21,6 @@ namespace UnityEngine
         public static void Step(float deltaTime)
         {
             Time.frameCount++;
-            Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             Time.realtimeSinceStartup += deltaTime;
             List<MonoBehaviour> all = Behaviours();
@@ -41,15 +40,13 @@ namespace UnityEngine
                 if (b.started && b.isActiveAndEnabled) b.Send("LateUpdate");
             foreach (var d in destroys.ToArray())
                 if (d.at <= Time.time) { destroys.Remove(d); if (Object.Alive(d.obj)) DestroyNow(d.obj); }
-            Input.EndFrame();
         }
 
         public static void Reset()
         {
             foreach (GameObject go in Scene.ToArray()) MarkDestroyed(go);
             Scene.Clear(); coroutines.Clear(); destroys.Clear(); Tickers.Clear();
-            Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0; Time.frameCount = 0;
-            Input.Reset();
+            Time.time = Time.realtimeSinceStartup = 0; Time.frameCount = 0;
             Resources.ClearCache();
             Application.platform = Application.DefaultPlatform;
             GameObject.loading = GameObject.buildingPrefab = false;
@@ -128,21 +125,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
-        public static float deltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
-    }
-
-    /// <summary>Input state is set by the host before a step: mousePosition, and SetMouseButton(button, down).</summary>
-    public static class Input
-    {
-        static readonly bool[] now = new bool[3], before = new bool[3];
-        public static Vector3 mousePosition { get; set; }
-        public static void SetMouseButton(int button, bool down) => now[button] = down;
-        public static bool GetMouseButton(int button) => now[button];
-        public static bool GetMouseButtonDown(int button) => now[button] && !before[button];
-        public static bool GetMouseButtonUp(int button) => !now[button] && before[button];
-        internal static void EndFrame() => Array.Copy(now, before, 3);
-        internal static void Reset() { Array.Clear(now); Array.Clear(before); mousePosition = Vector3.zero; }
     }
 }

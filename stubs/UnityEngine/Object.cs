@@ -26,7 +26,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object o) => o is Object ob ? this == ob : o is null && !Alive(this);
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name + " (" + GetType().FullName + ")";
 
         /// <summary>Takes effect at the end of the current frame (or after t seconds).</summary>
         public static void Destroy(Object obj, float t = 0f) { if (Alive(obj)) Host.ScheduleDestroy(obj, t); }
@@ -41,7 +40,7 @@ namespace UnityEngine
                 if (!Alive(go) || !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) return go;
                 foreach (Component c in go.components)
-                    if (type.IsInstanceOfType(c) && (c is not Behaviour b || b.enabled)) return c;
+                    if (type.IsInstanceOfType(c)) return c;
             }
             return null;
         }

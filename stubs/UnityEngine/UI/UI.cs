@@ -1,46 +1,18 @@
-// Stand-in for the Unity engine's UI (UnityEngine.UI and UnityEngine.Events): widgets that keep their values, buttons that call their listeners.
-using System;
-using System.Collections.Generic;
-
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction();
-
-    [Serializable]
-    public class UnityEvent
-    {
-        [NonSerialized] readonly List<UnityAction> listeners = new List<UnityAction>();
-        public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveAllListeners() => listeners.Clear();
-        public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
-    }
-}
-
+// Stand-in for the Unity engine's UI (UnityEngine.UI): widgets that keep their values.
 namespace UnityEngine.UI
 {
-    using UnityEngine.Events;
-
-    public class Graphic : MonoBehaviour
-    {
-        public Color color = Color.white;
-    }
-
-    public class Text : Graphic
+    public class Text : MonoBehaviour
     {
         public string text = "";
     }
 
-    public class Image : Graphic
+    public class Image : MonoBehaviour
     {
         public Sprite sprite;
         public void SetNativeSize() { }
     }
 
-    public class Button : MonoBehaviour
-    {
-        [Serializable] public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
-    }
+    public class Button : MonoBehaviour { }
 
     public class Slider : MonoBehaviour
     {

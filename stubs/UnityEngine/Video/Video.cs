@@ -3,12 +3,12 @@
 // Rule: Play() starts playing; on each later frame the player advances by the frame's deltaTime. Play with no clip
 // raises errorReceived on the next frame (and stops). Play with a clip raises loopPointReached once the clip's
 // length has passed: a placeholder clip has length 0, so it "ends" on the next frame. playOnAwake with a clip
-// plays when the component is enabled.
+// plays when the component wakes.
 using System;
 
 namespace UnityEngine.Video
 {
-    public enum VideoAudioOutputMode { None, AudioSource, Direct, APIOnly }
+    public enum VideoAudioOutputMode { AudioSource, Direct }
 
     public sealed class VideoClip : Object
     {
@@ -53,7 +53,7 @@ namespace UnityEngine.Video
         internal override void Wake()
         {
             base.Wake();
-            if (playOnAwake && clip is not null && enabled) Play();
+            if (playOnAwake && clip is not null) Play();
         }
     }
 }
