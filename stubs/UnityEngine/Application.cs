@@ -1,9 +1,9 @@
-// Stand-in for the Unity engine: Application (platform, isPlaying) and RuntimePlatform.
+// Stand-in for the Unity engine: Application.platform and RuntimePlatform.
 using System;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor, WiiU }
+    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, LinuxPlayer, WiiU }
 
     public static class Application
     {
@@ -11,6 +11,5 @@ namespace UnityEngine
             OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
         /// <summary>A desktop platform unless the host sets another.</summary>
         public static RuntimePlatform platform { get; set; } = DefaultPlatform;
-        public static bool isPlaying => true;
     }
 }

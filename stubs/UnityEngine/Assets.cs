@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: assets (TextAsset, Sprite, Texture2D, Material, Mesh, AudioClip, RuntimeAnimatorController), blank but keeping their values.
+// Stand-in for the Unity engine: assets (TextAsset, Sprite, Material, Mesh, RuntimeAnimatorController), blank but keeping their values.
 using System;
 using System.Text;
 
@@ -10,13 +10,9 @@ namespace UnityEngine
         internal TextAsset() { }
         internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
         public string text => Encoding.UTF8.GetString(m_Bytes).TrimStart('\uFEFF');
-        public byte[] bytes => (byte[])m_Bytes.Clone();
-        public override string ToString() => text;
     }
 
-    public class Texture2D : Object { }
     public class Sprite : Object { }
-    public class AudioClip : Object { }
     public class RuntimeAnimatorController : Object { }
 
     public class Material : Object
@@ -30,13 +26,12 @@ namespace UnityEngine
     {
         Vector3[] m_Vertices = new Vector3[0], m_Normals = new Vector3[0];
         Vector2[] m_Uv = new Vector2[0];
-        Vector4[] m_Tangents = new Vector4[0];
         int[] m_Triangles = new int[0];
         public Mesh() { }
         public Vector3[] vertices { get => (Vector3[])m_Vertices.Clone(); set => m_Vertices = (Vector3[])(value ?? new Vector3[0]).Clone(); }
         public Vector3[] normals { get => (Vector3[])m_Normals.Clone(); set => m_Normals = (Vector3[])(value ?? new Vector3[0]).Clone(); }
         public Vector2[] uv { get => (Vector2[])m_Uv.Clone(); set => m_Uv = (Vector2[])(value ?? new Vector2[0]).Clone(); }
-        public Vector4[] tangents { get => (Vector4[])m_Tangents.Clone(); set => m_Tangents = (Vector4[])(value ?? new Vector4[0]).Clone(); }
+        public Vector4[] tangents => new Vector4[0];
         public int[] triangles
         {
             get => (int[])m_Triangles.Clone();
