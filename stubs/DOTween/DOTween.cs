@@ -5,10 +5,8 @@ using UnityEngine.UI;
 
 namespace DG.Tweening
 {
-    public abstract class Tween { }
-
     /// <summary>A running tween: eases (out-quad, DOTween's default) from the value at its first frame to the end value.</summary>
-    public sealed class Tweener : Tween
+    public sealed class Tweener
     {
         internal Tweener(Func<float> get, Action<float> set, float end, float duration, Func<bool> alive)
         {
@@ -28,7 +26,7 @@ namespace DG.Tweening
 
     public static class DOTweenModuleUI
     {
-        public static Tweener DOValue(this Slider target, float endValue, float duration, bool snapping = false) =>
-            new Tweener(() => target.value, v => target.value = snapping ? (float)Math.Round(v) : v, endValue, duration, () => target);
+        public static Tweener DOValue(this Slider target, float endValue, float duration) =>
+            new Tweener(() => target.value, v => target.value = v, endValue, duration, () => target);
     }
 }
