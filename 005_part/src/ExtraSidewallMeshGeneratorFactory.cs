@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 public class ExtraSidewallMeshGeneratorFactory : IDataSerializableFactory
 {
     public static readonly ExtraSidewallMeshGeneratorFactory Instance = new ExtraSidewallMeshGeneratorFactory();
@@ -14,10 +12,5 @@ public class ExtraSidewallMeshGeneratorFactory : IDataSerializableFactory
         if (type == (int)ExtraSidewallMeshGeneratorType.Cave)
             return new ExtraSidewallMeshGeneratorCave();
         return new ExtraSidewallMeshGenerator((ExtraSidewallMeshGeneratorType)type);
-    }
-
-    public Dictionary<int, string> GetTypes()
-    {
-        return new Dictionary<int, string> { { 0, "无" }, { 1, "洞穴" } };
     }
 }

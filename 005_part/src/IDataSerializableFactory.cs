@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// Maps a record to the type id saved in DataObject.type, and a type id back to a new record.
 /// </summary>
@@ -8,6 +6,4 @@ public interface IDataSerializableFactory
     int GetSerializableType(IDataSerializable data);
 
     IDataSerializable GetInstance(int type);
-
-    Dictionary<int, string> GetTypes();
 }

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 public class RoadShoulderMeshGeneratorFactory : IDataSerializableFactory
 {
     public static readonly RoadShoulderMeshGeneratorFactory Instance = new RoadShoulderMeshGeneratorFactory();
@@ -12,10 +10,5 @@ public class RoadShoulderMeshGeneratorFactory : IDataSerializableFactory
     public IDataSerializable GetInstance(int type)
     {
         return new RoadShoulderMeshGeneratorDefult();
-    }
-
-    public Dictionary<int, string> GetTypes()
-    {
-        return new Dictionary<int, string> { { 1, "默认" } };
     }
 }

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 public class SidewallMeshGeneratorFactory : IDataSerializableFactory
 {
     public static readonly SidewallMeshGeneratorFactory Instance = new SidewallMeshGeneratorFactory();
@@ -12,10 +10,5 @@ public class SidewallMeshGeneratorFactory : IDataSerializableFactory
     public IDataSerializable GetInstance(int type)
     {
         return new SidewallMeshGenerator((SidewallMeshGeneratorType)type);
-    }
-
-    public Dictionary<int, string> GetTypes()
-    {
-        return new Dictionary<int, string> { { 0, "无" }, { 1, "默认" }, { 2, "空" } };
     }
 }

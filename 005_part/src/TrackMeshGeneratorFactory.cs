@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 public class TrackMeshGeneratorFactory : IDataSerializableFactory
 {
     public static readonly TrackMeshGeneratorFactory Instance = new TrackMeshGeneratorFactory();
@@ -12,10 +10,5 @@ public class TrackMeshGeneratorFactory : IDataSerializableFactory
     public IDataSerializable GetInstance(int type)
     {
         return type == (int)TrackMeshGeneratorType.Default3D ? new TrackMeshGeneratorDefault3D() : new TrackMeshGenerator();
-    }
-
-    public Dictionary<int, string> GetTypes()
-    {
-        return new Dictionary<int, string> { { 1, "默认" }, { 2, "3D管道" } };
     }
 }

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 public class WaypointModifierFactory : IDataSerializableFactory
 {
     public static readonly WaypointModifierFactory Instance = new WaypointModifierFactory();
@@ -12,10 +10,5 @@ public class WaypointModifierFactory : IDataSerializableFactory
     public IDataSerializable GetInstance(int type)
     {
         return new WaypointModifier();
-    }
-
-    public Dictionary<int, string> GetTypes()
-    {
-        return new Dictionary<int, string> { { 0, "默认" } };
     }
 }
