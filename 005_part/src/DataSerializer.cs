@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -102,30 +103,12 @@ public class DataSerializer
 
     public void Serialize(string key, ref Vector3[] value)
     {
-        float[] f = null;
-        if (isWriting && value != null)
-        {
-            f = new float[value.Length * 3];
-            for (int i = 0; i < value.Length; i++) { f[i * 3] = value[i].x; f[i * 3 + 1] = value[i].y; f[i * 3 + 2] = value[i].z; }
-        }
-        f = FloatArray(key, f, 3);
-        if (f == null) return;
-        value = new Vector3[f.Length / 3];
-        for (int i = 0; i < value.Length; i++) value[i] = new Vector3(f[i * 3], f[i * 3 + 1], f[i * 3 + 2]);
+        value = Flat(key, value, 3, v => new[] { v.x, v.y, v.z }, (f, i) => new Vector3(f[i], f[i + 1], f[i + 2]));
     }
 
     public void Serialize(string key, ref Quaternion[] value)
     {
-        float[] f = null;
-        if (isWriting && value != null)
-        {
-            f = new float[value.Length * 4];
-            for (int i = 0; i < value.Length; i++) { f[i * 4] = value[i].x; f[i * 4 + 1] = value[i].y; f[i * 4 + 2] = value[i].z; f[i * 4 + 3] = value[i].w; }
-        }
-        f = FloatArray(key, f, 4);
-        if (f == null) return;
-        value = new Quaternion[f.Length / 4];
-        for (int i = 0; i < value.Length; i++) value[i] = new Quaternion(f[i * 4], f[i * 4 + 1], f[i * 4 + 2], f[i * 4 + 3]);
+        value = Flat(key, value, 4, q => new[] { q.x, q.y, q.z, q.w }, (f, i) => new Quaternion(f[i], f[i + 1], f[i + 2], f[i + 3]));
     }
 
     /// <summary>A null record is not written; a read one comes new from the factory.</summary>
@@ -165,15 +148,18 @@ public class DataSerializer
         return f != null && f.Length == count ? f : null;
     }
 
-    /// <summary>Writes the flat array (when there is one) and returns null; reading returns it when its length fits.</summary>
-    float[] FloatArray(string key, float[] flat, int stride)
+    /// <summary>The items as one flat float array, stride floats each: written unless null; read back when its length fits, else value stays.</summary>
+    T[] Flat<T>(string key, T[] value, int stride, Func<T, float[]> pack, Func<float[], int, T> unpack)
     {
         if (isWriting)
         {
-            if (flat != null) dataObject.SetFloatArray(key, flat);
-            return null;
+            if (value != null) dataObject.SetFloatArray(key, value.SelectMany(pack).ToArray());
+            return value;
         }
         float[] f = dataObject.GetFloatArray(key, null);
-        return f != null && f.Length % stride == 0 ? f : null;
+        if (f == null || f.Length % stride != 0) return value;
+        T[] items = new T[f.Length / stride];
+        for (int i = 0; i < items.Length; i++) items[i] = unpack(f, i * stride);
+        return items;
     }
 }
