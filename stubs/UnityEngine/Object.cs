@@ -98,7 +98,7 @@ namespace UnityEngine
             return go;
         }
 
-        // Engine stand-in types copy every field but [NonSerialized]; game types copy what Unity serializes.
+        // Engine stand-in types copy every field but readonly and [NonSerialized] ones; game types copy what Unity serializes.
         internal static bool Serialized(FieldInfo f)
         {
             if (f.IsStatic || f.IsInitOnly || f.IsLiteral || Skip(f)) return false;
@@ -143,8 +143,7 @@ namespace UnityEngine
             if (!t.IsDefined(typeof(SerializableAttribute), false)) return null;
             object copy = Activator.CreateInstance(t, true);
             foreach (FieldInfo f in Fields(t))
-                if (!f.IsStatic && !Skip(f) && !f.IsLiteral && (f.IsPublic || t.Assembly == typeof(Object).Assembly || f.IsDefined(typeof(SerializeField), true)))
-                    f.SetValue(copy, CopyValue(f.GetValue(v), map, depth + 1));
+                if (Serialized(f)) f.SetValue(copy, CopyValue(f.GetValue(v), map, depth + 1));
             return copy;
         }
     }
