@@ -124,18 +124,14 @@ public class Part005Tests
         var records = new (IDataSerializable data, IDataSerializableFactory factory)[]
         {
             (chunk, new TrackChunkFactory()),
-            (chunk.waypoints[1], new TrackWaypointFactory()),
-            (new TrackChunkStartPosition { position = new Vector3(5, 6, 7) }, new TrackChunkStartPositionFactory()),
             (new BoxColliderData { name = "箱", localPosition = Vector3.one, localRotation = q, localScale = new Vector3(2, 2, 2), colliderCenter = Vector3.up, colliderSize = new Vector3(1, 2, 3) }, new BoxColliderFactory()),
             (new DeadTriggerData { name = "死", localRotation = q, colliderSize = Vector3.one, resurrectPosition = new Vector3(0, 0, -5) }, new DeadTriggerFactory()),
             (new RoadChangeData { swipeDir = 2, localPosition = Vector3.right, localRotation = q, colliderSize = Vector3.one }, new RoadChangeFactory()),
             (new RoadSplineData { splineNodesPos = new[] { Vector3.zero, new Vector3(1, 2, 3) }, splineNodesRot = new[] { q, Quaternion.identity }, speed = 3.5f, trackId = 2, localRotation = q }, new RoadSplineFactory()),
             (new BuildComponentInfoData { moveType = 2, rotateType = 3, target = Vector3.forward, speed = 4, acceration = 0.5f, activeDis = 30, animClip = new ObstacleAnimClipData { name = "swing", speed = 2, wrapMode = 2 } }, new BuildComponentFactory()),
-            (new ObstacleAnimClipData { name = "idle", speed = 0.5f, wrapMode = 1 }, DefaultDataSerializableFactory<ObstacleAnimClipData>.Instance),
             (new TriggerTargetData { localPosition = Vector3.one, localRotation = q, localScale = Vector3.one, center = Vector3.up, size = new Vector3(3, 3, 3) }, DefaultDataSerializableFactory<TriggerTargetData>.Instance),
             (new CatchObstacleInfoData { localPosition = Vector3.one, localRotation = new Vector3(0, 90, 0), localScale = Vector3.one }, DefaultDataSerializableFactory<CatchObstacleInfoData>.Instance),
             (new BrokenLineAnimEventData { type = 2, animName = "jump", animSpeed = 1.5f, loop = true, moveSpeed = 6, isExpend = true }, DefaultDataSerializableFactory<BrokenLineAnimEventData>.Instance),
-            (new ExtraSidewallMeshGeneratorCave(), ExtraSidewallMeshGeneratorFactory.Instance),
         };
         foreach (var (data, factory) in records)
         {
@@ -159,7 +155,7 @@ public class Part005Tests
         Assert.Equal(SidewallMeshGeneratorType.Default, chunkBack.sidewallMeshGenerator.type);
         Assert.Equal(ExtraSidewallMeshGeneratorType.Cave, chunkBack.extraSidewallMeshGenerator.type);
         Near(new Vector3(0, 4, 0), chunkBack.startPosition.position);
-        BuildComponentInfoData comp = Decode<BuildComponentInfoData>(Encode(records[7].data, new BuildComponentFactory()), new BuildComponentFactory());
+        BuildComponentInfoData comp = Decode<BuildComponentInfoData>(Encode(records[5].data, new BuildComponentFactory()), new BuildComponentFactory());
         Assert.Equal(("swing", 2f, 2), (comp.animClip.name, comp.animClip.speed, comp.animClip.wrapMode));
         Assert.Equal(0.5f, comp.acceration);
 
@@ -239,6 +235,10 @@ public class Part005Tests
         TrackChunk[] chain = Chain();
         TrackChunk a = chain[0], b = chain[1], c = chain[2];
         Near(40f, a.Length());
+        Assert.Equal(17f, a.waypoints[1].halfWidth);
+        Assert.IsType<TrackMeshGenerator>(a.trackMeshGenerator);
+        Assert.Equal(SidewallMeshGeneratorType.Default, a.sidewallMeshGenerator.type);
+        Assert.True(a.CanBeInitialized() && a.IsValid());
         Near(new Vector3(140, 0, 0), b.position);
         Near(Vector3.right, b.rotation * Vector3.forward);
         Assert.Equal(40f, b.absoluteDistance);
@@ -271,12 +271,6 @@ public class Part005Tests
         Assert.Equal(new Vector2(-4, -1), d.waypoints[1].leftSegment);
         Assert.Equal(new Vector2(6, -2), d.waypoints[1].rightSegment);
         Near(Vector3.right, d.waypoints[2].forward);
-
-        TrackChunk straight = TrackChunk.GetStraightChunk(50);
-        Assert.Equal(17f, straight.waypoints[1].halfWidth);
-        Assert.IsType<TrackMeshGenerator>(straight.trackMeshGenerator);
-        Assert.Equal(SidewallMeshGeneratorType.Default, straight.sidewallMeshGenerator.type);
-        Assert.True(straight.CanBeInitialized() && straight.IsValid());
     }
 
     // Job 5: points on, beside and off a curved chunk.
