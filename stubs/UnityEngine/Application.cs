@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Application.platform and RuntimePlatform.
+// Stand-in for the Unity engine: Application (platform, isPlaying) and RuntimePlatform.
 using System;
 
 namespace UnityEngine
@@ -11,5 +11,6 @@ namespace UnityEngine
             OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
         /// <summary>A desktop platform unless the host sets another.</summary>
         public static RuntimePlatform platform { get; set; } = DefaultPlatform;
+        public static bool isPlaying => true;
     }
 }
