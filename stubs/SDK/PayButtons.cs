@@ -6,14 +6,12 @@ using UnityEngine;
 public class PayButtonConfig : MonoBehaviour
 {
     public UPayItem payItem;
-    public Func<bool> isActive;
     public string label;
 
-    /// <summary>Shows the item's price with the label; isActive says whether the offer still holds.</summary>
+    /// <summary>Shows the item's price with the label.</summary>
     public void init(UPayItem item, Func<bool> isActive, string label, object extra = null, Enum type = null)
     {
         payItem = item;
-        this.isActive = isActive;
         this.label = label;
     }
 }

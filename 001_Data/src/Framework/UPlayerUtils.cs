@@ -10,11 +10,6 @@ public static class UPlayerUtils
         return PlayerPrefs.GetInt(key, defaultValue);
     }
 
-    public static float GetFloat(string key, float defaultValue)
-    {
-        return PlayerPrefs.GetFloat(key, defaultValue);
-    }
-
     public static string GetString(string key, string defaultValue)
     {
         return PlayerPrefs.GetString(key, defaultValue);
@@ -23,11 +18,6 @@ public static class UPlayerUtils
     public static void Save(string key, int value)
     {
         PlayerPrefs.SetInt(key, value);
-    }
-
-    public static void Save(string key, float value)
-    {
-        PlayerPrefs.SetFloat(key, value);
     }
 
     public static void Save(string key, string value)
