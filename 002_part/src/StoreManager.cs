@@ -1,8 +1,7 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// The store's confirm icons by item id, read once from Data/StoreConfirm (itemId, iconConfirm).
+/// The store's confirm icons by item id, read once from the named config StoreConfirm.
 /// </summary>
 public class StoreManager
 {
@@ -19,20 +18,7 @@ public class StoreManager
         }
     }
 
-    Dictionary<int, string> m_dictConfirm = new Dictionary<int, string>();
-
-    StoreManager()
-    {
-        string[] lines = Resources.Load<TextAsset>("Data/StoreConfirm").text.Split('\n');
-        for (int i = 1; i < lines.Length; i++)
-        {
-            string[] cells = lines[i].Trim().Split('\t');
-            if (cells.Length >= 2)
-            {
-                m_dictConfirm[int.Parse(cells[0])] = cells[1];
-            }
-        }
-    }
+    Dictionary<int, string> m_dictConfirm = CfgManager.Load<Dictionary<int, string>>("StoreConfirm");
 
     /// <summary>
     /// Null for an item the store has no confirm icon for.
