@@ -45,7 +45,6 @@ namespace Data
         UDataTaskConfig,   //任务
         UDataRoleBuffConfig,//角色BuffConfig表,配置角色的buff
         UDataSceneConfig,  //场景
-        UDataTaskItemConfig, //任务道具
         role = UDataRole,
         pet = UDataPetConfig,
         mount = UDataMountConfig,
