@@ -6,12 +6,10 @@ using System;
 /// </summary>
 public class HowinInspectorLabelAttribute : Attribute
 {
-    public string label;
     public string keyGet;
     public string keySet;
 
     public HowinInspectorLabelAttribute(string label)
     {
-        this.label = label;
     }
 }
