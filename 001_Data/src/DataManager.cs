@@ -471,10 +471,9 @@ public static class DataManager
 
     private static void callback_dealPay(UPayResult reason, int itemID, int itemCount)
     {
-        if (Application.platform == RuntimePlatform.WiiU)
+        // Local Buy and Upgrade come back paid here; an unpaid QuickUpgrade takes the failure branch.
+        if (Application.platform == RuntimePlatform.WiiU && reason.code == UPayResultCode.Success)
         {
-            // On this platform it is only reached after local payment has already succeeded, so it
-            // always reports success.
             dealSuccess(s_data, s_reason, s_levelUp);
             if (s_callbackDealPay != null)
             {
