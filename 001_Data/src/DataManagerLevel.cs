@@ -56,18 +56,7 @@ public static class DataManagerLevel
     /// </summary>
     public static List<UDataItem>[] getStarReward(UDataLevelConfig data)
     {
-        string[] stars = (data.starsReward ?? "").Split(',');
-        List<UDataItem>[] rewards = new List<UDataItem>[stars.Length];
-        for (int i = 0; i < stars.Length; i++)
-        {
-            rewards[i] = new List<UDataItem>();
-            foreach (string item in stars[i].Split('#'))
-            {
-                string[] idCount = item.Split('_');
-                if (idCount.Length == 2) rewards[i].Add(new UDataItem { id = int.Parse(idCount[0]), value = int.Parse(idCount[1]) });
-            }
-        }
-        return rewards;
+        return System.Array.ConvertAll(data.starsReward.Split(','), star => VipHelp.changeStringToItems(star).ConvertAll(item => new UDataItem { id = item.id, value = item.Count }));
     }
 
     /// <summary>

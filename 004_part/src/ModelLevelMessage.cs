@@ -34,14 +34,6 @@ public class ModelLevelMessage
     /// </summary>
     public List<Item> getGiftPackageReward()
     {
-        List<Item> items = new List<Item>();
-        foreach (List<UDataItem> star in DataManagerLevel.getStarReward(config))
-        {
-            foreach (UDataItem item in star)
-            {
-                items.Add(new Item(item.id, item.value));
-            }
-        }
-        return items;
+        return VipHelp.changeStringToItems(config.starsReward.Replace(',', '#'));
     }
 }
