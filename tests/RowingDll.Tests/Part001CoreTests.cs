@@ -8,8 +8,6 @@ public class Part001CoreTests
     public Part001CoreTests()
     {
         TestEnv.Fresh();
-        UPay.AnswerPaid = false;
-        Application.platform = RuntimePlatform.LinuxPlayer;
     }
 
     [Fact]
@@ -164,6 +162,11 @@ public class Part001CoreTests
         Assert.Equal(800, DataManager.GetCoinCount());
         // The level gained raises one stat by its step.
         Assert.Equal(1, wing.getProperty(DataManagerWing.TypeProperty.AttackLevel) + wing.getProperty(DataManagerWing.TypeProperty.DefenseLevel) + wing.getProperty(DataManagerWing.TypeProperty.HPLevel));
+        // QuickUpgrade still goes through billing, which answers unpaid: nothing is granted.
+        wing.dealPay(UDealPayReason.QuickUpgrade, results.Add);
+        Assert.Equal(new[] { true, true, false }, results);
+        Assert.Equal(2, wing.getLevel());
+        Assert.NotEqual(wing.attackMax, wing.getAttack());
     }
 
     [Fact]

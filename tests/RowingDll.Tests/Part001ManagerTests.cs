@@ -9,8 +9,6 @@ public class Part001ManagerTests
     public Part001ManagerTests()
     {
         TestEnv.Fresh();
-        UPay.AnswerPaid = false;
-        Application.platform = RuntimePlatform.LinuxPlayer;
     }
 
     static List<int> Ids<T>(IEnumerable<T> rows) where T : UDataBase

@@ -9,6 +9,7 @@ static class TestEnv
     {
         PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "rowing-tests", Guid.NewGuid() + ".prefs");
         Host.Reset();
+        UPay.AnswerPaid = false;
     }
 
     // Reads the saved values back from their file, as a new run of the game would.
