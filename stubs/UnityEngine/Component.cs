@@ -15,6 +15,14 @@ namespace UnityEngine
         public Transform transform => m_GameObject?.transform;
         public T GetComponent<T>() => m_GameObject is null ? default : m_GameObject.GetComponent<T>();
         public T[] GetComponents<T>() => m_GameObject is null ? new T[0] : m_GameObject.GetComponents<T>();
+        public Component GetComponent(Type type) => m_GameObject?.GetComponent(type);
+        public T GetComponentInParent<T>() => m_GameObject is null ? default : m_GameObject.GetComponentInParent<T>();
+        public T GetComponentInChildren<T>() => m_GameObject is null ? default : m_GameObject.GetComponentInChildren<T>();
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject is null ? new T[0] : m_GameObject.GetComponentsInChildren<T>(includeInactive);
+        public string tag { get => m_GameObject?.tag; set => m_GameObject.tag = value; }
+        public bool CompareTag(string tag) => m_GameObject is not null && m_GameObject.CompareTag(tag);
+        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+            => m_GameObject?.SendMessageUpwards(methodName, value, options);
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
             => m_GameObject?.SendMessage(methodName, value, options);
         /// <summary>Called when the component first becomes (or is added) active in the hierarchy.</summary>
@@ -23,7 +31,19 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        internal bool isActiveAndEnabled => Alive(this) && gameObject is not null && gameObject.activeInHierarchy;
+        bool m_Enabled = true;
+        /// <summary>As Unity: turning an awoken behaviour on or off in an active object sends OnEnable / OnDisable.</summary>
+        public bool enabled
+        {
+            get => m_Enabled;
+            set
+            {
+                if (value == m_Enabled) return;
+                m_Enabled = value;
+                if (awoken && this is MonoBehaviour mb && gameObject is not null && gameObject.activeInHierarchy) mb.Send(value ? "OnEnable" : "OnDisable");
+            }
+        }
+        internal bool isActiveAndEnabled => Alive(this) && m_Enabled && gameObject is not null && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -34,7 +54,7 @@ namespace UnityEngine
         internal override void Wake()
         {
             if (!awoken) { awoken = true; Send("Awake"); }
-            if (Alive(this) && gameObject.activeInHierarchy) Send("OnEnable");
+            if (Alive(this) && enabled && gameObject.activeInHierarchy) Send("OnEnable");
         }
 
         internal static MethodInfo Find(Type type, string name, int args)
@@ -69,6 +89,18 @@ namespace UnityEngine
             MethodInfo m = Find(GetType(), methodName, 0);
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             return Host.Start(this, (IEnumerator)m.Invoke(this, null), methodName);
+        }
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            MethodInfo m = Find(GetType(), methodName, 1);
+            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+            return Host.Start(this, (IEnumerator)m.Invoke(this, new[] { value }), methodName);
+        }
+        /// <summary>Calls the named method after time seconds (on the frame that reaches it), while this behaviour lives.</summary>
+        public void Invoke(string methodName, float time)
+        {
+            float at = Time.time + time;
+            Host.Tickers.Add(dt => { if (Time.time < at) return true; if (Alive(this)) Send(methodName); return false; });
         }
         public void StopCoroutine(string methodName) => Host.Stop(this, c => c.methodName == methodName);
         public void StopAllCoroutines() => Host.Stop(this, c => true);

@@ -30,6 +30,8 @@ namespace UnityEngine
 
         public Transform transform => m_Transform;
         public int layer { get; set; }
+        public string tag { get; set; } = "Untagged";
+        public bool CompareTag(string tag) => this.tag == tag;
         public bool activeSelf => activeSelfField;
         public bool activeInHierarchy => inScene && !destroyed && activeSelfField && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
@@ -54,7 +56,7 @@ namespace UnityEngine
         {
             if (loading) return;
             foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour mb) { mb.StopAllCoroutines(); if (mb.awoken) mb.Send("OnDisable"); }
+                if (c is MonoBehaviour mb) { mb.StopAllCoroutines(); if (mb.awoken && mb.enabled) mb.Send("OnDisable"); }
             foreach (Transform child in transform.children.ToArray())
                 if (child.gameObject.activeSelf) child.gameObject.Deactivate();
         }
@@ -107,12 +109,65 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+                foreach (Component c in t.gameObject.components) if (c is T r && Alive(c)) return r;
+            return default;
+        }
+        public T GetComponentInChildren<T>()
+        {
+            T[] all = GetComponentsInChildren<T>();
+            return all.Length > 0 ? all[0] : default;
+        }
+        /// <summary>This object's and its descendants' components, depth first; inactive objects only when asked.</summary>
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            var list = new List<T>();
+            Collect(this, includeInactive, list);
+            return list.ToArray();
+        }
+        static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
+        {
+            if (!includeInactive && !go.activeInHierarchy) return;
+            list.AddRange(go.GetComponents<T>());
+            foreach (Transform child in go.transform.children) Collect(child.gameObject, includeInactive, list);
+        }
+
+        /// <summary>An active object by name, or by a path of names ("A/B"; a leading '/' asks for a root).</summary>
+        public static GameObject Find(string name)
+        {
+            bool root = name.StartsWith("/");
+            string[] p = name.TrimStart('/').Split('/', 2);
+            foreach (GameObject go in Host.Scene.ToArray())
+            {
+                if (!go.activeInHierarchy || go.name != p[0] || (root && go.transform.parent != null)) continue;
+                GameObject found = p.Length == 1 ? go : go.transform.Find(p[1])?.gameObject;
+                if (found is not null && found.activeInHierarchy) return found;
+            }
+            return null;
+        }
+
+        bool Receive(string methodName, object value)
         {
             bool received = false;
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb && Alive(mb)) received |= mb.Send(methodName, value, true);
+            return received;
+        }
+
+        /// <summary>Calls the method on this object's scripts and on every parent's.</summary>
+        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            bool received = false;
+            for (Transform t = transform; t != null; t = t.parent) received |= t.gameObject.Receive(methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            if (!Receive(methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
     }

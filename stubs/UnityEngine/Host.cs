@@ -22,6 +22,7 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.time += deltaTime;
+            Time.deltaTime = deltaTime;
             Time.realtimeSinceStartup += deltaTime;
             List<MonoBehaviour> all = Behaviours();
             foreach (MonoBehaviour b in all)
@@ -40,13 +41,15 @@ namespace UnityEngine
                 if (b.started && b.isActiveAndEnabled) b.Send("LateUpdate");
             foreach (var d in destroys.ToArray())
                 if (d.at <= Time.time) { destroys.Remove(d); if (Object.Alive(d.obj)) DestroyNow(d.obj); }
+            Input.EndFrame();
         }
 
         public static void Reset()
         {
             foreach (GameObject go in Scene.ToArray()) MarkDestroyed(go);
             Scene.Clear(); coroutines.Clear(); destroys.Clear(); Tickers.Clear();
-            Time.time = Time.realtimeSinceStartup = 0; Time.frameCount = 0;
+            Time.time = Time.realtimeSinceStartup = Time.deltaTime = 0; Time.frameCount = 0;
+            Input.Reset();
             Resources.ClearCache();
             Application.platform = Application.DefaultPlatform;
             GameObject.loading = GameObject.buildingPrefab = false;
@@ -125,6 +128,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
+        public static float deltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
     }

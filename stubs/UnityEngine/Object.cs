@@ -45,6 +45,15 @@ namespace UnityEngine
             return null;
         }
 
+        public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
+        public static void DestroyImmediate(Object obj) { if (Alive(obj)) Host.DestroyNow(obj); }
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var list = new List<T>();
+            foreach (GameObject go in Host.Scene.ToArray())
+                if (Alive(go) && go.activeInHierarchy) list.AddRange(go.GetComponents<T>());
+            return list.ToArray();
+        }
         public static Object Instantiate(Object original) => Instantiate(original, null, false, Vector3.zero, Quaternion.identity);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate(original, null, true, position, rotation);
 
@@ -79,7 +88,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(src.name) { layer = src.layer };
+            var go = new GameObject(src.name) { layer = src.layer, tag = src.tag };
             go.activeSelfField = src.activeSelf;
             map[src] = go;
             Transform st = src.transform, t = go.transform;

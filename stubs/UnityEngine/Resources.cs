@@ -6,12 +6,12 @@
 // with no file gives an empty GameObject template). The same path loads the same object every time (cached).
 //
 // View file (JSON): one object node, the root:
-//   { "name": "Panel", "active": true, "layer": 5,
+//   { "name": "Panel", "active": true, "layer": 5, "tag": "Player",
 //     "components": [ { "type": "UnityEngine.Transform", "fields": { "localPosition": { "x": 0, "y": 1, "z": 0 } } },
 //                     { "type": "RewardItemUI", "fields": { "nameText": "@Name:UnityEngine.UI.Text", "icon": "res:Icons/coin",
 //                                                            "count": 3, "tags": [ "a", "b" ], "root": "@" } } ],
 //     "children": [ { "name": "Name", "components": [ { "type": "UnityEngine.UI.Text", "fields": { "text": "Coin" } } ] } ] }
-// - "active" defaults to true, "layer" to 0; "components" and "children" may be left out.
+// - "active" defaults to true, "layer" to 0, "tag" to "Untagged"; "components" and "children" may be left out.
 // - "type": a full type name (engine or game), looked up in all loaded assemblies (a plain class name also works).
 //   "UnityEngine.Transform" sets values on the object's own transform.
 // - "fields": by name, a public or [SerializeField] field (inherited too), else a public settable property.
@@ -102,6 +102,7 @@ namespace UnityEngine
         {
             var go = new GameObject(el.TryGetProperty("name", out JsonElement n) ? n.GetString() : fallbackName);
             if (el.TryGetProperty("layer", out JsonElement layer)) go.layer = layer.GetInt32();
+            if (el.TryGetProperty("tag", out JsonElement tag)) go.tag = tag.GetString();
             if (el.TryGetProperty("active", out JsonElement active)) go.activeSelfField = active.GetBoolean();
             if (parent != null) go.transform.SetParent(parent, false);
             nodes.Add((el, go));
