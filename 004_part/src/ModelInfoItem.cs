@@ -1,6 +1,9 @@
+using UnityEngine;
+
 /// <summary>
 /// A model shown in a UI preview.
 /// </summary>
 public class ModelInfoItem
 {
+    public GameObject modelObj;
 }

@@ -12,4 +12,11 @@ public static class UGameDataManager
         int value;
         return s_values.TryGetValue(key, out value) ? value : 0;
     }
+
+    /// <summary>
+    /// Adds to the run's value of key under subKey (PickUp_Id: by PickUpType).
+    /// </summary>
+    public static void addVal(string key, int subKey, int value)
+    {
+    }
 }

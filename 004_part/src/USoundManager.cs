@@ -11,5 +11,18 @@ namespace UGUI.Sound
         {
             Debug.Log("sound: " + soundName);
         }
+
+        public static void Play(params string[] soundNames)
+        {
+            foreach (string soundName in soundNames) Play(soundName);
+        }
+
+        public static void Stop(string soundName)
+        {
+        }
+
+        public static void LoadSoundAsync(string soundName)
+        {
+        }
     }
 }

@@ -50,6 +50,8 @@ namespace Data
         mount = UDataMountConfig,
         wing = UDataWingsConfig,
         equip = UDataEquip,
+        PLAYER = UDataRole,
+        PET = UDataPetConfig,
     }
 
 
