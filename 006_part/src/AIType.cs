@@ -1,0 +1,7 @@
+/// <summary>
+/// NPC障碍的AI类型.
+/// </summary>
+public enum AIType
+{
+    直线,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Animations the player's animator is told to play (PlayerControl.OnAnimatorPlay).
+/// </summary>
+public enum AnimatorEventType
+{
+    Run,
+    Stand,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 折线障碍动画事件的类型 (BrokenLineAnimEvent.type); the code names no member yet.
+/// </summary>
+public enum BrokenLineType
+{
+}

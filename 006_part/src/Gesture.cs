@@ -1,0 +1,10 @@
+/// <summary>
+/// The tutorial's expected gestures.
+/// </summary>
+public enum Gesture
+{
+    swipeLeft,
+    swipeRight,
+    swipeUp,
+    swipeDown,
+}

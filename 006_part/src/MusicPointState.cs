@@ -1,0 +1,9 @@
+/// <summary>
+/// A music point's judgement.
+/// </summary>
+public enum MusicPointState
+{
+    NONE,
+    HIT,
+    LOSE,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// How a camera path plays.
+/// </summary>
+public enum ObstacleWrapMode
+{
+    ONCE,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Who launched the current skill.
+/// </summary>
+public enum SkillLauncher
+{
+    PET,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A spawn point's kind (SpawnBase.type); the code names no member yet.
+/// </summary>
+public enum SpawnType
+{
+}

@@ -1,0 +1,52 @@
+/// <summary>
+/// 障碍触发结果: what touching an obstacle does. The numbers are stored in level data. The upper-case names
+/// are the spellings the save side (ObstacleComponentFieldInfo) and other callers use for the same results, so
+/// they are the same values; backcontrol and ESCAPE have no counterpart and come last.
+/// </summary>
+public enum TriggerResult
+{
+    None,
+    Hurt,
+    DropCamera,
+    EnterWater,
+    ReplaceTrap,
+    Hitfly,
+    TapHitfly,
+    StepJump,
+    FoodCollect,
+    pickupBubble,
+    musicBridge,
+    AutoForward,
+    MaxSpeedForward,
+    Airdrop,
+    GetChest,
+    ReachEnd,
+    FlodTrackMusicDown,
+    addScore,
+    StopBleed,
+    SwipeStop,
+    RuntimeStop,
+    PlayerAnimation,
+    PlayerAutoSwipe,
+    PlayEffect,
+    TipTeachWithPlayer,
+    ChangeBgMusic,
+    SetPlayerInvinvible,
+    SetShip,
+    LensFlareActive,
+    FlowerLine,
+    JumpLevel,
+    ChangeSkyLine,
+    AutofindPoint,
+    backcontrol,
+    ESCAPE,
+
+    OPENMECHANISM = Airdrop,
+    BACKTORUN = Hitfly,
+    FLYCLOUD = StepJump,
+    FLY = AutoForward,
+    SHIFT = MaxSpeedForward,
+    PICKUP = pickupBubble,
+    MOVE = AutofindPoint,
+    hitfly = StepJump,
+}
