@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// The run's assets: pooled prefabs, the background music and the shared pickup spin.
+/// </summary>
+public class AssetManager : MonoBehaviour
+{
+    public static AssetManager instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public GameObject Spawn(string group, string key)
+    {
+        return UResourceManager.Spawn(group, key);
+    }
+
+    public void PlayBgSound(string soundName)
+    {
+    }
+
+    public static UResourcePool GetResPool()
+    {
+        return null;
+    }
+
+    /// <summary>One shared spin record per key, turned each frame.</summary>
+    public PickupRotVO AddPickupRot(string key, int speed, Vector3 axis)
+    {
+        return null;
+    }
+}

@@ -1,0 +1,6 @@
+using System;
+
+/// <summary>
+/// Inspector: closes the box HowinInspectorBoxStart opened; no runtime behaviour.
+/// </summary>
+public class HowinInspectorBoxEndAttribute : Attribute { }
