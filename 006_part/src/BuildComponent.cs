@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// A scenery component of the build layer.
+/// </summary>
+public class BuildComponent : MonoBehaviour
+{
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// The run HUD's normal part.
+/// </summary>
+public class NormalUI : MonoBehaviour
+{
+    public void SetAccelParticle(bool isShow)
+    {
+    }
+}

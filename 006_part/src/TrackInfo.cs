@@ -1,0 +1,7 @@
+/// <summary>
+/// A lane of the ground (Character.GetMoveDirection).
+/// </summary>
+public class TrackInfo
+{
+    public int id;
+}
