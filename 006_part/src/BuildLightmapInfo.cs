@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// A renderer's lightmap of a scenery object.
+/// </summary>
+public class BuildLightmapInfo
+{
+    public int renderInd;
+    public int lightmapIndex;
+    public Vector4 lightmapScaleOffset;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// An obstacle an escorting enemy puts down.
+/// </summary>
+public class DefendEnemyObstacle : MonoBehaviour
+{
+    public void Init()
+    {
+    }
+}

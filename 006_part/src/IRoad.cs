@@ -1,0 +1,7 @@
+/// <summary>
+/// A road piece of the level (ObstacleGroup).
+/// </summary>
+public interface IRoad
+{
+
+}

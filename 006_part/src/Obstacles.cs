@@ -1,0 +1,7 @@
+/// <summary>
+/// The obstacle set a group belongs to.
+/// </summary>
+public class Obstacles
+{
+
+}

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// A pickup an NPC drops: its type and number.
+/// </summary>
+[Serializable]
+public class PlebDataPickupVO
+{
+    public PickUpType type;
+    public int num;
+}
