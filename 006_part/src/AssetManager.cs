@@ -29,6 +29,27 @@ public class AssetManager : MonoBehaviour
     /// <summary>One shared spin record per key, turned each frame.</summary>
     public PickupRotVO AddPickupRot(string key, int speed, Vector3 axis)
     {
-        return null;
+        PickupRotVO rotVO;
+        if (!pickupRots.TryGetValue(key, out rotVO))
+        {
+            rotVO = new PickupRotVO();
+            rotVO.speed = speed;
+            rotVO.axis = axis;
+            pickupRots.Add(key, rotVO);
+            StartCoroutine(TurnPickupRot(rotVO));
+        }
+        return rotVO;
+    }
+
+    System.Collections.Generic.Dictionary<string, PickupRotVO> pickupRots = new System.Collections.Generic.Dictionary<string, PickupRotVO>();
+
+    System.Collections.IEnumerator TurnPickupRot(PickupRotVO rotVO)
+    {
+        while (true)
+        {
+            rotVO.angle = (rotVO.angle + rotVO.speed * Time.deltaTime) % 360f;
+            rotVO.rot = Quaternion.AngleAxis(rotVO.angle, rotVO.axis);
+            yield return null;
+        }
     }
 }

@@ -1,8 +1,10 @@
+using System;
 using UnityEngine;
 
 /// <summary>
 /// How a scenery object moves, rotates and animates.
 /// </summary>
+[Serializable]
 public class BuildComponentInfo
 {
     public int moveType;

@@ -1,8 +1,10 @@
+using System;
 using UnityEngine;
 
 /// <summary>
 /// One scenery object of the build layer: its prefab name, pose, moving part and lightmaps.
 /// </summary>
+[Serializable]
 public class BuildInfo
 {
     public string buildName;

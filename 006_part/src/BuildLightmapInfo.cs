@@ -1,8 +1,10 @@
+using System;
 using UnityEngine;
 
 /// <summary>
 /// A renderer's lightmap of a scenery object.
 /// </summary>
+[Serializable]
 public class BuildLightmapInfo
 {
     public int renderInd;

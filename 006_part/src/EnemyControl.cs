@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The enemies of a level part: where they meet the player and how they run.
+/// The enemies of a level part: the enemy objects under it come back to life at start, in its facing, each time the
+/// part is shown.
 /// </summary>
 public class EnemyControl : MonoBehaviour
 {
@@ -16,5 +17,13 @@ public class EnemyControl : MonoBehaviour
 
     public void Init()
     {
+        EnemyBase[] enemies = GetComponentsInChildren<EnemyBase>(true);
+        for (int i = 0; i < enemies.Length; i++)
+        {
+            enemies[i].gameObject.SetActive(false);
+            enemies[i].transform.position = start.position;
+            enemies[i].transform.rotation = start.rotation;
+            enemies[i].gameObject.SetActive(true);
+        }
     }
 }

@@ -1,20 +1,32 @@
+using UnityEngine;
+
 /// <summary>
-/// Loads the models of one kind of item (players from ItemIDCustom.Player_Start, pets from Pet_Start).
+/// Loads the models of one kind of item, numbered from its first id (players from ItemIDCustom.Player_Start, pets
+/// from Pet_Start): the view "Players/Model/Player_&lt;n&gt;" or "Pets/Model/&lt;modelType&gt;_&lt;n&gt;", n counting
+/// from 1; the UI models sit under "Model/UI/" with the suffix "_UI".
 /// </summary>
 public class GameModelHelper
 {
+    ItemIDCustom idStart;
+
     public static GameModelHelper getGameModelHelperByItemIDStart(ItemIDCustom idStart)
     {
-        return new GameModelHelper();
+        GameModelHelper helper = new GameModelHelper();
+        helper.idStart = idStart;
+        return helper;
     }
 
     public ModelInfoItem loadModle(int itemID)
     {
-        return new ModelInfoItem();
+        return loadModle(itemID, false, "Player");
     }
 
     public ModelInfoItem loadModle(int itemID, bool isUI, string modelType)
     {
-        return new ModelInfoItem();
+        string folder = idStart == ItemIDCustom.Pet_Start ? "Pets" : "Players";
+        string path = folder + "/Model/" + (isUI ? "UI/" : "") + modelType + "_" + (itemID - (int)idStart + 1) + (isUI ? "_UI" : "");
+        ModelInfoItem item = new ModelInfoItem();
+        item.modelObj = Object.Instantiate(Resources.Load<GameObject>(path));
+        return item;
     }
 }

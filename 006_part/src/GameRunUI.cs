@@ -18,5 +18,6 @@ public class GameRunUI : MonoBehaviour
 
     public void ReadyMusicUI()
     {
+        if (musicUI) musicUI.Ready();
     }
 }

@@ -1,11 +1,15 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The coin lines of the level.
+/// The coin lines of the level: counts the pickups of each kind the player collects.
 /// </summary>
 public class GoldLineManager : MonoBehaviour
 {
     public static GoldLineManager Instance;
+
+    /// <summary>Collected pickups by spawnID.</summary>
+    public Dictionary<int, int> hitCounts = new Dictionary<int, int>();
 
     void Awake()
     {
@@ -14,5 +18,8 @@ public class GoldLineManager : MonoBehaviour
 
     public void HitPickup(int spawnID)
     {
+        int count;
+        hitCounts.TryGetValue(spawnID, out count);
+        hitCounts[spawnID] = count + 1;
     }
 }

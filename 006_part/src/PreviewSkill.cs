@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// A skill preview beside a video panel: its lead-in and the animations it plays on the model.
+/// A skill preview beside a video panel: it stands startDistance ahead of the model, and each round it lays out copies
+/// of its pickups (handed to the scene, which removes them) and plays for duration seconds.
 /// </summary>
 public class PreviewSkill : MonoBehaviour
 {
@@ -10,14 +11,26 @@ public class PreviewSkill : MonoBehaviour
     public float waitTime;
     public string defaultAnimatorName;
     public string roleAnimatorName;
+    public float duration = 1f;
+    public GameObject[] pickups;
+
+    float curTime;
 
     public void OnStart(Transform model, Action<GameObject> addPickup)
     {
+        curTime = 0;
+        for (int i = 0; i < pickups.Length; i++)
+        {
+            GameObject pickup = Instantiate(pickups[i]);
+            pickup.SetActive(true);
+            addPickup(pickup);
+        }
     }
 
-    /// <summary>False once the preview has ended.</summary>
+    /// <summary>True once the preview has played its duration.</summary>
     public bool OnUpdate()
     {
-        return false;
+        curTime += Time.deltaTime;
+        return curTime >= duration;
     }
 }

@@ -2,11 +2,13 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// A prop's place in an obstacle group's data.
+/// A prop's place in an obstacle group's data: which prop, how often it shows, and its pose in the group.
 /// </summary>
 [Serializable]
 public class PropSpawnInfo
 {
     public int spawnID;
-    public float showRate;
+    public float showRate = 1f;
+    public Vector3 localPosition;
+    public Quaternion localRotation = Quaternion.identity;
 }
