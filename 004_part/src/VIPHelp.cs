@@ -12,6 +12,7 @@ public class VipHelp
         List<Item> itemList = new List<Item>();
         foreach (string one in changeStringToStrings(str))
         {
+            if (one.Length == 0) continue;
             string[] idCount = one.Split('_');
             itemList.Add(new Item(int.Parse(idCount[0]), int.Parse(idCount[1])));
         }

@@ -243,6 +243,8 @@ public class Part004RewardTests
         TestEnv.Fresh();
         Assert.Equal(new[] { "a", "", "b" }, VipHelp.changeStringToStrings("a##b"));
         Assert.Equal(new[] { (240, 10), (20, 2) }, VipHelp.changeStringToItems("240_10#20_2").Select(i => (i.id, i.Count)));
+        // A level row with no star reward gives the map no gift items.
+        Assert.Empty(new ModelLevelMessage(new UDataLevelConfig { starsReward = "" }).getGiftPackageReward());
         Assert.Equal(DateTime.Today, VipHelp.getToday());
     }
 }
