@@ -48,6 +48,7 @@ public class ModelLevelReward
     /// </summary>
     public void getReward()
     {
+        if (isGet) return;
         foreach (Item item in _listItem) DataManager.addCount(item.id, item.Count);
         isGet = true;
     }

@@ -207,6 +207,9 @@ public class Part004RewardTests
         Assert.Equal(20, DataManager.getCount(1));
         TestEnv.Restart();
         Assert.True(new ModelLevelReward { LevelID = 3 }.isGet);
+        // A second claim, after a new run, grants nothing.
+        reward.getReward();
+        Assert.Equal(500, DataManager.getCount(2));
         Assert.False(new ModelLevelReward { LevelID = 4 }.isGet);
     }
 
