@@ -50,9 +50,11 @@ public class Part002Tests
     public void StarRowShowsFullOtherAndEmpty()
     {
         UILevelStar row = Open<UILevelStar>("UILevelStar");
-        row.init(1, 3);
-        Sprite[] want = { row.m_stringBlood, row.m_stringOther, row.m_stringOther, row.m_stringEmpty };
+        row.init(1, 2);
+        Sprite[] want = { row.m_stringBlood, row.m_stringOther, row.m_stringEmpty };
         for (int i = 0; i < want.Length; i++) Assert.Same(want[i], row.m_listBlood[i].sprite);
+        // Three slots, as a level has three stars.
+        Assert.Equal(3, row.GetBloodCount());
         row.init(9);
         Assert.Equal(row.GetBloodCount(), row.GetBloodNumber());
         Assert.True(row.m_listBlood.TrueForAll(img => img.sprite == row.m_stringBlood));
