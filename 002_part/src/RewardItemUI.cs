@@ -15,7 +15,7 @@ public class RewardItemUI : MonoBehaviour {
     {
         // Each part is updated only when its reference is set, so prefabs may omit any of them.
         if (m_icon != null)
-            GameHelper.SetSpriteCustom(m_icon, item.id.ToString());
+            GameHelper.SetSpriteCustom(m_icon, DataManagerItem.getDataByID(item.id).icon);
         if (m_labNum != null)
             m_labNum.text = string.Format(stf, item.Count);
         if (m_other != null)
@@ -48,7 +48,7 @@ public class RewardItemUI : MonoBehaviour {
     }
     public void init(Item item, string stf, bool isShowOther, string sprite)
     {
-        init(item.id.ToString(), string.Format(stf, item.Count), isShowOther, sprite);
+        init(DataManagerItem.getDataByID(item.id).icon, string.Format(stf, item.Count), isShowOther, sprite);
     }
     public void init(int itemID, int count, string stf = "X{0}", bool isShowOther = false)
     {

@@ -66,17 +66,18 @@ public class Part002Tests
         RewardItemUI cell = Open<RewardItemUI>("RewardItemUI");
         Sprite gem = Resources.Load<Sprite>("reward_gem");
         cell.init(new Item(1, 5), "X{0}", true, gem);
-        Assert.Equal(("X5", true, "1"), (cell.m_labNum.text, cell.m_other.activeSelf, cell.m_icon.sprite.name));
+        Assert.Equal(("X5", true, "icon_diamond"), (cell.m_labNum.text, cell.m_other.activeSelf, cell.m_icon.sprite.name));
         Assert.Same(gem, cell.m_image.sprite);
 
         cell.init("icon_a", "hello", false, "img_b");
         Assert.Equal(("hello", false, "icon_a", "img_b"), (cell.m_labNum.text, cell.m_other.activeSelf, cell.m_icon.sprite.name, cell.m_image.sprite.name));
 
         cell.init(new Item(2, 7), "x{0}", true, "img_c");
-        Assert.Equal(("x7", true, "2", "img_c"), (cell.m_labNum.text, cell.m_other.activeSelf, cell.m_icon.sprite.name, cell.m_image.sprite.name));
+        Assert.Equal(("x7", true, "icon_coin", "img_c"), (cell.m_labNum.text, cell.m_other.activeSelf, cell.m_icon.sprite.name, cell.m_image.sprite.name));
 
-        cell.init(3, 9);
-        Assert.Equal(("X9", false, "3"), (cell.m_labNum.text, cell.m_other.activeSelf, cell.m_icon.sprite.name));
+        // The icon is the item row's own.
+        cell.init(20, 9);
+        Assert.Equal(("X9", false, "icon_magnet"), (cell.m_labNum.text, cell.m_other.activeSelf, cell.m_icon.sprite.name));
         Assert.Null(cell.m_image.sprite);
     }
 
