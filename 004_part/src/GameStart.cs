@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The game's start: registers the SDK bridge and the game's side of the level screens, loads the
-/// reward configs, puts the level manager in the scene with the level catalogue and progress, lays
-/// a node on the map for each level, and turns the stamina HUD on.
+/// reward configs, puts the task card panel in the scene hidden and the level manager with the
+/// level catalogue and progress, lays a node on the map for each level, and turns the stamina HUD on.
 /// </summary>
 public class GameStart : MonoBehaviour
 {
@@ -19,6 +19,7 @@ public class GameStart : MonoBehaviour
         LevelGiftManager.Initialize();
         PrivilegeManage.instance.Initialize();
         TaskCardsManager.intance.Initialize();
+        ((GameObject)Instantiate(Resources.Load<GameObject>(TaskCardsUI.c_name))).SetActive(false);
         ModelLevelManager manager = new GameObject("ModelLevelManager").AddComponent<ModelLevelManager>();
         manager.Initialize();
         ModelLevelCompleteManager.instance.Init();

@@ -278,4 +278,14 @@ public class Part004LevelTests
         ModelLevelUIController.ModelLevelImpl.OnGameOver(4);
         Assert.Equal(2, M.CurLevelID);
     }
+
+    [Fact]
+    public void StartPutsTheTaskCardPanelHiddenAndShowOpensIt()
+    {
+        Boot();
+        Assert.Null(UnityEngine.Object.FindObjectOfType<TaskCardsUI>());
+        TaskCardsUI.Show();
+        TaskCardsUI panel = UnityEngine.Object.FindObjectOfType<TaskCardsUI>();
+        Assert.Equal("收集金币", panel.transform.Find("Task1/Info").GetComponent<UnityEngine.UI.Text>().text);
+    }
 }
