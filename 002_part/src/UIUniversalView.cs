@@ -37,6 +37,7 @@ public class UIUniversalView : MonoBehaviour {
         
         )
     {
+        instance.gameObject.SetActive(true);
         instance.init(tile,info,spriteName,ok,cancel,callback,fingerOK,fingerCancel,stringOther);
     }
     void initPosition()
@@ -168,6 +169,6 @@ public class UIUniversalView : MonoBehaviour {
     }
     public static void Hide()
     {
-        
+        instance.gameObject.SetActive(false);
     }
 }

@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's start: registers the SDK bridge and the game's side of the level screens, loads the
-/// reward configs, puts the task card panel in the scene hidden and the level manager with the
-/// level catalogue and progress, lays a node on the map for each level, and turns the stamina HUD on.
+/// The game's start: registers the SDK bridge, whose currency top-up offers open the confirm dialog
+/// (OK pays through billing), and the game's side of the level screens, loads the reward configs,
+/// puts the dialog and the task card panel in the scene hidden and the level manager with the level
+/// catalogue and progress, lays a node on the map for each level, and turns the stamina HUD on.
 /// </summary>
 public class GameStart : MonoBehaviour
 {
@@ -13,13 +14,21 @@ public class GameStart : MonoBehaviour
 
     void Start()
     {
-        new DataSuport();
+        new DataSuport().callback = (itemId, count, chargeId, moeny, message, callback) =>
+            UIUniversalView.Show("", message, "", "确定", "取消", isOk =>
+            {
+                UIUniversalView.Hide();
+                if (isOk) UPay.Buy(UPay.GetPayConfigItem(itemId, count, UDealPayReason.Buy), itemId, count, UCommon.TopChargePageId, true,
+                    (result, id, n) => callback(result.code == UPayResultCode.Success));
+                else callback(false);
+            });
         ModelLevelUIController.ModelLevelImpl = new ModelLevelImpl();
         CardManager.Initilize();
         LevelGiftManager.Initialize();
         PrivilegeManage.instance.Initialize();
         TaskCardsManager.intance.Initialize();
-        ((GameObject)Instantiate(Resources.Load<GameObject>(TaskCardsUI.c_name))).SetActive(false);
+        foreach (string panel in new[] { UIUniversalView.c_name, TaskCardsUI.c_name })
+            ((GameObject)Instantiate(Resources.Load<GameObject>(panel))).SetActive(false);
         ModelLevelManager manager = new GameObject("ModelLevelManager").AddComponent<ModelLevelManager>();
         manager.Initialize();
         ModelLevelCompleteManager.instance.Init();

@@ -280,6 +280,25 @@ public class Part004LevelTests
     }
 
     [Fact]
+    public void CurrencyShortfallOpensTheConfirmDialogWhoseOkPaysThroughBillingUnpaid()
+    {
+        Boot();
+        Application.platform = RuntimePlatform.WiiU;
+        UDataWingsConfig wing = DataManagerWing.getDataByID(9001);
+        foreach (bool ok in new[] { true, false })
+        {
+            Assert.Null(UnityEngine.Object.FindObjectOfType<UIUniversalView>());
+            wing.dealPay(UDealPayReason.Buy);
+            UIUniversalView dialog = UnityEngine.Object.FindObjectOfType<UIUniversalView>();
+            Assert.Contains("100 金币", dialog.m_labelInfo.text);
+            if (ok) dialog.OnClickOK(); else dialog.OnClose();
+            Assert.Equal(0, DataManager.GetCoinCount());
+            Assert.Equal(0, wing.getCount());
+        }
+        Assert.Null(UnityEngine.Object.FindObjectOfType<UIUniversalView>());
+    }
+
+    [Fact]
     public void StartPutsTheTaskCardPanelHiddenAndShowOpensIt()
     {
         Boot();
