@@ -105,6 +105,25 @@ public class Part004LevelTests
     }
 
     [Fact]
+    public void BuyPanelSellsStaminaForWholePricesAndBillingUnpaidGrantsNothing()
+    {
+        Boot();
+        UnityEngine.Object.FindObjectOfType<UI_Physical>().OnClickBuyPhysicalButton();
+        UI_ModelLeveBuyPhysicalPanel panel = UnityEngine.Object.FindObjectOfType<UI_ModelLeveBuyPhysicalPanel>();
+        Assert.Equal(("x10", "2500", "70", "x10"), (panel.m_labelNumber.text, panel.m_labelCoin.text, panel.m_labelDiamond.text, panel.m_payButton.label));
+        // 2499 coins fall one short and billing answers unpaid; 70 diamonds pay once.
+        P.costPhysicalPoint(50);
+        DataManager.setCount(2, 2499);
+        DataManager.setCount(1, 70);
+        panel.OnClickCoin();
+        panel.OnClickPay();
+        Assert.Equal((50, 2499), (M.getPhysicalNumber(), DataManager.GetCoinCount()));
+        panel.OnClickDiamond();
+        panel.OnClickDiamond();
+        Assert.Equal((60, 0), (M.getPhysicalNumber(), DataManager.GetDiamondCount()));
+    }
+
+    [Fact]
     public void CatalogueHoldsTheLevelRowsByNumber()
     {
         Boot();
