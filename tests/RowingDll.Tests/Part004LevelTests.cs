@@ -105,6 +105,25 @@ public class Part004LevelTests
     }
 
     [Fact]
+    public void BuyPanelSellsStaminaForWholePricesAndBillingUnpaidGrantsNothing()
+    {
+        Boot();
+        UnityEngine.Object.FindObjectOfType<UI_Physical>().OnClickBuyPhysicalButton();
+        UI_ModelLeveBuyPhysicalPanel panel = UnityEngine.Object.FindObjectOfType<UI_ModelLeveBuyPhysicalPanel>();
+        Assert.Equal(("x10", "2500", "70", "x10"), (panel.m_labelNumber.text, panel.m_labelCoin.text, panel.m_labelDiamond.text, panel.m_payButton.label));
+        // 2499 coins fall one short and billing answers unpaid; 70 diamonds pay once.
+        P.costPhysicalPoint(50);
+        DataManager.setCount(2, 2499);
+        DataManager.setCount(1, 70);
+        panel.OnClickCoin();
+        panel.OnClickPay();
+        Assert.Equal((50, 2499), (M.getPhysicalNumber(), DataManager.GetCoinCount()));
+        panel.OnClickDiamond();
+        panel.OnClickDiamond();
+        Assert.Equal((60, 0), (M.getPhysicalNumber(), DataManager.GetDiamondCount()));
+    }
+
+    [Fact]
     public void CatalogueHoldsTheLevelRowsByNumber()
     {
         Boot();
@@ -277,5 +296,34 @@ public class Part004LevelTests
         Assert.True(UnityEngine.Object.FindObjectOfType<UI_Physical>().gameObject.activeSelf);
         ModelLevelUIController.ModelLevelImpl.OnGameOver(4);
         Assert.Equal(2, M.CurLevelID);
+    }
+
+    [Fact]
+    public void CurrencyShortfallOpensTheConfirmDialogWhoseOkPaysThroughBillingUnpaid()
+    {
+        Boot();
+        Application.platform = RuntimePlatform.WiiU;
+        UDataWingsConfig wing = DataManagerWing.getDataByID(9001);
+        foreach (bool ok in new[] { true, false })
+        {
+            Assert.Null(UnityEngine.Object.FindObjectOfType<UIUniversalView>());
+            wing.dealPay(UDealPayReason.Buy);
+            UIUniversalView dialog = UnityEngine.Object.FindObjectOfType<UIUniversalView>();
+            Assert.Contains("100 金币", dialog.m_labelInfo.text);
+            if (ok) dialog.OnClickOK(); else dialog.OnClose();
+            Assert.Equal(0, DataManager.GetCoinCount());
+            Assert.Equal(0, wing.getCount());
+        }
+        Assert.Null(UnityEngine.Object.FindObjectOfType<UIUniversalView>());
+    }
+
+    [Fact]
+    public void StartPutsTheTaskCardPanelHiddenAndShowOpensIt()
+    {
+        Boot();
+        Assert.Null(UnityEngine.Object.FindObjectOfType<TaskCardsUI>());
+        TaskCardsUI.Show();
+        TaskCardsUI panel = UnityEngine.Object.FindObjectOfType<TaskCardsUI>();
+        Assert.Equal("收集金币", panel.transform.Find("Task1/Info").GetComponent<UnityEngine.UI.Text>().text);
     }
 }
