@@ -148,7 +148,7 @@ namespace UnityEngine
             return null;
         }
 
-        bool Receive(string methodName, object value)
+        internal bool Receive(string methodName, object value)
         {
             bool received = false;
             foreach (Component c in components.ToArray())

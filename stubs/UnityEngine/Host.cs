@@ -6,8 +6,9 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>
-    /// The host drives frames: Host.Step(dt) advances Time, then runs Start (once, for new behaviours), Update,
-    /// the tickers (tweens, video players), coroutines, LateUpdate, and at last the pending Destroy calls.
+    /// The host drives frames: Host.Step(dt) advances Time, then runs Start (once, for new behaviours), the trigger
+    /// contacts (Contacts.cs), Update, the tickers (tweens, video players), coroutines, LateUpdate, and at last the
+    /// pending Destroy calls.
     /// Host.Reset() drops every scene object and pending work and zeroes Time.
     /// </summary>
     public static class Host
@@ -27,6 +28,7 @@ namespace UnityEngine
             List<MonoBehaviour> all = Behaviours();
             foreach (MonoBehaviour b in all)
                 if (!b.started && b.awoken && b.isActiveAndEnabled) { b.started = true; b.Send("Start"); }
+            Contacts.Step();
             foreach (MonoBehaviour b in all)
                 if (b.started && b.isActiveAndEnabled) b.Send("Update");
             foreach (Func<float, bool> tick in Tickers.ToArray())
@@ -47,7 +49,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in Scene.ToArray()) MarkDestroyed(go);
-            Scene.Clear(); coroutines.Clear(); destroys.Clear(); Tickers.Clear();
+            Scene.Clear(); coroutines.Clear(); destroys.Clear(); Tickers.Clear(); Contacts.Reset();
             Time.time = Time.realtimeSinceStartup = Time.deltaTime = 0; Time.frameCount = 0;
             Input.Reset();
             Resources.ClearCache();

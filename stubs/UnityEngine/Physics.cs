@@ -1,4 +1,6 @@
-// Stand-in for the Unity engine: Ray, RaycastHit and Physics.Raycast.
+// Stand-in for the Unity engine: Ray, RaycastHit and Physics.Raycast; the colliders that contacts take.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public struct Ray
@@ -25,6 +27,17 @@ namespace UnityEngine
         {
             hitInfo = default;
             return false;
+        }
+
+        /// <summary>The colliders that take part in contacts and rays: a shape, enabled, on an active scene object.</summary>
+        internal static List<Collider> Live()
+        {
+            var list = new List<Collider>();
+            foreach (GameObject go in Host.Scene.ToArray())
+                if (go.activeInHierarchy)
+                    foreach (Component c in go.components)
+                        if (c is Collider col && col.enabled && Object.Alive(col) && col.Shape(out _, out _)) list.Add(col);
+            return list;
         }
     }
 }
