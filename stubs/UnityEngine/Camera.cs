@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: Camera (renders nothing; main is the first live active camera in the scene; the
-// projection uses its pose, fieldOfView and Screen's size) and Screen.
+// Stand-in for the Unity engine: Camera (renders nothing; main is the first enabled camera tagged "MainCamera", else
+// the first enabled one; the projection uses its pose, fieldOfView and Screen's size, origin bottom-left) and Screen.
 namespace UnityEngine
 {
     public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
@@ -13,7 +13,16 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => (Camera)Object.FindObjectOfType(typeof(Camera));
+        public static Camera main
+        {
+            get
+            {
+                Camera first = null;
+                foreach (Camera c in FindObjectsOfType<Camera>())
+                    if (c.enabled) { if (c.CompareTag("MainCamera")) return c; first ??= c; }
+                return first;
+            }
+        }
         public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public int cullingMask = -1;

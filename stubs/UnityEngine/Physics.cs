@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: Ray, RaycastHit and Physics.Raycast; the colliders that contacts take.
+// Stand-in for the Unity engine: Ray, RaycastHit, Physics.Raycast against the colliders' world bounds, and the
+// colliders that take part in rays and contacts.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -22,11 +23,39 @@ namespace UnityEngine
     public static class Physics
     {
         public const int DefaultRaycastLayers = ~4;
-        // Filled by the run's engine work: the ray against the colliders' world bounds (layer mask, nearest hit).
+        /// <summary>
+        /// The ray against the world bounds of the live colliders on the mask's layers (triggers too, as Unity's
+        /// default); the nearest hit within maxDistance. A collider the ray starts inside is not hit (as Unity).
+        /// </summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask = DefaultRaycastLayers)
         {
             hitInfo = default;
-            return false;
+            float best = maxDistance;
+            foreach (Collider c in Live())
+            {
+                if ((layerMask & (1 << c.gameObject.layer)) == 0 || !Enter(ray, c.bounds, out float t) || t > best) continue;
+                best = t;
+                hitInfo = new RaycastHit { point = ray.origin + ray.direction * t, distance = t, collider = c };
+            }
+            return hitInfo.collider != null;
+        }
+
+        // Slabs: the distance at which the ray enters the box; false when it misses or starts inside.
+        static bool Enter(Ray ray, Bounds b, out float t)
+        {
+            float near = 0f, far = float.PositiveInfinity;
+            Vector3 o = ray.origin, d = ray.direction, min = b.min, max = b.max;
+            bool inside = true;
+            for (int i = 0; i < 3; i++)
+            {
+                if (o[i] < min[i] || o[i] > max[i]) inside = false;
+                if (Mathf.Abs(d[i]) < 1e-8f) { if (o[i] < min[i] || o[i] > max[i]) { t = 0; return false; } continue; }
+                float t1 = (min[i] - o[i]) / d[i], t2 = (max[i] - o[i]) / d[i];
+                near = Mathf.Max(near, Mathf.Min(t1, t2));
+                far = Mathf.Min(far, Mathf.Max(t1, t2));
+            }
+            t = near;
+            return !inside && near <= far;
         }
 
         /// <summary>The colliders that take part in contacts and rays: a shape, enabled, on an active scene object.</summary>
