@@ -27,9 +27,10 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Legacy animation: clips by name (clip and the view's m_Animations). Play makes one state play; its
-    /// time advances by speed on the host's frames, and a clip that does not loop, ping-pong or clamp forever stops
-    /// at its length (time back to 0).
+    /// Legacy animation: clips by name (clip and the view's m_Animations). Play (or CrossFade, which does not blend
+    /// here) makes one state play from the time it has (0 once stopped or ended); its time advances by speed on the
+    /// host's frames, and a clip that does not loop, ping-pong or clamp forever stops at its length (time back to 0),
+    /// when the clip PlayQueued asked for next starts.
     /// </summary>
     public sealed class Animation : Behaviour
     {
@@ -60,12 +61,16 @@ namespace UnityEngine
         {
             AnimationState s = this[animation];
             if (s == null) return false;
-            Stop();
+            float time = s.time;
+            StopStates();
             s.enabled = true;
+            s.time = time;
             if (!ticking) { ticking = true; Host.Tickers.Add(Advance); }
             return true;
         }
+        public void CrossFade(string animation, float fadeLength = 0.3f) => Play(animation);
         [System.NonSerialized] bool ticking;
+        readonly Queue<string> queued = new Queue<string>();
         bool Advance(float dt)
         {
             if (!Alive(this)) return false;
@@ -77,10 +82,19 @@ namespace UnityEngine
                 bool holds = s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong || s.wrapMode == WrapMode.ClampForever;
                 if (!holds && s.time >= s.length) { s.enabled = false; s.time = 0; }
             }
+            if (!isPlaying && queued.Count > 0) Play(queued.Dequeue());
             return true;
         }
-        public AnimationState PlayQueued(string animation) { if (!isPlaying) Play(animation); return this[animation]; }
-        public void Stop() { foreach (AnimationState s in states.Values) { s.enabled = false; s.time = 0; } }
+        /// <summary>Plays the clip once the playing ones have stopped (at once when none plays).</summary>
+        public AnimationState PlayQueued(string animation)
+        {
+            AnimationState s = this[animation];
+            if (s != null && !isPlaying) Play(animation);
+            else if (s != null) queued.Enqueue(animation);
+            return s;
+        }
+        public void Stop() { queued.Clear(); StopStates(); }
+        void StopStates() { foreach (AnimationState s in states.Values) { s.enabled = false; s.time = 0; } }
         public void Sample() { }
     }
 

@@ -148,9 +148,11 @@ namespace UnityEngine
             return null;
         }
 
+        /// <summary>To every script of this object (disabled ones too, as Unity); an inactive object takes no message.</summary>
         internal bool Receive(string methodName, object value)
         {
             bool received = false;
+            if (!activeInHierarchy) return false;
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb && Alive(mb)) received |= mb.Send(methodName, value, true);
             return received;
