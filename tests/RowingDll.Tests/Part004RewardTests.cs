@@ -207,6 +207,9 @@ public class Part004RewardTests
         Assert.Equal(20, DataManager.getCount(1));
         TestEnv.Restart();
         Assert.True(new ModelLevelReward { LevelID = 3 }.isGet);
+        // A second claim, after a new run, grants nothing.
+        reward.getReward();
+        Assert.Equal(500, DataManager.getCount(2));
         Assert.False(new ModelLevelReward { LevelID = 4 }.isGet);
     }
 
@@ -243,6 +246,8 @@ public class Part004RewardTests
         TestEnv.Fresh();
         Assert.Equal(new[] { "a", "", "b" }, VipHelp.changeStringToStrings("a##b"));
         Assert.Equal(new[] { (240, 10), (20, 2) }, VipHelp.changeStringToItems("240_10#20_2").Select(i => (i.id, i.Count)));
+        // A level row with no star reward gives the map no gift items.
+        Assert.Empty(new ModelLevelMessage(new UDataLevelConfig { starsReward = "" }).getGiftPackageReward());
         Assert.Equal(DateTime.Today, VipHelp.getToday());
     }
 }
