@@ -13,10 +13,17 @@ public static class UGameDataManager
         return s_values.TryGetValue(key, out value) ? value : 0;
     }
 
+    public static void setVal(string key, int value)
+    {
+        s_values[key] = value;
+    }
+
     /// <summary>
-    /// Adds to the run's value of key under subKey (PickUp_Id: by PickUpType).
+    /// Adds to the run's value of key; subKey is what kind it is (PickUp_Id: the PickUpType), all kinds counting
+    /// into the one value.
     /// </summary>
     public static void addVal(string key, int subKey, int value)
     {
+        s_values[key] = getVali(key) + value;
     }
 }

@@ -9,15 +9,18 @@ public class UIGameResult : UPanelBase<UIGameResult>
     public TaskFailUI failUI;
 
     /// <summary>
-    /// Opens the panel (built from its view the first time) on the win screen when isWin, else on
-    /// the failure screen. The screens read the run from the game data, not from message.
+    /// Opens the panel, built anew from its view for each result as loading the scene would, on the
+    /// win screen when isWin, else on the failure screen. The screens read the run from the game
+    /// data, not from message.
     /// </summary>
     public static void Show(object message, bool isWin)
     {
-        if (Instance == null)
+        if (Instance != null)
         {
-            Instantiate(Resources.Load<GameObject>("UIGameResult"));
+            Instance.HidePanelSelf(true);
+            Destroy(Instance.gameObject);
         }
+        Instantiate(Resources.Load<GameObject>("UIGameResult"));
         Instance.successUI.Hide();
         Instance.failUI.Hide();
         Instance.HidePanelSelf(false);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The end of a normal level: reaching it completes the run.
+/// The end of a normal level: reaching it completes the run (LevelModelManager ends it).
 /// </summary>
 public class NormalOver : MonoBehaviour
 {
@@ -14,5 +14,6 @@ public class NormalOver : MonoBehaviour
 
     public void OverTrigger()
     {
+        LevelModelManager.Instance.isLevelFinish = true;
     }
 }

@@ -3,6 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The player's runner: the CharacterControl of the object named "Player", reachable as PlayerControl.Instance.
+/// Each frame of the run it reads the touches and keys, then moves the player along GetMoveDirect() at
+/// currentSpeed through its CharacterController, with the mode's move to the lane and the jump's height.
 /// </summary>
 public class PlayerControl : CharacterControl
 {
@@ -12,6 +14,11 @@ public class PlayerControl : CharacterControl
     public float respondTime;
     /// <summary>Called with the distance ahead to clear when the player comes back to life.</summary>
     public Action<float> resurrectClearObstcleEvent;
+    /// <summary>Seconds the hurt effect shows.</summary>
+    public float hurtEffectTime = 1f;
+    /// <summary>Where the player comes back after dying; null for the default point.</summary>
+    [NonSerialized] public Transform resurrectPoint;
+    float hurtEffectLeft;
 
     protected override void Awake()
     {
@@ -19,16 +26,55 @@ public class PlayerControl : CharacterControl
         base.Awake();
     }
 
+    /// <summary>The modes move this runner.</summary>
+    public override void Init()
+    {
+        running.owner = splineRun.owner = this;
+        if (pathRun != null)
+            pathRun.owner = this;
+        base.Init();
+    }
+
+    void Update()
+    {
+        if (Master.GameState != GameState.Running || characterState == null)
+            return;
+        if (hurtEffectLeft > 0 && (hurtEffectLeft -= Time.deltaTime) <= 0)
+            ShowHurtEffect(false);
+        DynamicData.RunTime += Time.deltaTime;
+        if (character.IsAutoMove)
+            return;
+        HandleControls();
+        HandleDebugControls();
+        if (Master.GameState != GameState.Running)
+            return;
+        Vector3 dir = GetMoveDirect();
+        if (dir != Vector3.zero)
+            trans.rotation = Quaternion.LookRotation(dir);
+        bool bounce = character.isBounce;
+        Vector3 motion = characterState.UpdateState(Time.deltaTime);
+        if (!bounce)
+            motion += dir * currentSpeed * Time.deltaTime;
+        if (character.characterController != null && character.characterController.enabled)
+            character.characterController.Move(motion);
+        if (IsRuning() && running.groundTrackInfo != null)
+            DynamicData.RunDistance = running.groundTrackInfo.distance;
+    }
+
     public void OnAnimatorPlay(CharacterControl ctrl, AnimatorEventType type, int index)
     {
+        ctrl.PlayAnim(type.ToString());
     }
 
     public void PlayPlayerSound(PlayerSoundVO[] sounds)
     {
     }
 
+    /// <summary>Stops for time seconds (stopNow: the speed too), then runs on.</summary>
     public void StopRunTime(float time, bool stopNow)
     {
+        StopRun(stopNow);
+        Invoke("RestRun", time);
     }
 
     public float GetRunScoreMultiple()
@@ -36,20 +82,65 @@ public class PlayerControl : CharacterControl
         return 1f;
     }
 
+    /// <summary>Heals by value, up to the HP the player started with.</summary>
     public void AddHealthy(int value)
     {
+        character.healthy.HealthyValue = Mathf.Min(character.healthy.HealthyValue + value, character.healthy.MaxValue);
     }
 
+    /// <summary>A hurt from outside the obstacles' rules (a bomb): none while invincible.</summary>
     public void GetHurt(float damage)
     {
+        if (Master.GameState != GameState.Running || character.isInvicinble || !character.healthy.HasHit(2))
+            return;
+        OnHurtAll(damage);
     }
 
+    /// <summary>The player loses damage HP: hurt, or dead at 0.</summary>
     public void OnHurtAll(float damage)
     {
+        USoundManager.Play(new string[] { "受伤音效" });
+        character.healthy.LostBlood(damage);
+        if (character.healthy.HealthyValue > 0)
+            OnHurt();
+        else
+            OnDead();
     }
 
-    /// <summary>Where the player comes back after dying; null for the default point.</summary>
     public void SetResurrectDistance(Transform point)
     {
+        resurrectPoint = point;
+    }
+
+    public override void OnHurt()
+    {
+        ShowHurtEffect(true);
+        hurtEffectLeft = hurtEffectTime;
+        PlayAnim("Hurt");
+    }
+
+    public override void OnJump()
+    {
+        PlayAnim("Jump");
+    }
+
+    public override void OnRoll()
+    {
+        PlayAnim("Roll");
+    }
+
+    public override void OnGround()
+    {
+        PlayAnim("Run");
+    }
+
+    /// <summary>The run ends in a failure (LevelModelManager).</summary>
+    public override void OnDead(DeathType deathType = DeathType.普通陆地死亡)
+    {
+        if (Master.GameState != GameState.Running)
+            return;
+        character.healthy.HealthyValue = 0;
+        PlayAnim("Dead");
+        LevelModelManager.Instance.OnLevelOver(false);
     }
 }

@@ -6,7 +6,11 @@ using System;
 [Serializable]
 public class PlayerDate
 {
-    CharacterControl owner;
+    [NonSerialized] CharacterControl owner;
+    /// <summary>Escort mode: obstacles hit nobody and are destroyed.</summary>
+    public bool isEscort;
+    /// <summary>Combos scored, by ComboType.</summary>
+    public int[] combos = new int[2];
 
     public void init(CharacterControl ctrl)
     {
@@ -15,11 +19,12 @@ public class PlayerDate
 
     public void onGotComboObj(ComboType type)
     {
+        combos[(int)type]++;
     }
 
-    /// <summary>False in escort mode: obstacles hit nobody and are destroyed.</summary>
+    /// <summary>False in escort mode.</summary>
     public bool canHitBuyOtherCharacter()
     {
-        return true;
+        return !isEscort;
     }
 }

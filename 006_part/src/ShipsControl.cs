@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The runner's mount and pet: the driver riding along and their models.
+/// The runner's mount and pet: the driver riding along and their models; the rider's place on the ship.
 /// </summary>
 public class ShipsControl : MonoBehaviour
 {
@@ -11,7 +11,11 @@ public class ShipsControl : MonoBehaviour
     public PlayerModelController driverModelCtrl;
     public PetModelController petModelCtrl;
 
+    /// <summary>The rider's model sits at modelPos on the ship.</summary>
     public void SetModelPos(Vector3 modelPos)
     {
+        PlayerModelController model = GetComponent<CharacterControl>().characterModelCtrl;
+        if (model != null)
+            model.transform.localPosition = modelPos;
     }
 }

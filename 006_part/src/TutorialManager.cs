@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The run's tutorial: the gesture it waits for and the one given.
+/// The run's tutorial: while isTutorial, the gesture it waits for (curGesture) and the one given (inputGesture).
 /// </summary>
 public class TutorialManager : MonoBehaviour
 {
@@ -10,8 +10,10 @@ public class TutorialManager : MonoBehaviour
     public Gesture curGesture;
     public Gesture inputGesture;
 
-    /// <summary>Goes on once the expected gesture has been given.</summary>
+    /// <summary>Goes on once the expected gesture has been given: the tutorial's step is done.</summary>
     public void Logic()
     {
+        if (inputGesture == curGesture)
+            isTutorial = false;
     }
 }

@@ -93,6 +93,7 @@ public class Part004ResultTests
         // A lower score is no record and keeps the best.
         DynamicData.RunScore = 900;
         UIGameResult.Show(null, true);
+        win = Panel.successUI;
         Host.Step(0.02f);
         Assert.Equal(1, win.roleTrans.childCount);
         Assert.False(win.newRecord.activeSelf);
@@ -100,7 +101,7 @@ public class Part004ResultTests
         win.OnRestartBtnClick();
         Assert.Contains("game over: 0 scene 2 level 1", log.ToString());
         UIGameResult.Show(null, true);
-        win.OnNextLevelBtnClick();
+        Panel.successUI.OnNextLevelBtnClick();
         Assert.Contains("game over: 4 scene 2 level 2", log.ToString());
         Assert.False(Panel.gameObject.activeSelf);
     }
