@@ -184,6 +184,8 @@ public class TrackChunkBehavior : MonoBehaviour {
                 && chunk.trackMeshGenerator is TrackMeshGeneratorDefault3D
                 && trackMaterial.type == TrackMaterialType.TrackMaterialType.Half3D) {
                 InitPipeHeads(model == null  ? gameObject : model, chunk) ;
+            } else if (pipeHeadsObj != null) {
+                pipeHeadsObj.SetActive(false);
             }
 
             // Offsets accumulate outward so each shoulder starts where the previous one ended; the
@@ -328,7 +330,7 @@ public class TrackChunkBehavior : MonoBehaviour {
         if (pipeHeadsObj == null) {
             pipeHeadsObj = new GameObject("PipeHeads");
             pipeHeadsObj.transform.parent = gameObject.transform;
-            pipeHeadsObj.transform.localPosition = Vector3.zero;
+            pipeHeadsObj.transform.localPosition = -chunk.position;
             pipeHeadsObj.transform.localRotation = Quaternion.identity;
             pipeHeadsObj.transform.localScale = Vector3.one;
 
@@ -395,17 +397,19 @@ public class TrackChunkBehavior : MonoBehaviour {
 
 
         } else {
-            // Heads are built once per behavior; a reused chunk only re-shows them, so they keep
-            // the positions from their first build.
-            pipeHeadsObj.SetActive(true);
+            // A reused chunk's heads are built anew at this chunk's ends.
+            pipeHeadsObj.SetActive(false);
+            Destroy(pipeHeadsObj);
+            pipeHeadsObj = null;
+            InitPipeHeads(gameObject, chunk);
         }
     }
 
     private void CreatePipeHead(string name, GameObject parentObj, Mesh pipeMesh, Vector3 pos, Quaternion rot, Material mat) {
         GameObject pipeHead = new GameObject(name);
         pipeHead.transform.parent = parentObj.transform;
-        // Positions include chunk.position and are set as local to pipeHeadsObj, which sits at the
-        // parent's origin.
+        // Positions include chunk.position and are set as local to pipeHeadsObj, which sits at
+        // -chunk.position, so they line up with the track mesh built in the chunk's own space.
         pipeHead.transform.localPosition = pos;
         pipeHead.transform.localRotation = rot;
         pipeHead.transform.localScale = Vector3.one;

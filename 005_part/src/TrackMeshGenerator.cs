@@ -1,6 +1,8 @@
+using UnityEngine;
+
 /// <summary>
 /// Builds the road surface: per track point a row left edge, left segment, right segment, right
-/// edge. The collider uses the same mesh unless a generator fills the collider builder.
+/// edge. The collider builder, when set, gets the same rows.
 /// </summary>
 public class TrackMeshGenerator : IDataSerializable
 {
@@ -18,7 +20,10 @@ public class TrackMeshGenerator : IDataSerializable
         for (int i = 0; i < trackPoints.Length; i++)
         {
             TrackPoint p = trackPoints[i];
-            builder.AddRow(new[] { p.left, p.leftSegment, p.rightSegment, p.right }, chunk.absoluteDistance + p.distance, i > 0);
+            Vector3[] row = { p.left, p.leftSegment, p.rightSegment, p.right };
+            builder.AddRow(row, chunk.absoluteDistance + p.distance, i > 0);
+            if (colliderMeshBuilder != null && colliderMeshBuilder != builder)
+                colliderMeshBuilder.AddRow(row, chunk.absoluteDistance + p.distance, i > 0);
         }
     }
 

@@ -370,7 +370,7 @@ public class Part005Tests
         Near(new Vector3(-17, 0, 0), track.vertices[0]);
         Near(new Vector3(5, -2, 40), track.vertices[34]);
         Near(Vector3.up, track.normals[1]);
-        Assert.Same(track, behavior.transform.Find("Track").GetComponent<MeshCollider>().sharedMesh);
+        Assert.Equal(track.vertices, behavior.transform.Find("Track").GetComponent<MeshCollider>().sharedMesh.vertices);
         Assert.Equal("River", behavior.trackMeshRenderer.sharedMaterial.name);
         Assert.Equal(LayerMask.NameToLayer("Ground"), behavior.trackObj.layer);
         Assert.Equal(4, behavior.roadShoulder.transform.childCount);

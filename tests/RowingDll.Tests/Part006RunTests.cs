@@ -16,4 +16,31 @@ public class Part006RunTests
         RunScene.RunTo(150);
         Assert.Equal(GroundManager.instance.grounds[1], GroundManager.instance.curGround);
     }
+
+    static TrackChunkBehavior Road(Ground ground)
+    {
+        foreach (TrackChunkBehavior b in GroundManager.instance.GetComponentsInChildren<TrackChunkBehavior>())
+            if (b.chunk == ground.chunks[0]) return b;
+        return null;
+    }
+
+    [Fact]
+    public void RoadChunksStandInPlaceAndAReusedOneTakesItsNewCollider()
+    {
+        TestEnv.Fresh();
+        RunScene.Start(3);
+        Ground[] grounds = GroundManager.instance.grounds;
+        // The pipe ground (shown next) stands at its start, its middle pipe head under the start point.
+        TrackChunkBehavior pipes = Road(grounds[1]);
+        Assert.Equal(grounds[1].StartPoint.position, pipes.transform.position);
+        Transform head = pipes.transform.Find("PipeHeads/中道起点钢管接头");
+        Assert.True(Vector3.Distance(grounds[1].StartPoint.position - grounds[1].StartPoint.up * 2f, head.position) < 0.01f);
+        // Ground 4 takes the pipe ground's behaviour back from the pool: no pipe heads, a collider of its own road.
+        RunScene.RunTo(285);
+        TrackChunkBehavior last = Road(grounds[3]);
+        Assert.Same(pipes, last);
+        Assert.False(last.transform.Find("PipeHeads").gameObject.activeSelf);
+        Mesh collider = last.trackObj.GetComponent<MeshCollider>().sharedMesh;
+        Assert.Equal(last.trackMesh.vertices, collider.vertices);
+    }
 }
