@@ -47,26 +47,30 @@ public static class Program
             if (args[i] == "next" || args[i] == "menu") { button = args[i]; break; }
             input.Add((float.Parse(args[i], CultureInfo.InvariantCulture), (SwipeDir)Enum.Parse(typeof(SwipeDir), args[++i], true)));
         }
-        while (true)
+        GameControl.EnterRun();
+        Run(input);
+        if (button == null) return;
+        // The button leads on: to the next level's run, which plays with no input, or back to the map.
+        UIGameResult result = UIGameResult.Instance;
+        if (result == null || !result.gameObject.activeSelf || button == "next" && !result.successUI.gameObject.activeSelf)
         {
-            Console.WriteLine("run: level {0}", ModelLevelManager.instance.CurLevelID);
-            GameControl.EnterRun();
-            PlayerControl.Instance.gameObject.AddComponent<ContactLog>();
-            Run(input);
-            if (button == null) return;
-            Console.WriteLine("press: " + button);
-            if (button == "next") UIGameResult.Instance.successUI.OnNextLevelBtnClick();
-            else UIGameResult.Instance.failUI.OnMenuBtnClick();
-            Host.Step(Frame);
-            button = null;
-            if (GameControl.instance == null) { PrintMap(); return; }
-            input.Clear();
+            Console.WriteLine("press: " + button + ": no such button on this screen");
+            return;
         }
+        Console.WriteLine("press: " + button);
+        if (button == "next") result.successUI.OnNextLevelBtnClick();
+        else if (result.successUI.gameObject.activeSelf) result.successUI.OnRestartBtnClick();
+        else result.failUI.OnMenuBtnClick();
+        Host.Step(Frame);
+        if (GameControl.instance != null) Run(new List<(float, SwipeDir)>());
+        else PrintMap();
     }
 
     /// <summary>Steps the run until its result screen opens, swiping at the given times; prints the run as it goes.</summary>
     static void Run(List<(float at, SwipeDir dir)> input)
     {
+        Console.WriteLine("run: level {0}", ModelLevelManager.instance.CurLevelID);
+        PlayerControl.Instance.gameObject.AddComponent<ContactLog>();
         float time = 0;
         int next = 0, swipeFrame = -1;
         string last = "";
@@ -114,6 +118,7 @@ public static class Program
                 stars, node.Find("Guide").gameObject.activeSelf ? "  <- next" : "");
         }
         Console.WriteLine("stamina: {0} {1}", hud.physicalPoint.text, hud.remainTime.text);
+        Console.WriteLine("drop box: {0}", GameObject.Find("DropBox/Box") != null ? "shown" : "none");
     }
 
     /// <summary>Prints each contact of the player's.</summary>
@@ -121,7 +126,7 @@ public static class Program
     {
         void OnTriggerEnter(Collider other)
         {
-            Console.WriteLine("  {0,5:0.00}s contact {1} ({2})  HP {3}", Time.time, other.name, other.tag, PlayerControl.Instance.character.healthy.HealthyValue);
+            Console.WriteLine("  {0,5:0.00}s contact {1} ({2})  HP {3}", DynamicData.RunTime, other.name, other.tag, PlayerControl.Instance.character.healthy.HealthyValue);
         }
     }
 }

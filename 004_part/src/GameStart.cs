@@ -41,10 +41,38 @@ public class GameStart : MonoBehaviour
             LevelSymbolItem item = ((GameObject)Instantiate(node)).GetComponent<LevelSymbolItem>();
             item.transform.SetParent(map.transform);
             item.transform.localPosition = new Vector3(0, (level - 1) * nodeSpacing, 0);
-            ModelLevelMessage message = new ModelLevelMessage(manager.getModelLevelMessage(level));
-            item.bindMessage(new ModelLevelSimpleMessage(message, ModelLevelCompleteManager.instance.GetStarNum(level)));
         }
+        BindNodes();
+        dropBox = new GameObject("DropBox").AddComponent<DropBoxController>();
+        dropBox.box = new GameObject("Box");
+        dropBox.box.transform.SetParent(dropBox.transform);
+        dropBox.Hide();
         map.StartCoroutine(map.generalCollider(0, count * nodeSpacing));
         physical.gameObject.SetActive(true);
+    }
+
+    DropBoxController dropBox;
+    int enterMapTimes = 1;
+
+    /// <summary>Each level's node shows the level and its progress.</summary>
+    void BindNodes()
+    {
+        ModelLevelManager manager = ModelLevelManager.instance;
+        for (int level = 1; level <= map.transform.childCount; level++)
+        {
+            ModelLevelMessage message = new ModelLevelMessage(manager.getModelLevelMessage(level));
+            map.transform.GetChild(level - 1).GetComponent<LevelSymbolItem>().bindMessage(new ModelLevelSimpleMessage(message, ModelLevelCompleteManager.instance.GetStarNum(level)));
+        }
+    }
+
+    /// <summary>
+    /// Back on the map after a run (isWin: it won): the map points at the next level to challenge, the nodes show
+    /// the new progress, and the drop box may drop for this entry of the map.
+    /// </summary>
+    public void OnBackToMap(bool isWin)
+    {
+        ModelLevelManager.instance.CurLevelID = ModelLevelManager.instance.getNextChanllegeLevel();
+        BindNodes();
+        dropBox.TryDrop(++enterMapTimes, isWin);
     }
 }

@@ -14,8 +14,9 @@ public class ModelLevelImpl : ModelLevelInterface
     public const string c_dropBoxRate = "35_5_30_30_50";
 
     /// <summary>
-    /// From the result screens: 0 back to the level map, 4 on to the next level, 5 to the scene
-    /// (index) of the item to unlock.
+    /// From the result screens: 0 back to the level map, 4 on to the next level's run (past the last
+    /// level, the map), 5 to the scene (index) of the item to unlock, which is the map here. The run
+    /// is left first.
     /// </summary>
     public void OnGameOver(int OnGameOver, int index = 2)
     {
@@ -24,6 +25,11 @@ public class ModelLevelImpl : ModelLevelInterface
             ModelLevelManager.instance.CurLevelID++;
         }
         Debug.Log("game over: " + OnGameOver + " scene " + index + " level " + ModelLevelManager.instance.CurLevelID);
+        GameControl.LeaveRun();
+        if (OnGameOver == 4 && ModelLevelManager.instance.getModelLevelMessage(ModelLevelManager.instance.CurLevelID) != null)
+            GameControl.EnterRun();
+        else if (Object.FindObjectOfType<GameStart>() != null)
+            Object.FindObjectOfType<GameStart>().OnBackToMap(UPlayerUtils.GetInt("KaiJiaCurStar", 0) > 0);
     }
 
     public bool DropBox() { return true; }

@@ -42,13 +42,16 @@ public class GameControl : MonoBehaviour
         new GameObject("GroundManager").AddComponent<GroundManager>();
     }
 
-    /// <summary>Leaves the run: its root objects go.</summary>
+    /// <summary>Leaves the run: its root objects go (at once out of the scene, destroyed at the frame's end).</summary>
     public static void LeaveRun()
     {
         GameHelper.isGame = false;
         foreach (Component root in new Component[] { instance, PlayerControl.Instance, CameraFollow.Instance, GameRunUI.Instance, GroundManager.instance })
             if (root != null)
+            {
+                root.gameObject.SetActive(false);
                 Destroy(root.gameObject);
+            }
     }
 
     /// <summary>

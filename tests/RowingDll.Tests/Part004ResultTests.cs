@@ -99,10 +99,10 @@ public class Part004ResultTests
         Assert.False(win.newRecord.activeSelf);
         Assert.Equal(1050, PlayerPrefs.GetInt("HIGHSCORE"));
         win.OnRestartBtnClick();
-        Assert.Contains("game over: 0 scene 2 level 1", log.ToString());
+        Assert.Contains("game over: 0 scene 2 level 2", log.ToString());
         UIGameResult.Show(null, true);
         Panel.successUI.OnNextLevelBtnClick();
-        Assert.Contains("game over: 4 scene 2 level 2", log.ToString());
+        Assert.Contains("game over: 4 scene 2 level 3", log.ToString());
         Assert.False(Panel.gameObject.activeSelf);
     }
 
