@@ -10,14 +10,11 @@ public class Running : CharacterState
 {
     [NonSerialized] public TrackInfo groundTrackInfo;
 
-    /// <summary>Back on the middle lane, on the ground, with no boost.</summary>
+    /// <summary>Back on the ground from another mode: the runner's place worked out again, on the lane nearest it.</summary>
     public void Reset()
     {
-        character.Reset();
-        character.isJump = character.isRoll = character.isShiftMove = character.isBounce = false;
-        character.cur_y = 0;
-        StopAcc();
         CheckGroundPath(true);
+        ResetTrackId(owner.trans.position);
     }
 
     public override Vector3 GetMoveDirect()

@@ -1,20 +1,375 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 
-// 006: the run, from the start as the example enters it (RunScene).
+// 006: the run, from the start as the example enters it (RunScene): the runner, its controls and the run's end.
 public class Part006RunTests
 {
+    static PlayerControl P => PlayerControl.Instance;
+    static Character C => P.character;
+
+    // A trigger box tagged tag, ahead metres in front of the player on lane (-1..1); long boxes reach along the road.
+    static GameObject Box(string tag, float ahead, int lane = 0, float length = 2f)
+    {
+        GameObject go = new GameObject(tag) { tag = tag };
+        go.transform.position = P.trans.position + P.trans.forward * ahead + P.trans.right * (3f * lane) + Vector3.up * 0.5f;
+        go.transform.rotation = P.trans.rotation;
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.size = new Vector3(1.5f, 1f, length);
+        return go;
+    }
+
+    // An obstacle with its result: a box tagged Obstacle holding an ObstacleComponent.
+    static ObstacleComponent Obstacle(TriggerResult result, float ahead, int lane = 0, float length = 2f)
+    {
+        ObstacleComponent obstacle = Box("Obstacle", ahead, lane, length).AddComponent<ObstacleComponent>();
+        obstacle.triggerResult = result;
+        return obstacle;
+    }
+
+    static float Side => Vector3.Dot(P.trans.position - GroundManager.instance.curGround.GetTrackInfo(P.trans.position, 0).point, P.trans.right);
+
     [Fact]
     public void TheRunStartsOnTheLevelTheMapPointsAt()
     {
         TestEnv.Fresh();
-        PlayerControl player = RunScene.Start();
+        RunScene.Start();
         Assert.Equal(GameState.Running, Master.GameState);
-        Assert.Equal(3, GroundManager.instance.grounds.Length);
-        Assert.Equal(0, player.character.trackId);
-        Assert.Equal(GroundManager.instance.grounds[0], GroundManager.instance.curGround);
-        Assert.True(Vector3.Distance(GroundManager.instance.grounds[0].trackNodes[1].nodes[0].position, player.trans.position) < 1f);
+        Assert.True(GameHelper.isGame);
+        Assert.Equal(1, UGameDataManager.getVali(GameData.GameLevel_Id));
+        Assert.Equal(1001, UGameDataManager.getVali(GameData.Role_Id));
+        Assert.Equal(1001, DataManager.getDataCurrent(UDataType.role));
+        Ground[] grounds = GroundManager.instance.grounds;
+        Assert.Equal(3, grounds.Length);
+        Assert.Equal(0, C.trackId);
+        Assert.Same(grounds[0], GroundManager.instance.curGround);
+        Assert.True(Vector3.Distance(grounds[0].StartPoint.position, P.trans.position) < 1f);
+        // Each ground's group stands on it; its lanes lie roadWidth apart.
+        Assert.Same(grounds[1], grounds[1].obstacleGroup.CurrGround);
+        Assert.Equal(3f, Vector3.Distance(grounds[1].trackNodes[0].nodes[5].position, grounds[1].trackNodes[1].nodes[5].position), 3);
         RunScene.RunTo(150);
-        Assert.Equal(GroundManager.instance.grounds[1], GroundManager.instance.curGround);
+        Assert.Same(grounds[1], GroundManager.instance.curGround);
+        // Along the bend the runner turns with the road.
+        RunScene.RunTo(140 + 40);
+        Assert.True(Vector3.Dot(Vector3.forward, P.trans.forward) < 0.95f);
+    }
+
+    // Job 1: a swipe or a key steers; lanes stop at the edges; a short stroke waits; a disabled direction is dropped.
+    [Fact]
+    public void SwipesAndKeysSteerTheRunner()
+    {
+        TestEnv.Fresh();
+        RunScene.Start();
+        RunScene.Swipe(SwipeDir.Left);
+        RunScene.Swipe(SwipeDir.Left);
+        Assert.Equal(-1, C.trackId);
+        RunScene.Step(10);
+        Assert.Equal(-3f, Side, 1);
+        RunScene.Key(KeyCode.D);
+        RunScene.Key(KeyCode.D);
+        RunScene.Key(KeyCode.D);
+        Assert.Equal(1, C.trackId);
+        RunScene.Swipe(SwipeDir.Up);
+        Assert.True(C.isJump);
+        RunScene.Step(5);
+        Assert.True(P.trans.position.y > 1f);
+        RunScene.Key(KeyCode.S);
+        Assert.True(C.isRoll);
+        RunScene.Step(10);
+        Assert.False(C.isJump);
+        Assert.Equal(0f, P.trans.position.y, 2);
+        RunScene.Step(20);
+        Assert.False(C.isRoll);
+
+        // A stroke of a pixel is too short: it waits, and fires once the finger has gone far enough.
+        Vector2 at = new Vector2(Screen.width / 2f, Screen.height / 2f);
+        Input.SetTouches(new Touch { position = at, phase = TouchPhase.Began });
+        RunScene.Step();
+        Input.SetTouches(new Touch { position = at + new Vector2(-1, 0), phase = TouchPhase.Moved });
+        RunScene.Step();
+        Assert.Equal(1, C.trackId);
+        Input.SetTouches(new Touch { position = at + new Vector2(-200, 0), phase = TouchPhase.Moved });
+        RunScene.Step();
+        Assert.Equal(0, C.trackId);
+
+        P.SetSwipeDisable(SwipeDir.Left, true);
+        RunScene.Swipe(SwipeDir.Left);
+        RunScene.Key(KeyCode.A);
+        Assert.Equal(0, C.trackId);
+    }
+
+    // Job 2: while the tutorial waits for a gesture, only that one passes and it ends the step.
+    [Fact]
+    public void TheTutorialLetsOnlyItsGestureThrough()
+    {
+        TestEnv.Fresh();
+        RunScene.Start();
+        TutorialManager tutorial = GameControl.instance.tutorialManager;
+        tutorial.isTutorial = true;
+        tutorial.curGesture = Gesture.swipeUp;
+        tutorial.inputGesture = Gesture.swipeDown;
+        RunScene.Swipe(SwipeDir.Up);
+        Assert.False(C.isJump);
+        tutorial.isEnableInput = true;
+        RunScene.Swipe(SwipeDir.Left);
+        Assert.Equal(0, C.trackId);
+        Assert.True(tutorial.isTutorial);
+        RunScene.Swipe(SwipeDir.Up);
+        Assert.True(C.isJump);
+        Assert.Equal(Gesture.swipeUp, tutorial.inputGesture);
+        Assert.False(tutorial.isTutorial);
+        RunScene.Swipe(SwipeDir.Left);
+        Assert.Equal(-1, C.trackId);
+    }
+
+    // Job 3: contacts by tag reach the runner; the same obstacle hits again only after 2 s.
+    [Fact]
+    public void ContactsByTagHurtKillAndFinish()
+    {
+        TestEnv.Fresh();
+        RunScene.Start();
+        Box("Bomb", 10);
+        RunScene.Step(10);
+        Assert.Equal(2f, C.healthy.HealthyValue);
+
+        // A long obstacle on lane 0: hit, left and entered again at once: no second hit; after 2 s: a hit.
+        Obstacle(TriggerResult.Hurt, 10, 0, 120);
+        RunScene.Step(10);
+        Assert.Equal(1f, C.healthy.HealthyValue);
+        RunScene.Swipe(SwipeDir.Right);
+        RunScene.Step(5);
+        RunScene.Swipe(SwipeDir.Left);
+        RunScene.Step(5);
+        Assert.Equal(1f, C.healthy.HealthyValue);
+        RunScene.Swipe(SwipeDir.Right);
+        RunScene.Step(30);
+        RunScene.Swipe(SwipeDir.Left);
+        RunScene.Step(5);
+        Assert.Equal(0f, C.healthy.HealthyValue);
+        Assert.True(RunScene.ResultOpen);
+        Assert.True(UIGameResult.Instance.failUI.gameObject.activeSelf);
+
+        TestEnv.Fresh();
+        RunScene.Start();
+        Box("DeathCollider", 10);
+        RunScene.Step(10);
+        Assert.Equal(GameState.LevelComplete, Master.GameState);
+        Assert.True(UIGameResult.Instance.failUI.gameObject.activeSelf);
+
+        TestEnv.Fresh();
+        RunScene.Start();
+        Box("EndDoor", 10);
+        RunScene.Step(10);
+        Assert.True(LevelModelManager.Instance.isLevelFinish);
+        Assert.True(LevelModelManager.Instance.isComplete);
+    }
+
+    // Job 4: invincible or shielded runners are not hurt; a hit costs the level's damage; a pit kills and the run fails.
+    [Fact]
+    public void ObstaclesHurtByTheRules()
+    {
+        TestEnv.Fresh();
+        RunScene.Start();
+        C.isInvicinble = true;
+        ObstacleComponent flown = Obstacle(TriggerResult.Hurt, 10);
+        RunScene.Step(10);
+        Assert.Equal(3f, C.healthy.HealthyValue);
+        Assert.True(flown.CheckHitFly());
+
+        C.isInvicinble = false;
+        RunScene.Key(KeyCode.Alpha2);
+        Assert.True(C.isShield);
+        Obstacle(TriggerResult.Hurt, 10);
+        RunScene.Step(10);
+        Assert.Equal(3f, C.healthy.HealthyValue);
+        Assert.False(C.isShield);
+        Assert.True(C.isInvicinble);
+        RunScene.Step(40);
+        Assert.False(C.isInvicinble);
+
+        Obstacle(TriggerResult.Hurt, 10);
+        RunScene.Step(10);
+        Assert.Equal(3f - LevelModelManager.Instance.GetObstacleDamage(), C.healthy.HealthyValue);
+        Assert.True(P.hurtEffectObj.activeSelf);
+
+        Obstacle(TriggerResult.DropCamera, 10);
+        RunScene.Step(10);
+        Assert.Equal(0f, C.healthy.HealthyValue);
+        Assert.Equal(0, PlayerPrefs.GetInt("KaiJiaCurStar"));
+        Assert.True(UIGameResult.Instance.failUI.gameObject.activeSelf);
+    }
+
+    // Job 5: stopping, resuming and setting the speed; a boost raises the speed for its time, then it falls back.
+    [Fact]
+    public void SpeedStopsResumesAndBoosts()
+    {
+        TestEnv.Fresh();
+        RunScene.Start();
+        RunScene.Step(30);
+        Assert.Equal(30f, P.currentSpeed, 1);
+        P.StopRun();
+        P.StopRun();
+        P.SetMoveSpeed(25);
+        Vector3 at = P.trans.position;
+        RunScene.Step(5);
+        Assert.Equal(at, P.trans.position);
+        P.RestRun();
+        Assert.Equal(25f, P.currentSpeed);
+
+        P.OnAcc(1f, true, 60f);
+        RunScene.Step(18);
+        Assert.True(C.isAcc);
+        Assert.True(P.currentSpeed > 55f);
+        Assert.Equal(GameMode.Acc, Master.gameMode);
+        RunScene.Step(40);
+        Assert.False(C.isAcc);
+        Assert.Equal(70f, C.MaxSpeed);
+        Assert.Equal(30f, P.currentSpeed, 1);
+
+        P.OnAcc(1f, false, 22f);
+        RunScene.Step(18);
+        Assert.Equal(22f, P.currentSpeed, 1);
+        RunScene.Step(40);
+        Assert.Equal(30f, P.currentSpeed, 1);
+    }
+
+    // Job 6: the movement modes.
+    [Fact]
+    public void TheRunnerSwitchesMovementModes()
+    {
+        TestEnv.Fresh();
+        RunScene.Start();
+        RunScene.Step(10);
+        Vector3 along = P.trans.forward;
+        SplineObstacleInterpolator spline = GroundManager.instance.spline = GroundManager.instance.gameObject.AddComponent<SplineObstacleInterpolator>();
+        P.OnCharacterStateChange(CharacterStateType.SplineRun, GroundManager.instance);
+        Assert.True(P.IsSplineRun());
+        Assert.Equal(GameMode.SplineRun, Master.gameMode);
+        // The first direction after a change is the old one.
+        Assert.Equal(along, P.GetMoveDirect());
+
+        PlebObstacle pleb = new GameObject("Pleb").AddComponent<PlebObstacle>();
+        pleb.transform.position = P.trans.position + new Vector3(6, 0, 0);
+        pleb.transform.rotation = Quaternion.Euler(0, 90, 0);
+        P.OnCharacterStateChange(CharacterStateType.PathRun, pleb);
+        Assert.True(P.IsPathRun());
+        RunScene.Step(4);
+        Assert.True(Vector3.Dot(Vector3.right, P.trans.forward) > 0.999f);
+        Assert.Equal(pleb.transform.position.z, P.trans.position.z, 1);
+
+        P.OnCharacterStateChange(CharacterStateType.Running, null);
+        Assert.True(P.IsRuning());
+        Assert.Equal(GameMode.NormalRun, Master.gameMode);
+        Assert.Equal(1, C.trackId);
+        RunScene.Step(20);
+        Assert.True(Vector3.Dot(P.trans.forward, P.running.groundTrackInfo.direction) > 0.999f);
+        Assert.Equal(3f, Side, 1);
+    }
+
+    // Job 7: lanes and the counted auto-move flag in Character, the direction from GroundManager.
+    [Fact]
+    public void CharacterKeepsLanesAndFlags()
+    {
+        TestEnv.Fresh();
+        RunScene.Start();
+        C.ChangeTrack(1);
+        C.ChangeTrack(-5);
+        Assert.Equal(-1, C.trackId);
+        C.IsAutoMove = true;
+        C.IsAutoMove = true;
+        C.IsAutoMove = false;
+        Assert.True(C.IsAutoMove);
+        float at = DynamicData.RunDistance;
+        RunScene.Step(5);
+        Assert.Equal(at, DynamicData.RunDistance);
+        C.IsAutoMove = false;
+        RunScene.Step(5);
+        Assert.True(DynamicData.RunDistance > at);
+        Ground second = GroundManager.instance.grounds[1];
+        Transform[] middle = second.trackNodes[1].nodes, left = second.trackNodes[0].nodes;
+        TrackInfo info = C.GetMoveDirection(Vector3.Lerp(middle[3].position, middle[4].position, 0.5f));
+        Assert.Same(second, info.ground);
+        Assert.Same(second, GroundManager.instance.curGround);
+        Assert.Equal(3, info.id);
+        Assert.True(Vector3.Distance(Vector3.Lerp(left[3].position, left[4].position, 0.5f), info.point) < 0.01f);
+    }
+
+    // Job 8: animations on rider, mount and pet; effects restart; LateUpdate removes a mount left behind.
+    [Fact]
+    public void AnimationsEffectsAndLateUpdateHousekeeping()
+    {
+        TestEnv.Fresh();
+        RunScene.Start();
+        RunScene.Swipe(SwipeDir.Up);
+        Assert.True(P.characterModelCtrl.aniControl.animator.GetCurrentAnimatorStateInfo(0).IsName("Jump"));
+        GameObject effect = new GameObject("Effect");
+        ParticleSystem ps = new GameObject("Sparks").AddComponent<ParticleSystem>();
+        ps.transform.SetParent(effect.transform);
+        CharacterControl.PlayEffect(effect);
+        Assert.True(ps.isPlaying);
+
+        P.shipsContrl.Driver = new GameObject("Driver");
+        P.shipsContrl.Driver.transform.position = P.trans.position + P.trans.forward * 2;
+        RunScene.Step(5);
+        Assert.NotNull(P.shipsContrl.Driver);
+        RunScene.Step(10);
+        Assert.Null(P.shipsContrl.Driver);
+
+        C.characterController.enabled = false;
+        RunScene.Step(102);
+        Assert.True(C.characterController.enabled);
+    }
+
+    // Job 9: no UI button under the pointer; the debug keys use the role's skills and open the result screen.
+    [Fact]
+    public void PointerOverUiAndDebugKeys()
+    {
+        TestEnv.Fresh();
+        RunScene.Start();
+        Assert.False(CharacterControl.CheckUIEventSystem(Vector3.zero, 0));
+        EventSystem.current = new GameObject("EventSystem").AddComponent<EventSystem>();
+        Assert.False(CharacterControl.CheckUIEventSystem(Vector3.zero, 0));
+        EventSystem.current = null;
+
+        RunScene.Key(KeyCode.Alpha1);
+        Assert.True(C.isAcc);
+        Assert.True(C.isInvicinble);
+        RunScene.Key(KeyCode.Alpha3);
+        RunScene.Key(KeyCode.Keypad0);
+        Assert.Equal(GameState.Pause, Master.GameState);
+        Assert.True(UIGameResult.Instance.successUI.gameObject.activeSelf);
+    }
+
+    // Job 11: level 1 run to its end wins with its stars and opens level 2 on the map; a run that loses its HP fails.
+    [Fact]
+    public void TheRunFromTheStartWinsOrFails()
+    {
+        TestEnv.Fresh();
+        RunScene.Start();
+        RunScene.RunTo(1000);
+        Assert.True(UIGameResult.Instance.successUI.gameObject.activeSelf);
+        Assert.Equal(3, PlayerPrefs.GetInt("KaiJiaCurStar"));
+        Assert.Equal(3, ModelLevelCompleteManager.instance.GetStarNum(1));
+        UIGameResult.Instance.successUI.OnRestartBtnClick();
+        RunScene.Step();
+        Assert.True(GameControl.instance == null);
+        Assert.Equal(2, ModelLevelManager.instance.CurLevelID);
+        LevelSymbolItem second = GameObject.Find("Map").transform.GetChild(1).GetComponent<LevelSymbolItem>();
+        Assert.True(second.transform.Find("Guide").gameObject.activeSelf);
+        Assert.NotNull(GameObject.Find("DropBox/Box"));
+
+        // The next level's run, from a win screen's next button: bomb after bomb until HP is gone.
+        UIGameResult.Show(null, true);
+        UIGameResult.Instance.successUI.OnNextLevelBtnClick();
+        RunScene.Step();
+        Assert.Equal(3, UGameDataManager.getVali(GameData.GameLevel_Id));
+        for (int i = 0; i < 3; i++)
+        {
+            Box("Bomb", 5);
+            RunScene.Step(10);
+        }
+        Assert.True(UIGameResult.Instance.failUI.gameObject.activeSelf);
+        Assert.Equal("0", UIGameResult.Instance.failUI.gradeText.text);
     }
 
     static TrackChunkBehavior Road(Ground ground)
@@ -24,23 +379,21 @@ public class Part006RunTests
         return null;
     }
 
+    // The road: chunks stand at their place with their pipe heads; a behaviour reused from a pipe chunk takes its new collider.
     [Fact]
     public void RoadChunksStandInPlaceAndAReusedOneTakesItsNewCollider()
     {
         TestEnv.Fresh();
         RunScene.Start(3);
         Ground[] grounds = GroundManager.instance.grounds;
-        // The pipe ground (shown next) stands at its start, its middle pipe head under the start point.
         TrackChunkBehavior pipes = Road(grounds[1]);
         Assert.Equal(grounds[1].StartPoint.position, pipes.transform.position);
         Transform head = pipes.transform.Find("PipeHeads/中道起点钢管接头");
         Assert.True(Vector3.Distance(grounds[1].StartPoint.position - grounds[1].StartPoint.up * 2f, head.position) < 0.01f);
-        // Ground 4 takes the pipe ground's behaviour back from the pool: no pipe heads, a collider of its own road.
         RunScene.RunTo(285);
         TrackChunkBehavior last = Road(grounds[3]);
         Assert.Same(pipes, last);
         Assert.False(last.transform.Find("PipeHeads").gameObject.activeSelf);
-        Mesh collider = last.trackObj.GetComponent<MeshCollider>().sharedMesh;
-        Assert.Equal(last.trackMesh.vertices, collider.vertices);
+        Assert.Equal(last.trackMesh.vertices, last.trackObj.GetComponent<MeshCollider>().sharedMesh.vertices);
     }
 }
