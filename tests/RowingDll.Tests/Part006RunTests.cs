@@ -379,7 +379,8 @@ public class Part006RunTests
         return null;
     }
 
-    // The road: chunks stand at their place with their pipe heads; a behaviour reused from a pipe chunk takes its new collider.
+    // The road: chunks stand at their place with their pipe heads; a behaviour reused from a pipe chunk takes its new
+    // collider; a time limit's result is the run's time.
     [Fact]
     public void RoadChunksStandInPlaceAndAReusedOneTakesItsNewCollider()
     {
@@ -395,5 +396,10 @@ public class Part006RunTests
         Assert.Same(pipes, last);
         Assert.False(last.transform.Find("PipeHeads").gameObject.activeSelf);
         Assert.Equal(last.trackMesh.vertices, last.trackObj.GetComponent<MeshCollider>().sharedMesh.vertices);
+        // Level 3 is a time limit (90, 60, 45 s): its result is the run's time.
+        RunScene.RunTo(1000);
+        Assert.Equal((int)DynamicData.RunTime, LevelModelManager.Instance.GetResultNum());
+        Assert.InRange(DynamicData.RunTime, 10f, 45f);
+        Assert.Equal(3, PlayerPrefs.GetInt("KaiJiaCurStar"));
     }
 }
