@@ -1,13 +1,11 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Plays a model's animations through its Animator: the state last played, and the bools the model's states read.
+/// Plays a model's animations through its Animator: its states and the bools they read.
 /// </summary>
 public class AnimatorControl : MonoBehaviour
 {
     public Animator animator;
-    Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
     public void Play(string aniName)
     {
@@ -17,7 +15,8 @@ public class AnimatorControl : MonoBehaviour
 
     public void SetBool(string name, bool value)
     {
-        bools[name] = value;
+        if (animator != null)
+            animator.SetBool(name, value);
     }
 
     /// <summary>The weapon's pick-up animation of the role select screen.</summary>
