@@ -93,15 +93,16 @@ public class Part004ResultTests
         // A lower score is no record and keeps the best.
         DynamicData.RunScore = 900;
         UIGameResult.Show(null, true);
+        win = Panel.successUI;
         Host.Step(0.02f);
         Assert.Equal(1, win.roleTrans.childCount);
         Assert.False(win.newRecord.activeSelf);
         Assert.Equal(1050, PlayerPrefs.GetInt("HIGHSCORE"));
         win.OnRestartBtnClick();
-        Assert.Contains("game over: 0 scene 2 level 1", log.ToString());
+        Assert.Contains("game over: 0 scene 2 level 2", log.ToString());
         UIGameResult.Show(null, true);
-        win.OnNextLevelBtnClick();
-        Assert.Contains("game over: 4 scene 2 level 2", log.ToString());
+        Panel.successUI.OnNextLevelBtnClick();
+        Assert.Contains("game over: 4 scene 2 level 3", log.ToString());
         Assert.False(Panel.gameObject.activeSelf);
     }
 
