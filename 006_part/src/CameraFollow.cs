@@ -98,7 +98,7 @@ public class CameraFollow : MonoBehaviour {
         Vector3 pos = target.position;
         // This uses world forward, not the target's forward.
         pos -= Vector3.forward * currentDistance;
-        pos = new Vector3(pos.x, target.position.y + currentHeight, targetPos.z);
+        pos = new Vector3(pos.x, target.position.y + currentHeight, pos.z);
         tr.position = pos;
 
         pre_pos = pos;
@@ -328,7 +328,7 @@ public class CameraFollow : MonoBehaviour {
         }
         else
         {
-            tr.position = tr.InverseTransformPoint(new Vector3(tr.TransformPoint(temppos).x, tr.TransformPoint(tr.position).y, tr.TransformPoint(tr.position).z));
+            tr.position = tr.TransformPoint(new Vector3(tr.InverseTransformPoint(temppos).x, 0f, 0f));
         }
 
         //摄像机距离缩放
