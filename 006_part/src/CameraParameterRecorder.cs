@@ -263,7 +263,7 @@ public class CameraParameterRecorder : MonoBehaviour
         if (moveType == MoveType.不跟随主角移动)
             posPre = cameraFollow.tr.position;
         else
-            posPre = cameraFollow.cam.transform.position;
+            posPre = cameraFollow.cam.transform.localPosition;
         if (rotType == MoveType.不跟随主角移动)
             rotPre = cameraFollow.tr.rotation;
         else
@@ -282,7 +282,7 @@ public class CameraParameterRecorder : MonoBehaviour
         {
             // Under 跟随主角移动 the node positions are local; under 不跟随主角移动 they are world.
             interp.AddPoint(moveType == MoveType.跟随主角移动 ? trans[i].localPosition : trans[i].position, 
-                rotType == MoveType.跟随主角移动 ? trans[i].rotation : trans[i].localRotation, GetSplineNodeTime(i),new Vector2(0,1f));
+                rotType == MoveType.跟随主角移动 ? trans[i].localRotation : trans[i].rotation, GetSplineNodeTime(i),new Vector2(0,1f));
         }
         if (AutoClose)
             interp.SetAutoCloseMode(GetSplineNodeTime(trans.Length));
