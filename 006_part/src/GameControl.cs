@@ -76,6 +76,8 @@ public class GameControl : MonoBehaviour
         GetComponent<LevelModelManager>().Init(map.getModelLevelMessage());
         GroundManager.instance.LoadLevel(map.CurLevelID, playerControl.roadWidth);
         PlacePlayer();
+        LevelModelManager.Instance.AdjustCameraAuto();
+        CameraFollow.Instance.InitAdjust();
         GameHelper.isGame = true;
         Master.gameMode = GameMode.NormalRun;
         Master.GameState = GameState.Running;

@@ -68,9 +68,30 @@ public class LevelModelManager : MonoBehaviour
         return false;
     }
 
-    /// <summary>Puts the level's own camera parameters back on the follow camera.</summary>
+    /// <summary>
+    /// Puts the level's own camera parameters back on the follow camera: the preset cameraID of the camera config
+    /// (cameraCfg, CameraParam by id); the camera eases to them at the preset's damping.
+    /// </summary>
     public void AdjustCameraAuto()
     {
+        CameraParam param = CfgManager.Load<System.Collections.Generic.Dictionary<int, CameraParam>>("cameraCfg")[cameraID];
+        CameraFollow follow = CameraFollow.Instance;
+        follow.isFollowTarget = param.isFollowTarget;
+        follow.isAutoRotate = param.isAutoRotate;
+        follow.distance = param.distance;
+        follow.distanceDamping = param.distanceDamping;
+        follow.height = param.height;
+        follow.heightDamping = param.heightDamping;
+        follow.shiftAngle = param.shiftAngle;
+        follow.shiftDamping = param.shiftDamping;
+        follow.targetPos = param.targetPos;
+        follow.targetPosDamping = param.targetPosDamping;
+        follow.targetRot = param.targetRot;
+        follow.targetRotDamping = param.targetRotDamping;
+        follow.fieldOfView = param.fieldOfView;
+        follow.fieldOfViewDamping = param.fieldOfViewDamping;
+        follow.farClipPlane = param.farClipPlane;
+        follow.farDamping = param.farDamping;
     }
 
     /// <summary>
