@@ -122,6 +122,8 @@ public class LevelModelManager : MonoBehaviour
         ModelLevelManager map = ModelLevelManager.instance;
         int result = GetResultNum();
         int stars = reachedEnd ? DataManagerLevel.getResultStarNum(level, result) : 0;
+        if (reachedEnd)
+            CameraFollow.Instance.GetComponent<WinCamera>().PlayAnimation(stars > 0);
         UPlayerUtils.Save("KaiJiaCurStar", stars);
         if (stars > 0)
             UIGameResult.Show(map.gameOverAndGetReward(result, map.IsNormalLevel), true);

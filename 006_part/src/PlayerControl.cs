@@ -141,6 +141,7 @@ public class PlayerControl : CharacterControl
             return;
         character.healthy.HealthyValue = 0;
         PlayAnim("Dead");
+        CameraFollow.Instance.GetComponent<DeadCameraChanger>().ChangeCamera();
         LevelModelManager.Instance.OnLevelOver(false);
     }
 }
