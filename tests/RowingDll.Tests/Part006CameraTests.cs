@@ -260,4 +260,84 @@ public class Part006CameraTests
         finally { Console.SetOut(console); }
         Assert.Equal(2, log.ToString().Split("sound: 跺脚").Length - 1);
     }
+
+    // Where the road has turned, a camera that does not turn slides across to stay behind the runner; a snap
+    // (InitAdjust) puts it distance behind (along the world's forward) and height above, where one that does not
+    // follow stays.
+    [Fact]
+    public void TheCameraStaysBehindWhenItDoesNotTurnOrFollow()
+    {
+        TestEnv.Fresh();
+        RunScene.Start();
+        RunScene.RunTo(170f);
+        F.isAutoRotate = false;
+        RunScene.Step(5);
+        Assert.Equal(0f, Vector3.Dot(F.tr.right, F.target.position - F.tr.position), 1);
+        F.isAutoRotate = true;
+        F.isFollowTarget = false;
+        F.InitAdjust();
+        Vector3 snapped = F.tr.position;
+        Assert.True(snapped - F.target.position == new Vector3(0f, 4f, -9f));
+        RunScene.Step(5);
+        Assert.True(snapped == F.tr.position);
+    }
+
+    // A zone fires once per enable; a time-trigger zone leaves the camera to its trigger; once the level is complete
+    // preset zones are ignored.
+    [Fact]
+    public void AZoneFiresOncePerEnable()
+    {
+        TestEnv.Fresh();
+        RunScene.Start();
+        P.StopRun(true);
+        CameraParameterRecorder zone = Zone(0f);
+        zone.distance = 6f;
+        RunScene.Step();
+        Assert.Equal(6f, F.distance);
+        F.distance = 9f;
+        zone.transform.position += Vector3.up * 10f;
+        RunScene.Step();
+        zone.transform.position -= Vector3.up * 10f;
+        RunScene.Step();
+        Assert.Equal(9f, F.distance);
+        zone.gameObject.SetActive(false);
+        RunScene.Step();
+        zone.gameObject.SetActive(true);
+        RunScene.Step();
+        Assert.Equal(6f, F.distance);
+        CameraParameterRecorder timed = Zone(0f);
+        timed.isTimeTrigger = true;
+        timed.distance = 7f;
+        RunScene.Step();
+        LevelModelManager.Instance.isComplete = true;
+        Zone(0f).distance = 8f;
+        RunScene.Step();
+        Assert.Equal(6f, F.distance);
+    }
+
+    // Slashing enemies bobs the camera on every maxHurtCount-th (3rd) hit of a quick streak, each hit within
+    // slideEnemyInterval (0.1 s) of the one before; a slower hit starts a new streak.
+    [Fact]
+    public void TheBobPlaysOnEveryThirdQuickHit()
+    {
+        TestEnv.Fresh();
+        RunScene.Start();
+        P.StopRun(true);
+        CameraUpDownEffect bob = F.upDownEffect;
+        Transform cam = bob.camera.transform;
+        for (int hit = 1; hit <= 3; hit++)
+        {
+            Assert.Equal(0f, cam.localPosition.y);
+            bob.Refresh();
+            RunScene.Step();
+        }
+        Assert.NotEqual(0f, cam.localPosition.y);
+        RunScene.Step(20);
+        for (int hit = 1; hit <= 3; hit++)
+        {
+            bob.Refresh();
+            RunScene.Step(3);
+            Assert.Equal(0f, cam.localPosition.y);
+        }
+    }
 }
