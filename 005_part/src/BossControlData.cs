@@ -1,9 +1,6 @@
 /// <summary>
-/// Boss控制的数据。
+/// Boss控制的数据: its name and pose.
 /// </summary>
-public class BossControlData : IDataSerializable
+public class BossControlData : ObstacleZoneData
 {
-    public void Serialize(DataSerializer dataSerializer)
-    {
-    }
 }

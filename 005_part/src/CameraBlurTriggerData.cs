@@ -1,9 +1,6 @@
 /// <summary>
-/// 镜头模糊触发器的数据。
+/// 镜头模糊触发器的数据: the zone's name, pose and box.
 /// </summary>
-public class CameraBlurTriggerData : IDataSerializable
+public class CameraBlurTriggerData : ObstacleZoneData
 {
-    public void Serialize(DataSerializer dataSerializer)
-    {
-    }
 }

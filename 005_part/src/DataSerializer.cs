@@ -111,6 +111,29 @@ public class DataSerializer
         value = Flat(key, value, 4, q => new[] { q.x, q.y, q.z, q.w }, (f, i) => new Quaternion(f[i], f[i + 1], f[i + 2], f[i + 3]));
     }
 
+    public void Serialize(string key, ref float[] value)
+    {
+        if (isWriting) { if (value != null) dataObject.SetFloatArray(key, value); }
+        else value = dataObject.GetFloatArray(key, value);
+    }
+
+    /// <summary>Null strings are written as empty ones (the binary form has no null string).</summary>
+    public void Serialize(string key, ref string[] value)
+    {
+        if (isWriting) { if (value != null) dataObject.SetStringArray(key, Array.ConvertAll(value, v => v ?? "")); }
+        else value = dataObject.GetStringArray(key, value);
+    }
+
+    public void Serialize(string key, ref Vector2[] value)
+    {
+        value = Flat(key, value, 2, v => new[] { v.x, v.y }, (f, i) => new Vector2(f[i], f[i + 1]));
+    }
+
+    public void Serialize(string key, ref Vector4[] value)
+    {
+        value = Flat(key, value, 4, v => new[] { v.x, v.y, v.z, v.w }, (f, i) => new Vector4(f[i], f[i + 1], f[i + 2], f[i + 3]));
+    }
+
     /// <summary>A null record is not written; a read one comes new from the factory.</summary>
     public void Serialize<T>(string key, ref T value, IDataSerializableFactory factory) where T : IDataSerializable
     {

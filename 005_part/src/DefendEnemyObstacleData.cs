@@ -1,16 +1,17 @@
 using System;
 
 /// <summary>
-/// 防守敌人障碍物的数据。
+/// 防守敌人障碍物的数据: the pooled obstacle's id, name and pose.
 /// </summary>
 [Serializable]
-public class DefendEnemyObstacleData : IDataSerializable
+public class DefendEnemyObstacleData : ObstacleZoneData
 {
     [DataSerializable]
     public int obstacleID;
 
-    public void Serialize(DataSerializer dataSerializer)
+    public override void Serialize(DataSerializer dataSerializer)
     {
+        base.Serialize(dataSerializer);
         dataSerializer.Serialize("obstacleID", ref obstacleID);
     }
 }

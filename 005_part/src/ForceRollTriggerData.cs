@@ -1,9 +1,6 @@
 /// <summary>
-/// 强制翻滚触发器的数据。
+/// 强制下滑触发器的数据: the zone's name, pose and box.
 /// </summary>
-public class ForceRollTriggerData : IDataSerializable
+public class ForceRollTriggerData : ObstacleZoneData
 {
-    public void Serialize(DataSerializer dataSerializer)
-    {
-    }
 }

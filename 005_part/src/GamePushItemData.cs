@@ -1,9 +1,6 @@
 /// <summary>
-/// 游戏推送物品的数据。
+/// 游戏推送物品的数据: its name, pose and sphere.
 /// </summary>
-public class GamePushItemData : IDataSerializable
+public class GamePushItemData : ObstacleZoneData
 {
-    public void Serialize(DataSerializer dataSerializer)
-    {
-    }
 }

@@ -1,13 +1,14 @@
 /// <summary>
-/// 障碍物触发器的数据。
+/// 障碍物触发器的数据: the zone's name, pose and box, and the container it sits in.
 /// </summary>
-public class ObstacleTriggerData : IDataSerializable
+public class ObstacleTriggerData : ObstacleZoneData
 {
     [DataSerializable]
     public int containerId;
 
-    public void Serialize(DataSerializer dataSerializer)
+    public override void Serialize(DataSerializer dataSerializer)
     {
+        base.Serialize(dataSerializer);
         dataSerializer.Serialize("containerId", ref containerId);
     }
 }

@@ -1,9 +1,6 @@
 /// <summary>
-/// 小兵的数据。
+/// 小兵的数据: the NPC's name and pose.
 /// </summary>
-public class PlebData : IDataSerializable
+public class PlebData : ObstacleZoneData
 {
-    public void Serialize(DataSerializer dataSerializer)
-    {
-    }
 }

@@ -1,13 +1,14 @@
 /// <summary>
-/// 震屏触发器的数据。
+/// 震屏触发器的数据: the zone's name, pose and box, and the container it sits in.
 /// </summary>
-public class ShakeCameraTriggerData : IDataSerializable
+public class ShakeCameraTriggerData : ObstacleZoneData
 {
     [DataSerializable]
     public int containerId;
 
-    public void Serialize(DataSerializer dataSerializer)
+    public override void Serialize(DataSerializer dataSerializer)
     {
+        base.Serialize(dataSerializer);
         dataSerializer.Serialize("containerId", ref containerId);
     }
 }

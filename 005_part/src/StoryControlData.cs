@@ -1,9 +1,6 @@
 /// <summary>
-/// 剧情控制的数据。
+/// 剧情控制的数据: the zone's name, pose and box.
 /// </summary>
-public class StoryControlData : IDataSerializable
+public class StoryControlData : ObstacleZoneData
 {
-    public void Serialize(DataSerializer dataSerializer)
-    {
-    }
 }

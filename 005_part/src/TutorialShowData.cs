@@ -1,9 +1,6 @@
 /// <summary>
-/// 教学展示的数据。
+/// 教学展示的数据: the zone's name, pose and sphere.
 /// </summary>
-public class TutorialShowData : IDataSerializable
+public class TutorialShowData : ObstacleZoneData
 {
-    public void Serialize(DataSerializer dataSerializer)
-    {
-    }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -16,9 +15,17 @@ public class ObstacleMoreData
     public Vector3 Vec;
     public string str;
 
-    /// <summary>Takes every value of data.</summary>
+    /// <summary>
+    /// Takes the step's settings of data. The target stays this step's own: it is an object of the obstacle that
+    /// holds the list, and a saved or scene copy's target is another obstacle's.
+    /// </summary>
     public void SetData(ObstacleMoreData data)
     {
-        foreach (FieldInfo f in typeof(ObstacleMoreData).GetFields()) f.SetValue(this, f.GetValue(data));
+        state = data.state;
+        type = data.type;
+        time = data.time;
+        gapTime = data.gapTime;
+        Vec = data.Vec;
+        str = data.str;
     }
 }
