@@ -5,11 +5,23 @@ using UnityEngine;
 /// </summary>
 public class AssetManager : MonoBehaviour
 {
-    public static AssetManager instance;
+    static AssetManager m_instance;
+    private string bgSoundName;
+
+    /// <summary>The run's asset manager; one is made on first use when the scene holds none.</summary>
+    public static AssetManager instance
+    {
+        get
+        {
+            if (m_instance == null)
+                new GameObject("AssetManager").AddComponent<AssetManager>();
+            return m_instance;
+        }
+    }
 
     void Awake()
     {
-        instance = this;
+        m_instance = this;
     }
 
     public GameObject Spawn(string group, string key)
@@ -17,13 +29,21 @@ public class AssetManager : MonoBehaviour
         return UResourceManager.Spawn(group, key);
     }
 
+    /// <summary>Stops the background music playing and starts this one (the same one goes on playing).</summary>
     public void PlayBgSound(string soundName)
     {
+        if (soundName == bgSoundName)
+            return;
+        if (!string.IsNullOrEmpty(bgSoundName))
+            USoundManager.Stop(bgSoundName);
+        bgSoundName = soundName;
+        USoundManager.Play(soundName);
     }
 
+    /// <summary>The scene's pool list, or null when it has none.</summary>
     public static UResourcePool GetResPool()
     {
-        return null;
+        return FindObjectOfType<UResourcePool>();
     }
 
     /// <summary>One shared spin record per key, turned each frame.</summary>

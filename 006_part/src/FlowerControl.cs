@@ -1,12 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// The flower road: the food the player eats on it.
+/// The flower road: while it is open (IsOpen), the pickups listed in foodIds are food, and every food the player eats,
+/// pickup or obstacle, is counted.
 /// </summary>
 public class FlowerControl : MonoBehaviour
 {
     public static FlowerControl Instance;
     public static bool IsOpen;
+
+    public int[] foodIds;
+    public int eatCount;
 
     void Awake()
     {
@@ -15,14 +19,16 @@ public class FlowerControl : MonoBehaviour
 
     public bool CheckEatPickupFood(int spawnID)
     {
-        return false;
+        return IsOpen && System.Array.IndexOf(foodIds, spawnID) >= 0;
     }
 
     public void EatPickupFood(int spawnID)
     {
+        eatCount++;
     }
 
     public void EatObstacleFood(int obstacleID)
     {
+        eatCount++;
     }
 }

@@ -1,20 +1,59 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The resource pools: one pool per (group, key).
+/// The resource pools: one pool per (group, key). A pool nobody registered is made on first use from the view
+/// Resources/&lt;group&gt;/&lt;key&gt;. Spawn hands out an active copy, a free one if the pool has it; ReSpawn hides a
+/// copy and gives it back to its pool (an object of no pool is only hidden).
 /// </summary>
 public static class UResourceManager
 {
+    static readonly Dictionary<string, UResourceItem> items = new Dictionary<string, UResourceItem>();
+    static readonly Dictionary<GameObject, UResourceItem> spawned = new Dictionary<GameObject, UResourceItem>(ReferenceEqualityComparer.Instance);
+
     public static GameObject Spawn(string group, string key)
     {
-        return null;
+        string path = group + "/" + key;
+        UResourceItem item;
+        if (!items.TryGetValue(path, out item))
+        {
+            item = new UResourceItem(group, key, Resources.Load<GameObject>(path), 0, true);
+            AddPoolItem(item);
+        }
+        if (item.prefab == null)
+            return null;
+        GameObject obj = null;
+        // Copies the scene lost (a scene reset) are dropped on the way.
+        while (obj == null && item.free.Count > 0)
+        {
+            obj = item.free[item.free.Count - 1];
+            item.free.RemoveAt(item.free.Count - 1);
+        }
+        if (obj == null)
+        {
+            obj = (GameObject)Object.Instantiate(item.prefab);
+            spawned[obj] = item;
+        }
+        obj.SetActive(true);
+        return obj;
     }
 
     public static void ReSpawn(GameObject obj)
     {
+        if (obj == null)
+            return;
+        obj.SetActive(false);
+        UResourceItem item;
+        if (spawned.TryGetValue(obj, out item) && !item.free.Contains(obj))
+        {
+            obj.transform.parent = null;
+            item.free.Add(obj);
+        }
     }
 
+    /// <summary>Registers a pool; one already under the same group and key is replaced.</summary>
     public static void AddPoolItem(UResourceItem item)
     {
+        items[item.group + "/" + item.key] = item;
     }
 }

@@ -1,0 +1,179 @@
+using System;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+// Part 006, the obstacles: a level's obstacle groups through 005's records and save format, one obstacle's saved settings,
+// the pools, and (through the run scene) streaming, each frame's behaviour and the effects of touching them.
+public class Part006ObstacleTests
+{
+    static void Near(Vector3 expected, Vector3 actual, float tolerance = 1e-3f) =>
+        Assert.True((expected - actual).magnitude < tolerance, $"expected {expected} got {actual}");
+
+    /// <summary>The record through 005's save format (DataObject bytes) and back.</summary>
+    static T ThroughBytes<T>(T data, IDataSerializableFactory factory) where T : IDataSerializable
+    {
+        byte[] bytes = DataObject.ToBytes(DataSerializer.Write(data, factory));
+        T back = (T)DataSerializer.Read(DataObject.FromBytes(bytes), factory);
+        DataSerializerPool.ReturnAll();
+        return back;
+    }
+
+    static ObstacleComponent Place(string id, Transform parent, Vector3 localPosition)
+    {
+        GameObject obj = UResourceManager.Spawn(PrefabGroupNameConfig.ObstacleName, id);
+        obj.transform.parent = parent;
+        obj.transform.localPosition = localPosition;
+        return obj.GetComponent<ObstacleComponent>();
+    }
+
+    // Job 3: a group authored in the scene goes to data (its obstacles captured, the proxy's record written), through the
+    // save format, and back to child objects under the same containers.
+    [Fact]
+    public void Group_SceneToDataAndBack()
+    {
+        TestEnv.Fresh();
+        DataSerializableProxyBehavior proxy = DataSerializableProxyBehavior.CreateDataSerializableProxy(
+            new GameObject("Level").transform, new ObstacleGroupData(), ObstacleGroupFactory.Instance, "Group");
+        ObstacleGroup group = proxy.GetComponent<ObstacleGroup>();
+        group.CreateObstacleContainer();
+        ObstacleContainer container = group.obstacleContainers[0];
+        container.transform.localPosition = new Vector3(0, 0, 60);
+        container.moveObstacleAttribute.PointB = new Vector3(6, 0, 0);
+        Place("1001", group.transform, new Vector3(2, 0, 20));
+        ObstacleComponent boat = Place("1009", container.transform, new Vector3(-2, 0, 0));
+        boat.moveObstacleAttribute.Speed = 4;
+        group.CreateStoryControl();
+
+        group.SerializeObstacles();
+
+        Assert.Empty(group.GetComponentsInChildren<ObstacleComponent>(true));
+        ObstacleGroupData data = ThroughBytes((ObstacleGroupData)proxy.GetDataSerializable(), ObstacleGroupFactory.Instance);
+        // The container was made first, so its boat comes first in the hierarchy.
+        Assert.Equal(new[] { 1009, 1001 }, Array.ConvertAll(data.obstacleInfoList, o => o.obstacleID));
+        Assert.Equal(new[] { 1, 0 }, Array.ConvertAll(data.obstacleInfoList, o => o.containerId));
+        Assert.Equal(4f, data.obstacleInfoList[0].moveSpeed);
+        Assert.Equal(1, data.obstacleContainerList[0].containerId);
+        Near(new Vector3(6, 0, 0), data.obstacleContainerList[0].PointB);
+        Assert.Single(data.storyControl);
+
+        UResourcePool pool = new GameObject("Pool").AddComponent<UResourcePool>();
+        pool.items = Array.ConvertAll(new[] { "1001", "1009" }, id => new UResourceItem(PrefabGroupNameConfig.ObstacleName, id, Resources.Load<GameObject>("Obstacle/" + id), 0, true));
+        group.DeserializeObstacles();
+
+        ObstacleComponent[] back = group.GetComponentsInChildren<ObstacleComponent>();
+        Assert.Equal(2, back.Length);
+        ObstacleComponent rock = Array.Find(back, o => o.obstacleID == 1001), boatBack = Array.Find(back, o => o.obstacleID == 1009);
+        Assert.Equal(group.transform, rock.transform.parent);
+        Near(new Vector3(2, 0, 20), rock.transform.localPosition);
+        Assert.Equal(container.transform, boatBack.transform.parent);
+        Assert.Equal(4f, boatBack.moveObstacleAttribute.Speed);
+    }
+
+    // Job 2: a record through 005's proxy (ObstacleGroupFactory, the reflected ObstacleGroup, TransObstacleGroup) fills the
+    // group's arrays and makes its containers and other child objects.
+    [Fact]
+    public void Group_BuiltFromRecordThroughProxy()
+    {
+        TestEnv.Fresh();
+        Vector3[] nodes = { Vector3.zero, new Vector3(4, 0, 10), new Vector3(0, 0, 20) };
+        ObstacleGroupData data = new ObstacleGroupData { obstacleTag = "河;桥" };
+        data.obstacleContainerList = new[] { new ObstacleContainerFieldInfoData {
+            containerId = 3, type = (int)ObstacleContainerType.曲线移动, moveSpeed = 5, size = new Vector3(8, 4, 2), splineNodePos = nodes } };
+        data.obstacleInfoList = new[] { new ObstacleComponentFieldInfoData {
+            obstacleID = 1001, resultTypeInd = (int)TriggerResult.Hurt, containerId = 3, localPosition = new Vector3(1, 0, 5) } };
+        data.shakeCameraTriggers = new[] { new ShakeCameraTriggerData { containerId = 3, colliderSize = new Vector3(8, 4, 1) } };
+        data.tutorialShow = new[] { new TutorialShowData { localPosition = new Vector3(0, 0, 30), colliderRadius = 3 } };
+        data.cameraParameterRecord = new[] { new CameraParameterRecorderData { name = "镜头", fieldOfView = 50, colliderRadius = 4, nodePos = nodes } };
+        data.bossList = new[] { new BossControlData { name = "Boss", localPosition = new Vector3(0, 0, 90) } };
+
+        DataSerializableProxyBehavior proxy = DataSerializableProxyBehavior.CreateDataSerializableProxy(
+            new GameObject("Level").transform, ThroughBytes(data, ObstacleGroupFactory.Instance), ObstacleGroupFactory.Instance, "Group");
+
+        ObstacleGroup group = proxy.GetComponent<ObstacleGroup>();
+        Assert.NotNull(group);
+        Assert.Equal("河;桥", group.obstacleTag);
+        Assert.Equal(TriggerResult.Hurt, group.obstacleInfoList[0].resultType);
+        Assert.Equal(3, group.obstacleInfoList[0].containerId);
+        ObstacleContainer container = group.obstacleContainers[0];
+        Assert.Equal(3, container.containerId);
+        Assert.Equal(ObstacleContainerType.曲线移动, container.type);
+        Assert.Equal(5f, container.splineObstacleAttribute.speed);
+        Near(nodes[1], container.splineObstacleAttribute.mTransforms[1].localPosition);
+        Near(new Vector3(8, 4, 2), container.GetComponent<BoxCollider>().size);
+        ShakeCameraTrigger shake = group.shakeCameraTriggers[0];
+        Assert.Equal(container.transform, shake.transform.parent);
+        Near(new Vector3(8, 4, 1), shake.GetComponent<BoxCollider>().size);
+        SphereCollider tutorial = group.tutorialShow[0].GetComponent<SphereCollider>();
+        Assert.True(tutorial.isTrigger);
+        Assert.Equal(3f, tutorial.radius);
+        CameraParameterRecorder recorder = group.cameraParmRecord[0];
+        Assert.Equal(50f, recorder.fieldOfView);
+        Assert.Equal(4f, recorder.GetComponent<SphereCollider>().radius);
+        Assert.Equal(3, recorder.mTransforms.Length);
+        Near(new Vector3(0, 0, 90), group.bossList[0].transform.localPosition);
+    }
+
+    // Job 4: an obstacle's settings, saved (Serialized) and through its record and the save format, restore a fresh copy
+    // from the pool (Deserialize, Init) to the same obstacle, for each kind.
+    [Fact]
+    public void Obstacle_SavedSettingsRestoreACopy()
+    {
+        TestEnv.Fresh();
+        Transform group = new GameObject("Group").transform;
+        ObstacleComponent Copy(ObstacleComponent a)
+        {
+            ObstacleComponentFieldInfoData data = new ObstacleComponentFieldInfoData();
+            ObstacleGroupTransition.TransObstacleComponentFieldInfoData(data, a.Serialized());
+            ObstacleComponentFieldInfo info = new ObstacleComponentFieldInfo();
+            ObstacleGroupTransition.TransObstacleComponentFieldInfo(info, ThroughBytes(data, DefaultDataSerializableFactory<ObstacleComponentFieldInfoData>.Instance));
+            ObstacleComponent b = Place(a.obstacleID.ToString(), group, Vector3.zero);
+            b.Deserialize(info, true);
+            b.Init();
+            Near(a.transform.localPosition, b.transform.localPosition);
+            return b;
+        }
+
+        ObstacleComponent boat = Place("1009", group, new Vector3(1, 0, 30));
+        MoveObstacleAttribute move = boat.moveObstacleAttribute;
+        move.PointB = new Vector3(0, 0, 8);
+        move.Speed = 6;
+        move.isLoop = false;
+        move.activeType = ActiveType.触发器激活;
+        move.triggerTarget = new GameObject("Box").transform;
+        move.triggerTarget.gameObject.AddComponent<BoxCollider>().size = new Vector3(6, 2, 2);
+        MoveObstacleAttribute moveBack = Copy(boat).moveObstacleAttribute;
+        Near(move.PointB, moveBack.PointB);
+        Assert.Equal((6f, false, ActiveType.触发器激活), (moveBack.Speed, moveBack.isLoop, moveBack.activeType));
+        Near(new Vector3(6, 2, 2), moveBack.triggerTarget.GetComponent<BoxCollider>().size);
+        Assert.NotNull(moveBack.triggerTarget.GetComponent<ActiveTrigger>());
+
+        ObstacleComponent pad = Place("1006", group, new Vector3(0, 0, 50));
+        pad.triggerData.bounceTarget.localPosition = new Vector3(0, 2, 25);
+        pad.triggerData.flySpeed = 25;
+        pad.triggerData.distanceClear = 5;
+        pad.obstacleNormal.bounceType = 2;
+        pad.obstacleNormal.effectName = "only for tips";
+        ObstacleComponent padBack = Copy(pad);
+        Near(new Vector3(0, 2, 25), padBack.triggerData.bounceTarget.localPosition);
+        Assert.Equal((25f, 5f, 2), (padBack.triggerData.flySpeed, padBack.triggerData.distanceClear, padBack.obstacleNormal.bounceType));
+        Assert.Null(padBack.obstacleNormal.effectName);
+
+        ObstacleComponent log = Place("1010", group, new Vector3(-2, 0, 70));
+        log.splineObstacleAttribute.speed = 7;
+        log.splineObstacleAttribute.AutoClose = true;
+        log.splineObstacleAttribute.mTransforms = SplineObstacleAttribute.PlaceNodes(null, log.transform,
+            new[] { Vector3.zero, new Vector3(3, 0, 6), new Vector3(-3, 0, 12) }, null, "Node");
+        SplineObstacleAttribute splineBack = Copy(log).splineObstacleAttribute;
+        Assert.Equal((7f, true), (splineBack.speed, splineBack.AutoClose));
+        Near(new Vector3(-3, 0, 12), splineBack.mTransforms[2].localPosition);
+
+        ObstacleComponent gate = Place("1013", group, new Vector3(0, 0, 90));
+        gate.moreDataList[2].Vec = new Vector3(0, 5, 0);
+        gate.animType = ObstacleAnimType.待机循环;
+        gate.animClip.name = "idle";
+        ObstacleComponent gateBack = Copy(gate);
+        Near(new Vector3(0, 5, 0), gateBack.moreDataList[2].Vec);
+        Assert.Equal(gateBack.transform.Find("Gate").gameObject, gateBack.moreDataList[2].target);
+        Assert.Equal((ObstacleAnimType.待机循环, "idle"), (gateBack.animType, gateBack.animClip.name));
+    }
+}
