@@ -176,4 +176,64 @@ public class Part006ObstacleTests
         Assert.Equal(gateBack.transform.Find("Gate").gameObject, gateBack.moreDataList[2].target);
         Assert.Equal((ObstacleAnimType.待机循环, "idle"), (gateBack.animType, gateBack.animClip.name));
     }
+    static ObstacleComponent[] Shown(ObstacleGroup group) => group.GetComponentsInChildren<ObstacleComponent>();
+
+    static ObstacleComponent Obstacle(int id, int lane) => Array.Find(Object.FindObjectsOfType<ObstacleComponent>(),
+        o => o.obstacleID == id && Mathf.Abs(PlayerControl.Instance.trans.InverseTransformPoint(o.transform.position).x - lane * 3) < 1);
+
+    static void StepUntil(Func<bool> done, int maxFrames = 300)
+    {
+        for (int i = 0; i < maxFrames && !done(); i++)
+            RunScene.Step();
+        Assert.True(done());
+    }
+
+    // Job 1: the ground reached shows from the pool what is within show distance (the run's first group all at once, a later
+    // one at most three a frame, an obstacle with its own show distance when that near), Update gives back what is past the
+    // hide distance behind, and leaving the ground gives back the rest, which the next ground's obstacles reuse.
+    [Fact]
+    public void Streaming_ShowsNearObstaclesFromThePoolAndPutsThemBack()
+    {
+        TestEnv.Fresh();
+        ObstacleGroup.isFirst = true;
+        RunScene.Start(2);
+        Ground[] grounds = GroundManager.instance.grounds;
+        ObstacleGroup first = grounds[0].obstacleGroup, second = grounds[1].obstacleGroup;
+        RunScene.Step();
+        Assert.Equal(5, Shown(first).Length);
+        GameObject rock = Shown(first)[0].gameObject;
+
+        RunScene.RunTo(100);
+        Assert.All(Shown(first), o => Assert.True(o.transform.position.z > PlayerControl.Instance.trans.position.z - 40));
+        Assert.Equal(3, Shown(first).Length);
+
+        StepUntil(() => GroundManager.instance.curGround == grounds[1]);
+        Assert.Empty(Shown(first));
+        Assert.Equal(3, Shown(second).Length);
+        RunScene.Step();
+        Assert.Equal(5, Shown(second).Length);
+        Assert.Contains(rock.GetComponent<ObstacleComponent>(), Shown(second));
+        Assert.Null(Obstacle(1003, 0));
+        StepUntil(() => Obstacle(1003, 0) != null);
+        Assert.True(Vector3.Distance(Obstacle(1003, 0).transform.position, PlayerControl.Instance.trans.position) < 61);
+    }
+
+    // Job 10: the sweep knocks away the harmful obstacles ahead it touches (not the others), and an activatable obstacle
+    // picks one of its allowed directions.
+    [Fact]
+    public void Sweep_KnocksAwayHarmfulObstaclesAhead()
+    {
+        TestEnv.Fresh();
+        RunScene.Start(2);
+        RunScene.Step(3);
+        ObstacleComponent rock = Obstacle(1001, 1), barrel = Obstacle(1004, 1), buoy = Obstacle(1011, -1);
+        ObstacleClearControl.Play("Sweep");
+        RunScene.Step(30);
+        Assert.True(rock.CheckHitFly());
+        Assert.False(barrel.CheckHitFly());
+        Assert.False(buoy.CheckHitFly());
+        RunScene.Step(40);
+        Assert.False(rock.gameObject.activeSelf);
+        Assert.Contains(buoy.GetMoveDir(), new[] { 2, 3 });
+    }
 }
