@@ -1412,7 +1412,7 @@ public class ObstacleComponent : MonoBehaviour
                     }
                     break;
                 case ObstacleAnimType.随机动画:
-                    if (!isTriggered && animClip.name.Equals(""))
+                    if (!isTriggered && !animClip.name.Equals(""))
                     {
                         anim.Play(animClip.name);
                     }
