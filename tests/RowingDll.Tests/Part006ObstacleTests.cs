@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -176,16 +177,37 @@ public class Part006ObstacleTests
         Assert.Equal(gateBack.transform.Find("Gate").gameObject, gateBack.moreDataList[2].target);
         Assert.Equal((ObstacleAnimType.待机循环, "idle"), (gateBack.animType, gateBack.animClip.name));
     }
+    static PlayerControl P => PlayerControl.Instance;
+    static Character C => P.character;
+    static float HP => C.healthy.HealthyValue;
+
     static ObstacleComponent[] Shown(ObstacleGroup group) => group.GetComponentsInChildren<ObstacleComponent>();
 
-    static ObstacleComponent Obstacle(int id, int lane) => Array.Find(Object.FindObjectsOfType<ObstacleComponent>(),
-        o => o.obstacleID == id && Mathf.Abs(PlayerControl.Instance.trans.InverseTransformPoint(o.transform.position).x - lane * 3) < 1);
+    /// <summary>How far ahead of the player (along his forward) a thing is.</summary>
+    static float Ahead(Component c) => Vector3.Dot(c.transform.position - P.trans.position, P.trans.forward);
+
+    /// <summary>The nearest shown obstacle of the id not yet passed, or null.</summary>
+    static ObstacleComponent Next(int id)
+    {
+        ObstacleComponent next = null;
+        foreach (ObstacleComponent o in Object.FindObjectsOfType<ObstacleComponent>())
+            if (o.obstacleID == id && Ahead(o) > -3 && (next == null || Ahead(o) < Ahead(next)))
+                next = o;
+        return next;
+    }
 
     static void StepUntil(Func<bool> done, int maxFrames = 300)
     {
         for (int i = 0; i < maxFrames && !done(); i++)
             RunScene.Step();
         Assert.True(done());
+    }
+
+    /// <summary>Runs on until the next obstacle of the id is less than metres ahead.</summary>
+    static ObstacleComponent RunUpTo(int id, float metres)
+    {
+        StepUntil(() => Next(id) != null && Ahead(Next(id)) < metres);
+        return Next(id);
     }
 
     // Job 1: the ground reached shows from the pool what is within show distance (the run's first group all at once, a later
@@ -201,39 +223,195 @@ public class Part006ObstacleTests
         ObstacleGroup first = grounds[0].obstacleGroup, second = grounds[1].obstacleGroup;
         RunScene.Step();
         Assert.Equal(5, Shown(first).Length);
-        GameObject rock = Shown(first)[0].gameObject;
+        ObstacleComponent rock = Next(1001);
 
         RunScene.RunTo(100);
-        Assert.All(Shown(first), o => Assert.True(o.transform.position.z > PlayerControl.Instance.trans.position.z - 40));
-        Assert.Equal(3, Shown(first).Length);
+        Assert.All(Shown(first), o => Assert.True(Ahead(o) > -40));
+        Assert.Single(Shown(first));
 
         StepUntil(() => GroundManager.instance.curGround == grounds[1]);
         Assert.Empty(Shown(first));
         Assert.Equal(3, Shown(second).Length);
         RunScene.Step();
-        Assert.Equal(5, Shown(second).Length);
-        Assert.Contains(rock.GetComponent<ObstacleComponent>(), Shown(second));
-        Assert.Null(Obstacle(1003, 0));
-        StepUntil(() => Obstacle(1003, 0) != null);
-        Assert.True(Vector3.Distance(Obstacle(1003, 0).transform.position, PlayerControl.Instance.trans.position) < 61);
+        Assert.Equal(6, Shown(second).Length);
+        Assert.Contains(rock, Shown(second));
+        Assert.Null(Next(1003));
+        StepUntil(() => Next(1003) != null);
+        Assert.True(Vector3.Distance(Next(1003).transform.position, P.trans.position) < 60);
     }
 
-    // Job 10: the sweep knocks away the harmful obstacles ahead it touches (not the others), and an activatable obstacle
-    // picks one of its allowed directions.
+    // Job 5: each frame an obstacle wakes by distance or by its trigger box, plays its animation mode, and starts its
+    // particles and sound at their distances.
+    [Fact]
+    public void EachFrame_ActivationAnimationParticlesAndSound()
+    {
+        TestEnv.Fresh();
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        RunScene.Start(3);
+        RunScene.Step(2);
+        ObstacleComponent[] shown = Object.FindObjectsOfType<ObstacleComponent>();
+        ObstacleComponent idle = Array.Find(shown, o => o.animType == ObstacleAnimType.待机循环 && o.obstacleID == 1001),
+            once = Array.Find(shown, o => o.animType == ObstacleAnimType.距离触发一个动画), random = Array.Find(shown, o => o.animType == ObstacleAnimType.随机动画);
+        StepUntil(() => idle.anim.IsPlaying("idle"), 2);
+        Assert.True(random.anim.IsPlaying(random.animClip.name));
+        Assert.False(once.anim.IsPlaying("active"));
+        Assert.False(idle.particle.activeSelf);
+        StepUntil(() => idle.particle.activeSelf);
+        Assert.InRange(Ahead(idle), 0, 30);
+        Assert.True(idle.particle.GetComponent<ParticleSystem>().isPlaying);
+        Assert.Contains("sound: 浪花音效", log.ToString());
+        StepUntil(() => once.anim.IsPlaying("active"));
+        Assert.InRange(Ahead(once), 0, 20);
+
+        ObstacleComponent log2 = RunUpTo(1010, 40), boat = Next(1009);
+        Vector3 logAt = log2.ObstacleTrans.position, boatAt = boat.ObstacleTrans.position;
+        StepUntil(() => Ahead(log2.splineObstacleAttribute.triggerTarget) < 3);
+        Assert.Equal(logAt, log2.ObstacleTrans.position);
+        RunScene.Step(5);
+        Assert.NotEqual(logAt, log2.ObstacleTrans.position);
+        Assert.Equal(boatAt, boat.ObstacleTrans.position);
+        StepUntil(() => boat.ObstacleTrans.position != boatAt);
+        Assert.InRange(Ahead(boat), 0, 31);
+    }
+
+    // Job 6: touching an obstacle has its result's effect: a boost, a hurt by the level's damage, knocked away without a hurt,
+    // a tutorial tip once, rolling under a bar, a bounce, and the end of the run.
+    [Fact]
+    public void Touching_EachResultHasItsEffect()
+    {
+        TestEnv.Fresh();
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        RunScene.Start(1);
+        RunScene.Swipe(SwipeDir.Right);
+        StepUntil(() => C.isSpeedUp);
+        RunScene.Step(5);
+        Assert.True(P.currentSpeed > 40);
+        StepUntil(() => HP < 3);
+        Assert.Equal(3 - LevelModelManager.Instance.GetObstacleDamage(), HP);
+        RunScene.Swipe(SwipeDir.Left);
+        StepUntil(() => C.trackId == 0 && !C.isShiftMove);
+        ObstacleComponent barrel = RunUpTo(1004, 20);
+        StepUntil(() => barrel.ObstacleTrans.position.y > 1);
+        Assert.Equal(2f, HP);
+
+        StepUntil(() => PlayerPrefs.GetInt("teach_obstacle") == 1);
+        Assert.Contains("speak: 熊二: 躲开障碍", log.ToString());
+        Assert.Contains("effect: TipEffect", log.ToString());
+        ObstacleComponent bar = RunUpTo(1003, 10);
+        RunScene.Swipe(SwipeDir.Down);
+        StepUntil(() => Ahead(bar) < -3);
+        Assert.Equal(2f, HP);
+        RunUpTo(1006, 5);
+        StepUntil(() => C.isBounce);
+        StepUntil(() => RunScene.ResultOpen);
+        Assert.Equal(GameState.LevelComplete, Master.GameState);
+        Assert.True(UIGameResult.Instance.successUI.gameObject.activeSelf);
+    }
+
+    // Job 7: an obstacle is knocked away by jumping over it, by running into it invincible (as a skill makes the runner),
+    // or by a tap on it; knocked away it flies off and goes.
+    [Fact]
+    public void KnockAway_ByJumpSkillAndTap()
+    {
+        TestEnv.Fresh();
+        RunScene.Start(1);
+        ObstacleComponent stump = RunUpTo(1002, 20);
+        RunScene.Swipe(SwipeDir.Right);
+        StepUntil(() => Ahead(stump) < 6);
+        float hp = HP;
+        RunScene.Swipe(SwipeDir.Up);
+        StepUntil(() => stump.ObstacleTrans.position.y > 2);
+        Assert.Equal(hp, HP);
+        StepUntil(() => !stump.gameObject.activeSelf, 60);
+
+        TestEnv.Fresh();
+        RunScene.Start(3);
+        C.isInvicinble = true;
+        RunScene.Swipe(SwipeDir.Left);
+        ObstacleComponent rock = RunUpTo(1001, 10);
+        StepUntil(rock.CheckHitFly);
+        Assert.Equal(3f, HP);
+        RunScene.Swipe(SwipeDir.Right);
+        ObstacleComponent mine = RunUpTo(1014, 25);
+        Input.mousePosition = Camera.main.WorldToScreenPoint(mine.transform.position + Vector3.up);
+        Input.SetMouseButton(0, true);
+        RunScene.Step();
+        Input.SetMouseButton(0, false);
+        StepUntil(() => !mine.gameObject.activeSelf, 60);
+    }
+
+    // Job 8: a fall (DropCamera) ends the runner; his resurrection clears this obstacle and the harmful ones up to the
+    // distance ahead back into the pool, and leaves the others.
+    [Fact]
+    public void Resurrection_ClearsHarmfulObstaclesAhead()
+    {
+        TestEnv.Fresh();
+        RunScene.Start(2);
+        ObstacleComponent whirlpool = RunUpTo(1015, 12);
+        RunScene.Swipe(SwipeDir.Right);
+        StepUntil(() => HP == 0);
+        ObstacleComponent barrel = Next(1004), bar = Next(1003);
+        Assert.True(Ahead(bar) < 40);
+        P.resurrectClearObstcleEvent(40);
+        Assert.False(whirlpool.gameObject.activeSelf);
+        Assert.False(bar.gameObject.activeSelf);
+        Assert.True(barrel.gameObject.activeSelf);
+    }
+
+    // Job 9: moving containers carry their obstacles (two-point and along a spline), a ferry carries the runner to its end,
+    // a keyframed boat moves once the runner is at its mark, and a scripted gate runs its steps.
+    [Fact]
+    public void Moving_ContainersFerryKeyframeAndScriptedSteps()
+    {
+        TestEnv.Fresh();
+        RunScene.Start(3);
+        RunScene.Step(2);
+        ObstacleContainer two = GroundManager.instance.grounds[0].obstacleGroup.obstacleContainers[0];
+        Vector3 at = two.transform.position;
+        RunScene.Step(10);
+        Assert.True(Vector3.Distance(at, two.transform.position) > 1);
+
+        ObstacleContainer spline = GroundManager.instance.grounds[2].obstacleGroup.obstacleContainers[0];
+        ObstacleComponent ferry = RunUpTo(1016, 20);
+        Assert.True(Vector3.Distance(spline.Child.position, spline.transform.position) > 1);
+        StepUntil(() => C.IsAutoMove);
+        RunScene.Step(5);
+        Assert.Equal(ferry.ObstacleTrans.position, P.trans.position);
+        Assert.True(Vector3.Distance(ferry.ObstacleTrans.position, ferry.transform.position) > 3);
+        StepUntil(() => !C.IsAutoMove, 60);
+        Assert.True(Vector3.Distance(ferry.ObstacleTrans.position, ferry.transform.position) > 19);
+
+        ObstacleComponent gate = RunUpTo(1013, 100), boat = Next(1009);
+        Transform door = gate.transform.Find("Gate"), light = door.Find("Light");
+        Assert.False(light.gameObject.activeSelf);
+        Vector3 boatAt = boat.ObstacleTrans.position;
+        StepUntil(() => light.gameObject.activeSelf);
+        Assert.True(door.localPosition.y > 2.9f);
+        StepUntil(() => boat.ObstacleTrans.position != boatAt);
+        Assert.InRange(Vector3.Distance(P.trans.position, boat.transform.position), 20, 40);
+    }
+
+    // Job 10: the sweep knocks away the harmful obstacles it touches ahead, but not a skill-protected one nor one whose
+    // result does not hurt; an activatable obstacle picks one of its allowed directions.
     [Fact]
     public void Sweep_KnocksAwayHarmfulObstaclesAhead()
     {
         TestEnv.Fresh();
         RunScene.Start(2);
         RunScene.Step(3);
-        ObstacleComponent rock = Obstacle(1001, 1), barrel = Obstacle(1004, 1), buoy = Obstacle(1011, -1);
+        ObstacleComponent rock = Next(1001), barrel = Next(1004), buoy = Next(1011);
+        ObstacleComponent guarded = Array.Find(Object.FindObjectsOfType<ObstacleComponent>(), o => o.skillProtected);
         ObstacleClearControl.Play("Sweep");
         RunScene.Step(30);
         Assert.True(rock.CheckHitFly());
+        Assert.True(buoy.CheckHitFly());
+        Assert.False(guarded.CheckHitFly());
         Assert.False(barrel.CheckHitFly());
-        Assert.False(buoy.CheckHitFly());
         RunScene.Step(40);
         Assert.False(rock.gameObject.activeSelf);
+        Assert.Contains(guarded.GetMoveDir(), new[] { 4 });
         Assert.Contains(buoy.GetMoveDir(), new[] { 2, 3 });
     }
 }
