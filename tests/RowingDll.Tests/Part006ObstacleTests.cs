@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -112,6 +113,25 @@ public class Part006ObstacleTests
         Assert.Equal(4f, recorder.GetComponent<SphereCollider>().radius);
         Assert.Equal(3, recorder.mTransforms.Length);
         Near(new Vector3(0, 0, 90), group.bossList[0].transform.localPosition);
+
+        // A level's own group, through the record TransObstacleGroupData writes and the proxy, gives a group that shows
+        // the same obstacles in the same places.
+        TestEnv.Fresh();
+        RunScene.Start(2);
+        ObstacleGroup own = GroundManager.instance.grounds[0].obstacleGroup;
+        string Places(ObstacleGroup g) => string.Join(";", Array.ConvertAll(Shown(g), o => o.obstacleID + "@" + o.transform.position).OrderBy(p => p));
+        RunScene.Step(2);
+        string ownPlaces = Places(own);
+        DataSerializableProxyBehavior ownProxy = own.gameObject.AddComponent<DataSerializableProxyBehavior>();
+        ownProxy.dataSerializable = new ObstacleGroupData();
+        own.TransObstacleGroupData(ownProxy);
+        ObstacleGroup copy = DataSerializableProxyBehavior.CreateDataSerializableProxy(own.transform,
+            ThroughBytes((ObstacleGroupData)ownProxy.dataSerializable, ObstacleGroupFactory.Instance), ObstacleGroupFactory.Instance, "Copy").GetComponent<ObstacleGroup>();
+        copy.CurrGround = own.CurrGround;
+        copy.ShowObstacles();
+        RunScene.Step(2);
+        Assert.Equal(5, Shown(copy).Length);
+        Assert.Equal(ownPlaces, Places(copy));
     }
 
     // Job 4: an obstacle's settings, saved (Serialized) and through its record and the save format, restore a fresh copy
@@ -273,6 +293,15 @@ public class Part006ObstacleTests
         Assert.Equal(boatAt, boat.ObstacleTrans.position);
         StepUntil(() => boat.ObstacleTrans.position != boatAt);
         Assert.InRange(Ahead(boat), 0, 31);
+
+        ObstacleComponent bridge = Next(1012);
+        Transform piece = bridge.anim.transform;
+        Assert.False(piece.gameObject.activeSelf);
+        StepUntil(() => piece.gameObject.activeSelf);
+        Assert.InRange(Ahead(bridge), 0, 20);
+        Vector3 pieceAt = piece.position;
+        RunScene.Step(5);
+        Assert.True(Vector3.Distance(pieceAt, piece.position) > 1);
     }
 
     // Job 6: touching an obstacle has its result's effect: a boost, a hurt by the level's damage, knocked away without a hurt,
