@@ -72,6 +72,7 @@ public class PickupSpawn : SpawnBase
         isFly = false;
         HasHit = false;
         isFall = false;
+        isAutoToPlayer = false;
         playerCtrl = PlayerControl.Instance;
         speed = 10f;
         velocity = 0;
