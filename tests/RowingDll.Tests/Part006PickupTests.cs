@@ -134,7 +134,7 @@ public class Part006PickupTests
 
     // Job 1: running lane 0 of level 4 (goal: collect heal packs, id 10) collects its coins (doubled while double
     // coin is on) and fish (score times the run's multiple), which go back to their pool, which hands them out again;
-    // a heal pack gives HP back and counts for the goal.
+    // the heal pack on the last ground, past the bend's bounce, gives HP back and counts for the goal.
     [Fact]
     public void Pickups_PayScoreCoinsHealAndTheGoalThenGoBackToThePool()
     {
@@ -152,9 +152,9 @@ public class Part006PickupTests
         Assert.All(coins, c => Assert.False(c.gameObject.activeSelf));
         Assert.Contains(UResourceManager.Spawn(PrefabGroupNameConfig.PickupName, "1"), coins.Select(c => c.gameObject));
 
+        RunScene.RunTo(255);
         P.character.healthy.HealthyValue = 1;
-        NewGroup(10, new Vector3(0, 1, 64)).ShowPickup();
-        RunScene.RunTo(66);
+        RunScene.RunTo(268);
         Assert.Equal(2f, P.character.healthy.HealthyValue);
         Assert.Equal(1f, LevelModelManager.Instance.progress);
     }
