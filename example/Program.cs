@@ -121,12 +121,15 @@ public static class Program
         Console.WriteLine("drop box: {0}", GameObject.Find("DropBox/Box") != null ? "shown" : "none");
     }
 
-    /// <summary>Prints each contact of the player's.</summary>
+    /// <summary>Prints each contact of the player's, and for an obstacle what touching it does.</summary>
     class ContactLog : MonoBehaviour
     {
         void OnTriggerEnter(Collider other)
         {
-            Console.WriteLine("  {0,5:0.00}s contact {1} ({2})  HP {3}", DynamicData.RunTime, other.name, other.tag, PlayerControl.Instance.character.healthy.HealthyValue);
+            // An obstacle's trigger result by its first name (the upper-case ones are the same values).
+            ObstacleComponent obstacle = other.GetComponentInParent<ObstacleComponent>();
+            string effect = obstacle == null ? "" : ": " + Array.Find(typeof(TriggerResult).GetFields(), f => f.IsStatic && f.GetValue(null).Equals(obstacle.triggerResult)).Name;
+            Console.WriteLine("  {0,5:0.00}s contact {1} ({2}){3}  HP {4}", DynamicData.RunTime, other.name, other.tag, effect, PlayerControl.Instance.character.healthy.HealthyValue);
         }
     }
 }
