@@ -2,9 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// The game's start: registers the SDK bridge, whose currency top-up offers open the confirm dialog
-/// (OK pays through billing), and the game's side of the level screens, loads the reward configs,
-/// puts the dialog and the task card panel in the scene hidden and the level manager with the level
-/// catalogue and progress, lays a node on the map for each level, and turns the stamina HUD on.
+/// (OK charges the pack's price through billing; the game grants the pack when paid), and the game's
+/// side of the level screens, loads the reward configs, puts the dialog and the task card panel in
+/// the scene hidden and the level manager with the level catalogue and progress, lays a node on the
+/// map for each level, and turns the stamina HUD on.
 /// </summary>
 public class GameStart : MonoBehaviour
 {
@@ -18,8 +19,7 @@ public class GameStart : MonoBehaviour
             UIUniversalView.Show("", message, "", "确定", "取消", isOk =>
             {
                 UIUniversalView.Hide();
-                if (isOk) UPay.Buy(UPay.GetPayConfigItem(itemId, count, UDealPayReason.Buy), itemId, count, UCommon.TopChargePageId, true,
-                    (result, id, n) => callback(result.code == UPayResultCode.Success));
+                if (isOk) UPay.Charge(chargeId, moeny, callback);
                 else callback(false);
             });
         ModelLevelUIController.ModelLevelImpl = new ModelLevelImpl();

@@ -75,6 +75,12 @@ public static class UPay
         answer(item, itemId, count, callback);
     }
 
+    /// <summary>Charges a charge point's price and credits nothing: the caller grants when told true.</summary>
+    public static void Charge(int chargeId, float money, Action<bool> callback)
+    {
+        callback(AnswerPaid);
+    }
+
     public static void Upgrade(UPayItem item, int itemId, int level, int pageId, Action<UPayResult, int, int> callback)
     {
         answer(item, itemId, level, callback);

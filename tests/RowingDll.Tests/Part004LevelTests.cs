@@ -299,19 +299,20 @@ public class Part004LevelTests
     }
 
     [Fact]
-    public void CurrencyShortfallOpensTheConfirmDialogWhoseOkPaysThroughBillingUnpaid()
+    public void CurrencyShortfallOpensTheConfirmDialogWhoseOkPaysThroughBillingOnce()
     {
         Boot();
         Application.platform = RuntimePlatform.WiiU;
         UDataWingsConfig wing = DataManagerWing.getDataByID(9001);
-        foreach (bool ok in new[] { true, false })
+        foreach ((bool ok, bool paid) in new[] { (true, false), (false, false), (true, true) })
         {
             Assert.Null(UnityEngine.Object.FindObjectOfType<UIUniversalView>());
             wing.dealPay(UDealPayReason.Buy);
             UIUniversalView dialog = UnityEngine.Object.FindObjectOfType<UIUniversalView>();
             Assert.Contains("100 金币", dialog.m_labelInfo.text);
+            UPay.AnswerPaid = paid;
             if (ok) dialog.OnClickOK(); else dialog.OnClose();
-            Assert.Equal(0, DataManager.GetCoinCount());
+            Assert.Equal(paid ? 100 : 0, DataManager.GetCoinCount());
             Assert.Equal(0, wing.getCount());
         }
         Assert.Null(UnityEngine.Object.FindObjectOfType<UIUniversalView>());
