@@ -9,19 +9,19 @@ public class EnemyControlData : IDataSerializable
     public Vector3 localPosition;
 
     [DataSerializable]
-    public Quaternion localRotation;
+    public Quaternion localRotation = Quaternion.identity;
 
     [DataSerializable]
     public Vector3 startPosition;
 
     [DataSerializable]
-    public Quaternion startRotation;
+    public Quaternion startRotation = Quaternion.identity;
 
     [DataSerializable]
     public Vector3 endPosition;
 
     [DataSerializable]
-    public Quaternion endRotation;
+    public Quaternion endRotation = Quaternion.identity;
 
     public void Serialize(DataSerializer dataSerializer)
     {

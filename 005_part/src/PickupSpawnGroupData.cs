@@ -15,7 +15,7 @@ public class PickupSpawnGroupData : IDataSerializable
     public Vector3 localPosition;
 
     [DataSerializable]
-    public Quaternion localRotation;
+    public Quaternion localRotation = Quaternion.identity;
 
     [DataSerializable]
     public bool isTriggerCreate;
@@ -41,8 +41,8 @@ public class PickupSpawnGroupData : IDataSerializable
     [DataSerializable]
     public float height;
 
-    [DataSerializable]
-    public float time;
+    [DataSerializable(defaultValueFloat = 0.5f)]
+    public float time = 0.5f;
 
     [DataSerializable]
     public float shift;
@@ -50,8 +50,8 @@ public class PickupSpawnGroupData : IDataSerializable
     [DataSerializable]
     public float forward;
 
-    [DataSerializable]
-    public float autoToPlayerTime;
+    [DataSerializable(defaultValueFloat = -1f)]
+    public float autoToPlayerTime = -1f;
 
     [DataSerializable]
     public Vector3 colliderCenter;

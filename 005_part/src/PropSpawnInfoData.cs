@@ -15,7 +15,7 @@ public class PropSpawnInfoData : IDataSerializable
     public Vector3 localPosition;
 
     [DataSerializable]
-    public Quaternion localRotation;
+    public Quaternion localRotation = Quaternion.identity;
 
     public void Serialize(DataSerializer dataSerializer)
     {

@@ -356,7 +356,7 @@ public class Part006PickupTests
 
     // Job 11 and the records: a group record through bytes gives the group its pickups, prop, enemy and road mode
     // (SwitchRoadMode keeps its road type and trigger box) and gives the same records back; shown on the ground, the
-    // prop shows and the pickups come; the enemy stands at its start. TestEnemyHP keeps its levels' HP.
+    // prop shows and the pickups come and stay in place; the enemy stands at its start. TestEnemyHP keeps its levels' HP.
     [Fact]
     public void Records_GroupPartsRoundTripAndWorkOnTheGround_TestEnemyHPKeepsItsTable()
     {
@@ -364,10 +364,10 @@ public class Part006PickupTests
         RunScene.Start(1);
         ObstacleGroupData data = new ObstacleGroupData
         {
-            propSpawnInfos = new[] { new PropSpawnInfoData { spawnID = 20, showRate = 1, localPosition = new Vector3(3, 1, 30), localRotation = Quaternion.identity } },
-            pickupGroups = new[] { new PickupSpawnGroupData { name = "金币", spawnID = 1, localRotation = Quaternion.identity, spawnGroupTriggerType = 1, distance = 30, time = 0.5f,
+            propSpawnInfos = new[] { new PropSpawnInfoData { spawnID = 20, showRate = 1, localPosition = new Vector3(3, 1, 30) } },
+            pickupGroups = new[] { new PickupSpawnGroupData { name = "金币", spawnID = 1, spawnGroupTriggerType = 1, distance = 30,
                 pickupPositions = new[] { new Vector3(-3, 1, 40), new Vector3(-3, 1, 44) } } },
-            enemys = new[] { new EnemyControlData { localRotation = Quaternion.identity, startPosition = new Vector3(0, 0, 50), startRotation = Quaternion.Euler(0, 180, 0), endPosition = new Vector3(0, 0, 70), endRotation = Quaternion.identity } },
+            enemys = new[] { new EnemyControlData { startPosition = new Vector3(0, 0, 50), startRotation = Quaternion.Euler(0, 180, 0), endPosition = new Vector3(0, 0, 70) } },
             roadModes = new[] { new SwitchRoadModeData { roadType = 1, localPosition = new Vector3(0, 0, 12), localRotation = Quaternion.identity, localScale = Vector3.one, colliderSize = new Vector3(8, 2, 1) } },
         };
         ObstacleGroupData read = (ObstacleGroupData)DataSerializer.Read(DataObject.FromBytes(DataObject.ToBytes(DataSerializer.Write(data, ObstacleGroupFactory.Instance))), ObstacleGroupFactory.Instance);
@@ -394,7 +394,10 @@ public class Part006PickupTests
         Near(group.enemys[0].start.position, enemy.transform.position);
         RunScene.RunTo(15);
         Assert.True(group.pickupGroups[0].isSpawned);
-        Assert.Equal(2, Pickups(group.pickupGroups[0]).Length);
+        RunScene.Step();
+        PickupSpawn[] pickups = Pickups(group.pickupGroups[0]);
+        Assert.Equal(2, pickups.Length);
+        for (int i = 0; i < 2; i++) Near(read.pickupGroups[0].pickupPositions[i], pickups[i].transform.localPosition);
 
         GameObject holder = new GameObject("TestEnemyHP");
         holder.SetActive(false);
