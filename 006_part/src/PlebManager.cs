@@ -1,14 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// The level's NPCs, which take the pickups they reach before the player does.
+/// On the level's root: the level's NPCs (its groups' shown PlebObstacles) take the pickups they reach before the
+/// player does.
 /// </summary>
 public class PlebManager : MonoBehaviour
 {
     public static PlebManager Instance;
 
-    /// <summary>The NPCs that take pickups; inactive ones take none.</summary>
-    public Transform[] plebs;
     /// <summary>How near an NPC must come to a pickup to take it.</summary>
     public float hitDistance = 1.5f;
 
@@ -17,12 +16,12 @@ public class PlebManager : MonoBehaviour
         Instance = this;
     }
 
-    /// <summary>True when an NPC took the pickup at the position.</summary>
+    /// <summary>True when a shown NPC of the level took the pickup at the position.</summary>
     public bool HitItem(Vector3 position, int spawnID, PickupData[] pickupDatas)
     {
-        for (int i = 0; i < plebs.Length; i++)
+        foreach (PlebObstacle pleb in GetComponentsInChildren<PlebObstacle>())
         {
-            if (plebs[i] != null && plebs[i].gameObject.activeInHierarchy && Vector3.Distance(plebs[i].position, position) < hitDistance)
+            if (Vector3.Distance(pleb.transform.position, position) < hitDistance)
                 return true;
         }
         return false;

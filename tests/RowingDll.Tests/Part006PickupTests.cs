@@ -168,8 +168,9 @@ public class Part006PickupTests
         RunScene.Start(1);
         RunScene.Step();
         PickupSpawn[] coins = Pickups(Group(0).pickupGroups[0]);
-        PlebManager.Instance.plebs = new[] { new GameObject("乞丐").transform };
-        PlebManager.Instance.plebs[0].position = coins[0].transform.position;
+        PlebObstacle npc = new GameObject("NPC").AddComponent<PlebObstacle>();
+        npc.transform.parent = Group(0).transform;
+        npc.transform.position = coins[0].transform.position;
         GameObject troublemaker = new GameObject("捣蛋鬼") { tag = "Troublemaker" };
         troublemaker.transform.position = coins[1].transform.position;
         troublemaker.AddComponent<BoxCollider>();
