@@ -5,13 +5,8 @@ using UnityEngine;
 /// </summary>
 public class CoinShapeEffect
 {
-    Transform trans;
-    PickupSpawn pickup;
-
     public CoinShapeEffect(Transform trans, PickupSpawn pickup)
     {
-        this.trans = trans;
-        this.pickup = pickup;
     }
 
     public void Reset()

@@ -36,11 +36,9 @@ public class PickupSpawnGroup : MonoBehaviour
         for (int i = 0; i < pickupPositions.Length; i++)
         {
             GameObject obj = UResourceManager.Spawn(PrefabGroupNameConfig.PickupName, spawnID.ToString());
-            if (obj == null) continue;
             obj.transform.parent = transform;
             obj.transform.localPosition = pickupPositions[i];
             obj.transform.localRotation = Quaternion.identity;
-            obj.SetActive(true);
             PickupSpawn pickup = obj.GetComponent<PickupSpawn>();
             pickup.Init();
             pickup.SetParabolaAttribute(effectType, startSpeed, height, time, shift, forward);

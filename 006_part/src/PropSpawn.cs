@@ -41,8 +41,6 @@ public class PropSpawn : SpawnBase
                 break;
         }
         if (!string.IsNullOrEmpty(sound)) USoundManager.Play(sound);
-        // A taken prop leaves its group, so the group's put-back does not return it a second time.
-        transform.parent = null;
         UResourceManager.ReSpawn(gameObject);
     }
 

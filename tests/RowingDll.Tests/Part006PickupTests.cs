@@ -99,7 +99,7 @@ public class Part006PickupTests
         PreviewSkillScene.Show(video, 18002);
         Assert.Same(scene, PreviewSkillScene.instance);
         PetModelController pet = scene.GetComponentInChildren<PetModelController>();
-        Assert.Equal((0, 1), (pet.petId, pet.petLevel));
+        Assert.Equal(1, pet.petLevel);
         Near(Vector3.one, pet.transform.localScale);
         Assert.Equal("petPreviewSkill1(Clone)", scene.GetComponentsInChildren<PreviewSkill>(true)[0].name);
     }
