@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Loads the models of one kind of item, numbered from its first id (players from ItemIDCustom.Player_Start, pets
 /// from Pet_Start): the view "Players/Model/Player_&lt;n&gt;" or "Pets/Model/&lt;modelType&gt;_&lt;n&gt;", n counting
-/// from 1; the UI models sit under "Model/UI/" with the suffix "_UI".
+/// from 1.
 /// </summary>
 public class GameModelHelper
 {
@@ -24,9 +24,8 @@ public class GameModelHelper
     public ModelInfoItem loadModle(int itemID, bool isUI, string modelType)
     {
         string folder = idStart == ItemIDCustom.Pet_Start ? "Pets" : "Players";
-        string path = folder + "/Model/" + (isUI ? "UI/" : "") + modelType + "_" + (itemID - (int)idStart + 1) + (isUI ? "_UI" : "");
         ModelInfoItem item = new ModelInfoItem();
-        item.modelObj = Object.Instantiate(Resources.Load<GameObject>(path));
+        item.modelObj = Object.Instantiate(Resources.Load<GameObject>(folder + "/Model/" + modelType + "_" + (itemID - (int)idStart + 1)));
         return item;
     }
 }
