@@ -52,11 +52,6 @@ public class UI_ModelLeveBuyPhysicalPanel : MonoBehaviour
             ModelLevelConfig.physicPayConfigId, ModelLevelConfig.physicAdd);
     }
 
-    public void OnClickClose()
-    {
-        gameObject.SetActive(false);
-    }
-
     /// <summary>
     /// All or nothing: a player short of the price keeps what he has and gets no points.
     /// </summary>

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A zone that kills the player; he comes back at its resurrect position.
+/// A scenery group's death zone as its record keeps it (a trigger box on the Obstacle layer) and the resurrect position
+/// it carries.
 /// </summary>
 public class DeadTrigger : MonoBehaviour
 {
