@@ -19,7 +19,7 @@ namespace UnityEngine
         public T GetComponentInParent<T>() => m_GameObject is null ? default : m_GameObject.GetComponentInParent<T>();
         public T GetComponentInChildren<T>() => m_GameObject is null ? default : m_GameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject is null ? new T[0] : m_GameObject.GetComponentsInChildren<T>(includeInactive);
-        public string tag { get => m_GameObject?.tag; set => m_GameObject.tag = value; }
+        public string tag => m_GameObject?.tag;
         public bool CompareTag(string tag) => m_GameObject is not null && m_GameObject.CompareTag(tag);
         public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
             => m_GameObject?.SendMessageUpwards(methodName, value, options);
