@@ -232,7 +232,8 @@ public class Part006ObstacleTests
 
     // Job 1: the ground reached shows from the pool what is within show distance (the run's first group all at once, a later
     // one at most three a frame, an obstacle with its own show distance when that near), Update gives back what is past the
-    // hide distance behind, and leaving the ground gives back the rest, which the next ground's obstacles reuse.
+    // hide distance behind, and leaving the ground gives back the rest, which the next ground's obstacles reuse (a reused
+    // buoy bobs about its new place).
     [Fact]
     public void Streaming_ShowsNearObstaclesFromThePoolAndPutsThemBack()
     {
@@ -243,7 +244,7 @@ public class Part006ObstacleTests
         ObstacleGroup first = grounds[0].obstacleGroup, second = grounds[1].obstacleGroup;
         RunScene.Step();
         Assert.Equal(5, Shown(first).Length);
-        ObstacleComponent rock = Next(1001);
+        ObstacleComponent rock = Next(1001), buoy = Next(1011);
 
         RunScene.RunTo(100);
         Assert.All(Shown(first), o => Assert.True(Ahead(o) > -40));
@@ -255,9 +256,11 @@ public class Part006ObstacleTests
         RunScene.Step();
         Assert.Equal(6, Shown(second).Length);
         Assert.Contains(rock, Shown(second));
+        Assert.Contains(buoy, Shown(second));
         Assert.Null(Next(1003));
         StepUntil(() => Next(1003) != null);
         Assert.True(Vector3.Distance(Next(1003).transform.position, P.trans.position) < 60);
+        for (int i = 0; i < 40; i++, RunScene.Step()) Assert.InRange(buoy.transform.localPosition.y, -0.301f, 0.301f);
     }
 
     // Job 5: each frame an obstacle wakes by distance or by its trigger box, plays its animation mode, and starts its
