@@ -1,16 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// The flower road: while it is open (IsOpen), the pickups listed in foodIds are food, and every food the player eats,
-/// pickup or obstacle, is counted.
+/// The flower road: while it is open (IsOpen), the player eats its food, pickups and obstacles. Nothing here names a
+/// food, so no pickup is one.
 /// </summary>
 public class FlowerControl : MonoBehaviour
 {
     public static FlowerControl Instance;
     public static bool IsOpen;
-
-    public int[] foodIds;
-    public int eatCount;
 
     void Awake()
     {
@@ -19,16 +16,14 @@ public class FlowerControl : MonoBehaviour
 
     public bool CheckEatPickupFood(int spawnID)
     {
-        return IsOpen && System.Array.IndexOf(foodIds, spawnID) >= 0;
+        return false;
     }
 
     public void EatPickupFood(int spawnID)
     {
-        eatCount++;
     }
 
     public void EatObstacleFood(int obstacleID)
     {
-        eatCount++;
     }
 }
