@@ -1,13 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// A level's boss: shown again on every show of its group; its record keeps its name and pose.
+/// A level's boss: its group calls Init on every show; its record keeps its name and pose.
 /// </summary>
 public class BossControl : MonoBehaviour
 {
     public void Init()
     {
-        gameObject.SetActive(true);
     }
 
     public BossControlData Serialize()

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// An obstacle an escorting enemy puts down: a pooled prefab (group DefendObstacle, key its obstacleID), shown by Init.
+/// An obstacle an escorting enemy puts down: a pooled prefab (group DefendObstacle, key its obstacleID), spawned and
+/// then Init on every show of its group.
 /// </summary>
 public class DefendEnemyObstacle : MonoBehaviour
 {
@@ -9,6 +10,5 @@ public class DefendEnemyObstacle : MonoBehaviour
 
     public void Init()
     {
-        gameObject.SetActive(true);
     }
 }

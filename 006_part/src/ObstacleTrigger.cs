@@ -1,14 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// A zone that activates obstacles; Init arms its trigger collider again on every show of its group.
+/// A zone that activates obstacles; its group calls Init on every show.
 /// </summary>
 public class ObstacleTrigger : MonoBehaviour
 {
     public void Init()
     {
-        Collider col = GetComponent<Collider>();
-        if (col != null)
-            col.enabled = true;
     }
 }
