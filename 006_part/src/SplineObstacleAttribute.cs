@@ -19,7 +19,6 @@ public class SplineObstacleAttribute
     public Transform[] mTransforms;
     public Transform triggerTarget;
 
-    private Transform Self;
     private Transform child;
     private int segment;
     private float t;
@@ -36,7 +35,6 @@ public class SplineObstacleAttribute
 
     public void Init(Transform tr, Transform child)
     {
-        Self = tr;
         this.child = child;
     }
 
