@@ -87,27 +87,29 @@ public class SplineObstacleAttribute
 
     public void Deserialize(ObstacleComponentFieldInfo obsInfo, Transform parent)
     {
-        isLoop = obsInfo.isLoop;
-        AutoClose = obsInfo.AutoClose;
-        speed = obsInfo.moveSpeed;
-        activeType = obsInfo.activeType;
-        ActiveDistance = obsInfo.activeDistance;
-        openDistanceMode = obsInfo.openDistanceMode;
+        Restore(obsInfo.isLoop, obsInfo.AutoClose, obsInfo.moveSpeed, obsInfo.activeType, obsInfo.activeDistance, obsInfo.openDistanceMode,
+            obsInfo.splineNodePos, obsInfo.splineNodeRot, parent);
         keyframeAttribute = obsInfo.keyframeAttribute;
-        mTransforms = PlaceNodes(mTransforms, parent, obsInfo.splineNodePos, obsInfo.splineNodeRot, "SplineNode");
         if (activeType == ActiveType.触发器激活)
             triggerTarget = ActiveTrigger.Place(triggerTarget, parent, obsInfo.triggerTargetInfo);
     }
 
     public void Deserialize(ObstacleContainerFieldInfo obsInfo, Transform parent)
     {
-        isLoop = obsInfo.isLoop;
-        AutoClose = obsInfo.AutoClose;
-        speed = obsInfo.moveSpeed;
-        activeType = obsInfo.activeType;
-        ActiveDistance = obsInfo.activeDistance;
-        openDistanceMode = obsInfo.openDistanceMode;
-        mTransforms = PlaceNodes(mTransforms, parent, obsInfo.splineNodePos, obsInfo.splineNodeRot, "SplineNode");
+        Restore(obsInfo.isLoop, obsInfo.AutoClose, obsInfo.moveSpeed, obsInfo.activeType, obsInfo.activeDistance, obsInfo.openDistanceMode,
+            obsInfo.splineNodePos, obsInfo.splineNodeRot, parent);
+    }
+
+    private void Restore(bool isLoop, bool autoClose, float speed, ActiveType activeType, float activeDistance, bool openDistanceMode,
+        Vector3[] nodePos, Quaternion[] nodeRot, Transform parent)
+    {
+        this.isLoop = isLoop;
+        AutoClose = autoClose;
+        this.speed = speed;
+        this.activeType = activeType;
+        ActiveDistance = activeDistance;
+        this.openDistanceMode = openDistanceMode;
+        mTransforms = PlaceNodes(mTransforms, parent, nodePos, nodeRot, "SplineNode");
     }
 
     public Vector3[] NodePositions()
