@@ -123,15 +123,16 @@ public class SplineObstacleAttribute
     }
 
     /// <summary>
-    /// Guide points under parent at the saved local poses: the nodes given are reused when there are as many, else new
-    /// ones named name0, name1 … are made. Without saved positions the nodes stay as they are.
+    /// Guide points under parent at the saved local poses: the nodes given are reused, those past the count destroyed, and
+    /// missing ones named name0, name1 … are made. Without saved positions the nodes stay as they are.
     /// </summary>
     public static Transform[] PlaceNodes(Transform[] nodes, Transform parent, Vector3[] pos, Quaternion[] rot, string name)
     {
         if (pos == null)
             return nodes;
-        if (nodes == null || nodes.Length != pos.Length || Array.Exists(nodes, n => n == null))
-            nodes = new Transform[pos.Length];
+        for (int i = pos.Length; nodes != null && i < nodes.Length; i++)
+            if (nodes[i] != null) UnityEngine.Object.Destroy(nodes[i].gameObject);
+        Array.Resize(ref nodes, pos.Length);
         for (int i = 0; i < pos.Length; i++)
         {
             if (nodes[i] == null)
