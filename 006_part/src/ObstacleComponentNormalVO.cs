@@ -41,27 +41,28 @@ public class ObstacleComponentNormalVO
     public Vector2[] musicPointList;
 
     /// <summary>The settings each trigger result reads when the obstacle is touched.</summary>
-    static readonly Dictionary<TriggerResult, string> usedBy = new Dictionary<TriggerResult, string>
+    static readonly Dictionary<TriggerResult, string[]> usedBy = new Dictionary<TriggerResult, string[]>
     {
-        { TriggerResult.FoodCollect, "accTargetSpeed accDampSpeed accType" },
-        { TriggerResult.AutoForward, "accTargetSpeed accDampSpeed accType" },
-        { TriggerResult.MaxSpeedForward, "accTargetSpeed accDampSpeed accType" },
-        { TriggerResult.Airdrop, "bounceType" },
-        { TriggerResult.FlodTrackMusicDown, "musicOpen" },
-        { TriggerResult.StopBleed, "autoBleed" },
-        { TriggerResult.SwipeStop, "swipeDisable swipeState" },
-        { TriggerResult.RuntimeStop, "stopTime stopNow" },
-        { TriggerResult.PlayerAnimation, "playerAnimName" },
-        { TriggerResult.PlayerAutoSwipe, "autoSwipe" },
-        { TriggerResult.PlayEffect, "effectName effectIsFollow" },
-        { TriggerResult.TipTeachWithPlayer, "teachTalkId teachKey teachPlayerStop teachPlayerStopNow effectName effectIsFollow" },
-        { TriggerResult.ChangeBgMusic, "bgMusicName" },
-        { TriggerResult.SetPlayerInvinvible, "playerInvicinble" },
-        { TriggerResult.SetShip, "modelPos" },
-        { TriggerResult.LensFlareActive, "lensFlareActive" },
-        { TriggerResult.FlowerLine, "isFlower flowerBigMapID flowerExitMapID" },
-        { TriggerResult.JumpLevel, "jumpMapID" },
-        { TriggerResult.ChangeSkyLine, "skybox" },
+        { TriggerResult.FoodCollect, new[] { nameof(accTargetSpeed), nameof(accDampSpeed), nameof(accType) } },
+        { TriggerResult.AutoForward, new[] { nameof(accTargetSpeed), nameof(accDampSpeed), nameof(accType) } },
+        { TriggerResult.MaxSpeedForward, new[] { nameof(accTargetSpeed), nameof(accDampSpeed), nameof(accType) } },
+        { TriggerResult.Airdrop, new[] { nameof(bounceType) } },
+        { TriggerResult.FlodTrackMusicDown, new[] { nameof(musicOpen) } },
+        { TriggerResult.StopBleed, new[] { nameof(autoBleed) } },
+        { TriggerResult.SwipeStop, new[] { nameof(swipeDisable), nameof(swipeState) } },
+        { TriggerResult.RuntimeStop, new[] { nameof(stopTime), nameof(stopNow) } },
+        { TriggerResult.PlayerAnimation, new[] { nameof(playerAnimName) } },
+        { TriggerResult.PlayerAutoSwipe, new[] { nameof(autoSwipe) } },
+        { TriggerResult.PlayEffect, new[] { nameof(effectName), nameof(effectIsFollow) } },
+        { TriggerResult.TipTeachWithPlayer, new[] { nameof(teachTalkId), nameof(teachKey), nameof(teachPlayerStop), nameof(teachPlayerStopNow),
+            nameof(effectName), nameof(effectIsFollow) } },
+        { TriggerResult.ChangeBgMusic, new[] { nameof(bgMusicName) } },
+        { TriggerResult.SetPlayerInvinvible, new[] { nameof(playerInvicinble) } },
+        { TriggerResult.SetShip, new[] { nameof(modelPos) } },
+        { TriggerResult.LensFlareActive, new[] { nameof(lensFlareActive) } },
+        { TriggerResult.FlowerLine, new[] { nameof(isFlower), nameof(flowerBigMapID), nameof(flowerExitMapID) } },
+        { TriggerResult.JumpLevel, new[] { nameof(jumpMapID) } },
+        { TriggerResult.ChangeSkyLine, new[] { nameof(skybox) } },
     };
 
     /// <summary>Takes every value of data.</summary>
@@ -76,12 +77,12 @@ public class ObstacleComponentNormalVO
     /// </summary>
     public void SetType(TriggerResult result)
     {
-        string used;
+        string[] used;
         usedBy.TryGetValue(result, out used);
         ObstacleComponentNormalVO blank = new ObstacleComponentNormalVO();
         foreach (FieldInfo f in typeof(ObstacleComponentNormalVO).GetFields())
         {
-            if (!f.FieldType.IsArray && (used == null || Array.IndexOf(used.Split(' '), f.Name) < 0))
+            if (!f.FieldType.IsArray && (used == null || Array.IndexOf(used, f.Name) < 0))
                 f.SetValue(this, f.GetValue(blank));
         }
     }
