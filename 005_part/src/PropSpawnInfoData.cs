@@ -8,7 +8,7 @@ public class PropSpawnInfoData : IDataSerializable
     [DataSerializable]
     public int spawnID;
 
-    [DataSerializable(defaultValueFloat = 1f)]
+    [DataSerializable]
     public float showRate = 1f;
 
     [DataSerializable]
