@@ -1,6 +1,6 @@
 /// <summary>
 /// Boss控制的数据: its name and pose.
 /// </summary>
-public class BossControlData : ObstacleZoneData
+public class BossControlData : ObstaclePoseData
 {
 }

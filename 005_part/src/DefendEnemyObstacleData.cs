@@ -4,7 +4,7 @@ using System;
 /// 防守敌人障碍物的数据: the pooled obstacle's id, name and pose.
 /// </summary>
 [Serializable]
-public class DefendEnemyObstacleData : ObstacleZoneData
+public class DefendEnemyObstacleData : ObstaclePoseData
 {
     [DataSerializable]
     public int obstacleID;

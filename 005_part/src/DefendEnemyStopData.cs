@@ -1,6 +1,6 @@
 /// <summary>
 /// 防守敌人停止点的数据: its name and pose.
 /// </summary>
-public class DefendEnemyStopData : ObstacleZoneData
+public class DefendEnemyStopData : ObstaclePoseData
 {
 }

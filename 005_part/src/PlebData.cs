@@ -1,6 +1,6 @@
 /// <summary>
 /// 小兵的数据: the NPC's name and pose.
 /// </summary>
-public class PlebData : ObstacleZoneData
+public class PlebData : ObstaclePoseData
 {
 }

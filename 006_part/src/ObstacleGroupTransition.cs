@@ -710,38 +710,41 @@ public static class ObstacleGroupTransition
         TransZone(pleb, data, null);
     }
 
-    internal static void TransZoneData(ObstacleZoneData data, Component info)
+    /// <summary>Saves the name and pose, and for a zone record its box or sphere.</summary>
+    internal static void TransZoneData(ObstaclePoseData data, Component info)
     {
         data.name = info.name;
         data.localPosition = info.transform.localPosition;
         data.localRotation = info.transform.localRotation;
         data.localScale = info.transform.localScale;
+        if (!(data is ObstacleZoneData zone))
+            return;
         BoxCollider box = info.GetComponent<BoxCollider>();
         if (box != null)
         {
-            data.colliderCenter = box.center;
-            data.colliderSize = box.size;
+            zone.colliderCenter = box.center;
+            zone.colliderSize = box.size;
         }
         SphereCollider sphere = info.GetComponent<SphereCollider>();
         if (sphere != null)
         {
-            data.colliderCenter = sphere.center;
-            data.colliderRadius = sphere.radius;
+            zone.colliderCenter = sphere.center;
+            zone.colliderRadius = sphere.radius;
         }
     }
 
     /// <summary>
-    /// The pose is local to the parent the caller chose. The collider (of colliderType, none when null) is reused when
-    /// the object has one, else added, and is a trigger.
+    /// The pose is local to the parent the caller chose. The collider (of colliderType, none when null or for a record
+    /// of no zone) is reused when the object has one, else added, and is a trigger.
     /// </summary>
-    internal static void TransZone(Component info, ObstacleZoneData data, Type colliderType)
+    internal static void TransZone(Component info, ObstaclePoseData data, Type colliderType)
     {
         if (!string.IsNullOrEmpty(data.name))
             info.name = data.name;
         info.transform.localPosition = data.localPosition;
         info.transform.localRotation = data.localRotation;
         info.transform.localScale = data.localScale;
-        if (colliderType == null)
+        if (colliderType == null || !(data is ObstacleZoneData zone))
             return;
         Collider col = (Collider)info.GetComponent(colliderType);
         if (col == null)
@@ -749,13 +752,13 @@ public static class ObstacleGroupTransition
         col.isTrigger = true;
         if (col is BoxCollider box)
         {
-            box.center = data.colliderCenter;
-            box.size = data.colliderSize;
+            box.center = zone.colliderCenter;
+            box.size = zone.colliderSize;
         }
         else if (col is SphereCollider sphere)
         {
-            sphere.center = data.colliderCenter;
-            sphere.radius = data.colliderRadius;
+            sphere.center = zone.colliderCenter;
+            sphere.radius = zone.colliderRadius;
         }
     }
 }
