@@ -1,17 +1,8 @@
 /// <summary>
-/// Factory for ObstacleGroupData, using the shared default creation behaviour. Its own Instance
-/// hides the base one, so the factory it hands out passes the proxy's `is ObstacleGroupFactory`
-/// test and the proxy builds the live group.
+/// Factory for ObstacleGroupData, using the shared default creation behaviour. The proxy builds the live group for a
+/// factory made with new or by reflection (the inherited Instance is the generic base's, as for BuildGroupFactory).
 /// </summary>
 public class ObstacleGroupFactory : DefaultDataSerializableFactory<ObstacleGroupData>
 {
-    static ObstacleGroupFactory factory = new ObstacleGroupFactory();
 
-    public static new ObstacleGroupFactory Instance
-    {
-        get
-        {
-            return factory;
-        }
-    }
 }

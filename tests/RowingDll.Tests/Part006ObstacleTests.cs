@@ -35,7 +35,7 @@ public class Part006ObstacleTests
     {
         TestEnv.Fresh();
         DataSerializableProxyBehavior proxy = DataSerializableProxyBehavior.CreateDataSerializableProxy(
-            new GameObject("Level").transform, new ObstacleGroupData(), ObstacleGroupFactory.Instance, "Group");
+            new GameObject("Level").transform, new ObstacleGroupData(), new ObstacleGroupFactory(), "Group");
         ObstacleGroup group = proxy.GetComponent<ObstacleGroup>();
         group.CreateObstacleContainer();
         ObstacleContainer container = group.obstacleContainers[0];
@@ -49,7 +49,7 @@ public class Part006ObstacleTests
         group.SerializeObstacles();
 
         Assert.Empty(group.GetComponentsInChildren<ObstacleComponent>(true));
-        ObstacleGroupData data = ThroughBytes((ObstacleGroupData)proxy.GetDataSerializable(), ObstacleGroupFactory.Instance);
+        ObstacleGroupData data = ThroughBytes((ObstacleGroupData)proxy.GetDataSerializable(), new ObstacleGroupFactory());
         // The container was made first, so its boat comes first in the hierarchy.
         Assert.Equal(new[] { 1009, 1001 }, Array.ConvertAll(data.obstacleInfoList, o => o.obstacleID));
         Assert.Equal(new[] { 1, 0 }, Array.ConvertAll(data.obstacleInfoList, o => o.containerId));
@@ -89,7 +89,7 @@ public class Part006ObstacleTests
         data.bossList = new[] { new BossControlData { name = "Boss", localPosition = new Vector3(0, 0, 90) } };
 
         DataSerializableProxyBehavior proxy = DataSerializableProxyBehavior.CreateDataSerializableProxy(
-            new GameObject("Level").transform, ThroughBytes(data, ObstacleGroupFactory.Instance), ObstacleGroupFactory.Instance, "Group");
+            new GameObject("Level").transform, ThroughBytes(data, new ObstacleGroupFactory()), new ObstacleGroupFactory(), "Group");
 
         ObstacleGroup group = proxy.GetComponent<ObstacleGroup>();
         Assert.NotNull(group);
@@ -126,7 +126,7 @@ public class Part006ObstacleTests
         ownProxy.dataSerializable = new ObstacleGroupData();
         own.TransObstacleGroupData(ownProxy);
         ObstacleGroup copy = DataSerializableProxyBehavior.CreateDataSerializableProxy(own.transform,
-            ThroughBytes((ObstacleGroupData)ownProxy.dataSerializable, ObstacleGroupFactory.Instance), ObstacleGroupFactory.Instance, "Copy").GetComponent<ObstacleGroup>();
+            ThroughBytes((ObstacleGroupData)ownProxy.dataSerializable, new ObstacleGroupFactory()), new ObstacleGroupFactory(), "Copy").GetComponent<ObstacleGroup>();
         copy.CurrGround = own.CurrGround;
         copy.ShowObstacles();
         RunScene.Step(2);
