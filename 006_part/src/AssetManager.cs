@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -5,23 +6,14 @@ using UnityEngine;
 /// </summary>
 public class AssetManager : MonoBehaviour
 {
-    static AssetManager m_instance;
+    /// <summary>The run's asset manager, on the run scene's root (GameControl.EnterRun).</summary>
+    public static AssetManager instance;
     private string bgSoundName;
-
-    /// <summary>The run's asset manager; one is made on first use when the scene holds none.</summary>
-    public static AssetManager instance
-    {
-        get
-        {
-            if (m_instance == null)
-                new GameObject("AssetManager").AddComponent<AssetManager>();
-            return m_instance;
-        }
-    }
+    Dictionary<string, PickupRotVO> pickupRots = new Dictionary<string, PickupRotVO>();
 
     void Awake()
     {
-        m_instance = this;
+        instance = this;
     }
 
     public GameObject Spawn(string group, string key)
@@ -60,8 +52,6 @@ public class AssetManager : MonoBehaviour
         }
         return rotVO;
     }
-
-    System.Collections.Generic.Dictionary<string, PickupRotVO> pickupRots = new System.Collections.Generic.Dictionary<string, PickupRotVO>();
 
     System.Collections.IEnumerator TurnPickupRot(PickupRotVO rotVO)
     {
