@@ -139,7 +139,7 @@ public static class ObstacleGroupTransition
         data.brokenLinePos = info.brokenLinePos;
         if (info.brokenLineAnimEvent != null)
         {
-            data.brokenLineAnimEvent = Array.ConvertAll(info.brokenLineAnimEvent, e => e == null ? null : new BrokenLineAnimEventData
+            data.brokenLineAnimEvent = Array.ConvertAll(info.brokenLineAnimEvent, e => new BrokenLineAnimEventData
             {
                 type = (int)e.type, animName = e.animName, animSpeed = e.animSpeed, loop = e.loop, moveSpeed = e.moveSpeed, isExpend = e.isExpend
             });
@@ -216,7 +216,7 @@ public static class ObstacleGroupTransition
         data.cameraParameterRecorderData = info.cameraParameterRecorderData;
         if (info.moreDataList != null)
         {
-            data.moreDataList = Array.ConvertAll(info.moreDataList, m => m == null ? null : new ObstacleMoreItemData
+            data.moreDataList = Array.ConvertAll(info.moreDataList, m => new ObstacleMoreItemData
             {
                 state = (int)m.state, type = (int)m.type, time = m.time, gapTime = m.gapTime, Vec = m.Vec, str = m.str
             });
