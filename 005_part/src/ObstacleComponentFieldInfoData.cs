@@ -15,8 +15,8 @@ public class ObstacleComponentFieldInfoData : IDataSerializable
     [DataSerializable] public float moveSpeed;
     [DataSerializable] public float activeDistance;
     [DataSerializable] public Vector3 localPosition;
-    [DataSerializable] public Quaternion localRotation;
-    [DataSerializable] public Vector3 localScale;
+    [DataSerializable] public Quaternion localRotation = Quaternion.identity;
+    [DataSerializable] public Vector3 localScale = Vector3.one;
     [DataSerializable] public int activeType;
     [DataSerializable(factory = typeof(DefaultDataSerializableFactory<TriggerTargetData>))] public TriggerTargetData triggerTargetInfo;
     [DataSerializable] public int spaceType;
