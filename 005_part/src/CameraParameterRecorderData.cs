@@ -1,17 +1,30 @@
 using UnityEngine;
 
 /// <summary>
-/// 镜头参数记录点的数据: the recorder's name, pose and sphere, and its camera settings field by field
-/// (the enums as their numbers; the path's nodes as their local positions and rotations).
+/// 镜头参数记录点的数据。
+/// The recorder's name, pose and sphere, and its camera settings field by field (the enums as their
+/// numbers; the path's nodes as their local positions and rotations).
 /// </summary>
 public class CameraParameterRecorderData : IDataSerializable
 {
-    [DataSerializable] public string name;
-    [DataSerializable] public Vector3 localPosition;
-    [DataSerializable] public Quaternion localRotation = Quaternion.identity;
-    [DataSerializable] public Vector3 localScale = Vector3.one;
-    [DataSerializable] public Vector3 colliderCenter;
-    [DataSerializable] public float colliderRadius;
+    [DataSerializable]
+    public string name;
+
+    [DataSerializable]
+    public Vector3 localPosition;
+
+    [DataSerializable]
+    public Quaternion localRotation = Quaternion.identity;
+
+    [DataSerializable]
+    public Vector3 localScale = Vector3.one;
+
+    [DataSerializable]
+    public Vector3 colliderCenter;
+
+    [DataSerializable]
+    public float colliderRadius;
+
     [DataSerializable] public float distance = 8.99f;
     [DataSerializable] public float height = 3.45f;
     [DataSerializable] public float shiftAngle;

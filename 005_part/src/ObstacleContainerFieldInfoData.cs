@@ -1,12 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// 障碍物容器的数据: the saved twin of ObstacleContainerFieldInfo, field by field (the enums as
-/// their numbers).
+/// 障碍物容器的数据。
+/// The saved twin of ObstacleContainerFieldInfo, field by field (the enums as their numbers).
 /// </summary>
 public class ObstacleContainerFieldInfoData : IDataSerializable
 {
-    [DataSerializable] public int containerId;
+    [DataSerializable]
+    public int containerId;
+
     [DataSerializable] public Vector3 localPosition;
     [DataSerializable] public Quaternion localRotation = Quaternion.identity;
     [DataSerializable] public Vector3 localScale = Vector3.one;
