@@ -23,7 +23,7 @@ public static class UResourceManager
         if (item.prefab == null)
             return null;
         GameObject obj = null;
-        // Copies the scene lost (a scene reset) are dropped on the way.
+        // Copies the scene lost (a scene reset) are dropped on the way, and from the spawned map before a new one is made.
         while (obj == null && item.free.Count > 0)
         {
             obj = item.free[item.free.Count - 1];
@@ -31,6 +31,8 @@ public static class UResourceManager
         }
         if (obj == null)
         {
+            foreach (GameObject lost in new List<GameObject>(spawned.Keys))
+                if (lost == null) spawned.Remove(lost);
             obj = (GameObject)Object.Instantiate(item.prefab);
             spawned[obj] = item;
         }
