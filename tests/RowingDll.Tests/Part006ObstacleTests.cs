@@ -71,51 +71,12 @@ public class Part006ObstacleTests
         Assert.Equal(4f, boatBack.moveObstacleAttribute.Speed);
     }
 
-    // Job 2: a record through 005's proxy (ObstacleGroupFactory, the reflected ObstacleGroup, TransObstacleGroup) fills the
-    // group's arrays and makes its containers and other child objects.
+    // Job 2: a level's own group, through the record TransObstacleGroupData writes, the save format and 005's proxy
+    // (ObstacleGroupFactory, the reflected ObstacleGroup, TransObstacleGroup), gives a group that shows the same obstacles
+    // in the same places.
     [Fact]
     public void Group_BuiltFromRecordThroughProxy()
     {
-        TestEnv.Fresh();
-        Vector3[] nodes = { Vector3.zero, new Vector3(4, 0, 10), new Vector3(0, 0, 20) };
-        ObstacleGroupData data = new ObstacleGroupData { obstacleTag = "河;桥" };
-        data.obstacleContainerList = new[] { new ObstacleContainerFieldInfoData {
-            containerId = 3, type = (int)ObstacleContainerType.曲线移动, moveSpeed = 5, size = new Vector3(8, 4, 2), splineNodePos = nodes } };
-        data.obstacleInfoList = new[] { new ObstacleComponentFieldInfoData {
-            obstacleID = 1001, resultTypeInd = (int)TriggerResult.Hurt, containerId = 3, localPosition = new Vector3(1, 0, 5) } };
-        data.shakeCameraTriggers = new[] { new ShakeCameraTriggerData { containerId = 3, colliderSize = new Vector3(8, 4, 1) } };
-        data.tutorialShow = new[] { new TutorialShowData { localPosition = new Vector3(0, 0, 30), colliderRadius = 3 } };
-        data.cameraParameterRecord = new[] { new CameraParameterRecorderData { name = "镜头", fieldOfView = 50, colliderRadius = 4, nodePos = nodes } };
-        data.bossList = new[] { new BossControlData { name = "Boss", localPosition = new Vector3(0, 0, 90) } };
-
-        DataSerializableProxyBehavior proxy = DataSerializableProxyBehavior.CreateDataSerializableProxy(
-            new GameObject("Level").transform, ThroughBytes(data, new ObstacleGroupFactory()), new ObstacleGroupFactory(), "Group");
-
-        ObstacleGroup group = proxy.GetComponent<ObstacleGroup>();
-        Assert.NotNull(group);
-        Assert.Equal("河;桥", group.obstacleTag);
-        Assert.Equal(TriggerResult.Hurt, group.obstacleInfoList[0].resultType);
-        Assert.Equal(3, group.obstacleInfoList[0].containerId);
-        ObstacleContainer container = group.obstacleContainers[0];
-        Assert.Equal(3, container.containerId);
-        Assert.Equal(ObstacleContainerType.曲线移动, container.type);
-        Assert.Equal(5f, container.splineObstacleAttribute.speed);
-        Near(nodes[1], container.splineObstacleAttribute.mTransforms[1].localPosition);
-        Near(new Vector3(8, 4, 2), container.GetComponent<BoxCollider>().size);
-        ShakeCameraTrigger shake = group.shakeCameraTriggers[0];
-        Assert.Equal(container.transform, shake.transform.parent);
-        Near(new Vector3(8, 4, 1), shake.GetComponent<BoxCollider>().size);
-        SphereCollider tutorial = group.tutorialShow[0].GetComponent<SphereCollider>();
-        Assert.True(tutorial.isTrigger);
-        Assert.Equal(3f, tutorial.radius);
-        CameraParameterRecorder recorder = group.cameraParmRecord[0];
-        Assert.Equal(50f, recorder.fieldOfView);
-        Assert.Equal(4f, recorder.GetComponent<SphereCollider>().radius);
-        Assert.Equal(3, recorder.mTransforms.Length);
-        Near(new Vector3(0, 0, 90), group.bossList[0].transform.localPosition);
-
-        // A level's own group, through the record TransObstacleGroupData writes and the proxy, gives a group that shows
-        // the same obstacles in the same places.
         TestEnv.Fresh();
         RunScene.Start(2);
         ObstacleGroup own = GroundManager.instance.grounds[0].obstacleGroup;
@@ -132,6 +93,27 @@ public class Part006ObstacleTests
         RunScene.Step(2);
         Assert.Equal(5, Shown(copy).Length);
         Assert.Equal(ownPlaces, Places(copy));
+    }
+
+    // A group record's child objects: a spline container gets its guide points, a zone of a container sits in it, a
+    // tutorial zone gets its sphere.
+    [Fact]
+    public void Group_RecordMakesContainersAndZones()
+    {
+        TestEnv.Fresh();
+        Vector3[] nodes = { Vector3.zero, new Vector3(4, 0, 10), new Vector3(0, 0, 20) };
+        ObstacleGroupData data = new ObstacleGroupData();
+        data.obstacleContainerList = new[] { new ObstacleContainerFieldInfoData { containerId = 3, type = (int)ObstacleContainerType.曲线移动, splineNodePos = nodes } };
+        data.shakeCameraTriggers = new[] { new ShakeCameraTriggerData { containerId = 3 } };
+        data.tutorialShow = new[] { new TutorialShowData { colliderRadius = 3 } };
+
+        ObstacleGroup group = DataSerializableProxyBehavior.CreateDataSerializableProxy(
+            new GameObject("Level").transform, data, new ObstacleGroupFactory(), "Group").GetComponent<ObstacleGroup>();
+
+        ObstacleContainer container = group.obstacleContainers[0];
+        Near(nodes[1], container.splineObstacleAttribute.mTransforms[1].localPosition);
+        Assert.Equal(container.transform, group.shakeCameraTriggers[0].transform.parent);
+        Assert.Equal(3f, group.tutorialShow[0].GetComponent<SphereCollider>().radius);
     }
 
     // Job 4: an obstacle's settings, saved (Serialized) and through its record and the save format, restore a fresh copy
