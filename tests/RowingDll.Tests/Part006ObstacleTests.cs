@@ -117,7 +117,7 @@ public class Part006ObstacleTests
     }
 
     // Job 4: an obstacle's settings, saved (Serialized) and through its record and the save format, restore a fresh copy
-    // from the pool (Deserialize, Init) to the same obstacle, for each kind.
+    // from the pool (Deserialize, Init) to the same obstacle, for each kind (moving, bounce, spline, scripted, broken line).
     [Fact]
     public void Obstacle_SavedSettingsRestoreACopy()
     {
@@ -178,6 +178,13 @@ public class Part006ObstacleTests
         Near(new Vector3(0, 5, 0), gateBack.moreDataList[2].Vec);
         Assert.Equal(gateBack.transform.Find("Gate").gameObject, gateBack.moreDataList[2].target);
         Assert.Equal((ObstacleAnimType.待机循环, "idle"), (gateBack.animType, gateBack.animClip.name));
+
+        ObstacleComponent bridge = Place("1012", group, new Vector3(0, 0, 110));
+        bridge.brokenLineAttribute.brokenLinePoints = SplineObstacleAttribute.PlaceNodes(null, bridge.transform, new[] { Vector3.zero, new Vector3(0, 4, 8) }, null, "P");
+        bridge.brokenLineAttribute.brokenLineEvent = new[] { new BrokenLineAnimEvent { animName = "fall", moveSpeed = 3 } };
+        BrokenLineAttribute lineBack = Copy(bridge).brokenLineAttribute;
+        Near(new Vector3(0, 4, 8), lineBack.brokenLinePoints[1].localPosition);
+        Assert.Equal(("fall", 3f), (lineBack.brokenLineEvent[0].animName, lineBack.brokenLineEvent[0].moveSpeed));
     }
     static PlayerControl P => PlayerControl.Instance;
     static Character C => P.character;
@@ -252,41 +259,46 @@ public class Part006ObstacleTests
     {
         TestEnv.Fresh();
         StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
         Console.SetOut(log);
-        RunScene.Start(3);
-        RunScene.Step(2);
-        ObstacleComponent[] shown = Object.FindObjectsOfType<ObstacleComponent>();
-        ObstacleComponent idle = Array.Find(shown, o => o.animType == ObstacleAnimType.待机循环 && o.obstacleID == 1001),
-            once = Array.Find(shown, o => o.animType == ObstacleAnimType.距离触发一个动画), random = Array.Find(shown, o => o.animType == ObstacleAnimType.随机动画);
-        StepUntil(() => idle.anim.IsPlaying("idle"), 2);
-        Assert.True(random.anim.IsPlaying(random.animClip.name));
-        Assert.False(once.anim.IsPlaying("active"));
-        Assert.False(idle.particle.activeSelf);
-        StepUntil(() => idle.particle.activeSelf);
-        Assert.InRange(Ahead(idle), 0, 30);
-        Assert.True(idle.particle.GetComponent<ParticleSystem>().isPlaying);
-        Assert.Contains("sound: 浪花音效", log.ToString());
-        StepUntil(() => once.anim.IsPlaying("active"));
-        Assert.InRange(Ahead(once), 0, 20);
+        try
+        {
+            RunScene.Start(3);
+            RunScene.Step(2);
+            ObstacleComponent[] shown = Object.FindObjectsOfType<ObstacleComponent>();
+            ObstacleComponent idle = Array.Find(shown, o => o.animType == ObstacleAnimType.待机循环 && o.obstacleID == 1001),
+                once = Array.Find(shown, o => o.animType == ObstacleAnimType.距离触发一个动画), random = Array.Find(shown, o => o.animType == ObstacleAnimType.随机动画);
+            StepUntil(() => idle.anim.IsPlaying("idle"), 2);
+            Assert.True(random.anim.IsPlaying(random.animClip.name));
+            Assert.False(once.anim.IsPlaying("active"));
+            Assert.False(idle.particle.activeSelf);
+            StepUntil(() => idle.particle.activeSelf);
+            Assert.InRange(Ahead(idle), 0, 30);
+            Assert.True(idle.particle.GetComponent<ParticleSystem>().isPlaying);
+            Assert.Contains("sound: 浪花音效", log.ToString());
+            StepUntil(() => once.anim.IsPlaying("active"));
+            Assert.InRange(Ahead(once), 0, 20);
 
-        ObstacleComponent log2 = RunUpTo(1010, 40), boat = Next(1009);
-        Vector3 logAt = log2.ObstacleTrans.position, boatAt = boat.ObstacleTrans.position;
-        StepUntil(() => Ahead(log2.splineObstacleAttribute.triggerTarget) < 3);
-        Assert.Equal(logAt, log2.ObstacleTrans.position);
-        RunScene.Step(5);
-        Assert.NotEqual(logAt, log2.ObstacleTrans.position);
-        Assert.Equal(boatAt, boat.ObstacleTrans.position);
-        StepUntil(() => boat.ObstacleTrans.position != boatAt);
-        Assert.InRange(Ahead(boat), 0, 31);
+            ObstacleComponent log2 = RunUpTo(1010, 40), boat = Next(1009);
+            Vector3 logAt = log2.ObstacleTrans.position, boatAt = boat.ObstacleTrans.position;
+            StepUntil(() => Ahead(log2.splineObstacleAttribute.triggerTarget) < 3);
+            Assert.Equal(logAt, log2.ObstacleTrans.position);
+            RunScene.Step(5);
+            Assert.NotEqual(logAt, log2.ObstacleTrans.position);
+            Assert.Equal(boatAt, boat.ObstacleTrans.position);
+            StepUntil(() => boat.ObstacleTrans.position != boatAt);
+            Assert.InRange(Ahead(boat), 0, 31);
 
-        ObstacleComponent bridge = Next(1012);
-        Transform piece = bridge.anim.transform;
-        Assert.False(piece.gameObject.activeSelf);
-        StepUntil(() => piece.gameObject.activeSelf);
-        Assert.InRange(Ahead(bridge), 0, 20);
-        Vector3 pieceAt = piece.position;
-        RunScene.Step(5);
-        Assert.True(Vector3.Distance(pieceAt, piece.position) > 1);
+            ObstacleComponent bridge = Next(1012);
+            Transform piece = bridge.anim.transform;
+            Assert.False(piece.gameObject.activeSelf);
+            StepUntil(() => piece.gameObject.activeSelf);
+            Assert.InRange(Ahead(bridge), 0, 20);
+            Vector3 pieceAt = piece.position;
+            RunScene.Step(5);
+            Assert.True(Vector3.Distance(pieceAt, piece.position) > 1);
+        }
+        finally { Console.SetOut(console); }
     }
 
     // Job 6: touching an obstacle has its result's effect: a boost, a hurt by the level's damage, knocked away without a hurt,
@@ -296,32 +308,37 @@ public class Part006ObstacleTests
     {
         TestEnv.Fresh();
         StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
         Console.SetOut(log);
-        RunScene.Start(1);
-        RunScene.Swipe(SwipeDir.Right);
-        StepUntil(() => C.isSpeedUp);
-        RunScene.Step(5);
-        Assert.True(P.currentSpeed > 40);
-        StepUntil(() => HP < 3);
-        Assert.Equal(3 - LevelModelManager.Instance.GetObstacleDamage(), HP);
-        RunScene.Swipe(SwipeDir.Left);
-        StepUntil(() => C.trackId == 0 && !C.isShiftMove);
-        ObstacleComponent barrel = RunUpTo(1004, 20);
-        StepUntil(() => barrel.ObstacleTrans.position.y > 1);
-        Assert.Equal(2f, HP);
+        try
+        {
+            RunScene.Start(1);
+            RunScene.Swipe(SwipeDir.Right);
+            StepUntil(() => C.isSpeedUp);
+            RunScene.Step(5);
+            Assert.True(P.currentSpeed > 40);
+            StepUntil(() => HP < 3);
+            Assert.Equal(3 - LevelModelManager.Instance.GetObstacleDamage(), HP);
+            RunScene.Swipe(SwipeDir.Left);
+            StepUntil(() => C.trackId == 0 && !C.isShiftMove);
+            ObstacleComponent barrel = RunUpTo(1004, 20);
+            StepUntil(() => barrel.ObstacleTrans.position.y > 1);
+            Assert.Equal(2f, HP);
 
-        StepUntil(() => PlayerPrefs.GetInt("teach_obstacle") == 1);
-        Assert.Contains("speak: 熊二: 躲开障碍", log.ToString());
-        Assert.Contains("effect: TipEffect", log.ToString());
-        ObstacleComponent bar = RunUpTo(1003, 10);
-        RunScene.Swipe(SwipeDir.Down);
-        StepUntil(() => Ahead(bar) < -3);
-        Assert.Equal(2f, HP);
-        RunUpTo(1006, 5);
-        StepUntil(() => C.isBounce);
-        StepUntil(() => RunScene.ResultOpen);
-        Assert.Equal(GameState.LevelComplete, Master.GameState);
-        Assert.True(UIGameResult.Instance.successUI.gameObject.activeSelf);
+            StepUntil(() => PlayerPrefs.GetInt("teach_obstacle") == 1);
+            Assert.Contains("speak: 熊二: 躲开障碍", log.ToString());
+            Assert.Contains("effect: TipEffect", log.ToString());
+            ObstacleComponent bar = RunUpTo(1003, 10);
+            RunScene.Swipe(SwipeDir.Down);
+            StepUntil(() => Ahead(bar) < -3);
+            Assert.Equal(2f, HP);
+            RunUpTo(1006, 5);
+            StepUntil(() => C.isBounce);
+            StepUntil(() => RunScene.ResultOpen);
+            Assert.Equal(GameState.LevelComplete, Master.GameState);
+            Assert.True(UIGameResult.Instance.successUI.gameObject.activeSelf);
+        }
+        finally { Console.SetOut(console); }
     }
 
     // Job 7: an obstacle is knocked away by jumping over it, by running into it invincible (as a skill makes the runner),
@@ -425,7 +442,7 @@ public class Part006ObstacleTests
         Assert.False(barrel.CheckHitFly());
         RunScene.Step(40);
         Assert.False(rock.gameObject.activeSelf);
-        Assert.Contains(guarded.GetMoveDir(), new[] { 4 });
+        Assert.Equal(4, guarded.GetMoveDir());
         Assert.Contains(buoy.GetMoveDir(), new[] { 2, 3 });
     }
 }
