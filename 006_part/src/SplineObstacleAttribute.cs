@@ -19,7 +19,6 @@ public class SplineObstacleAttribute
     public Transform[] mTransforms;
     public Transform triggerTarget;
 
-    private Transform Self;
     private Transform child;
     private int segment;
     private float t;
@@ -36,7 +35,6 @@ public class SplineObstacleAttribute
 
     public void Init(Transform tr, Transform child)
     {
-        Self = tr;
         this.child = child;
     }
 
@@ -89,27 +87,29 @@ public class SplineObstacleAttribute
 
     public void Deserialize(ObstacleComponentFieldInfo obsInfo, Transform parent)
     {
-        isLoop = obsInfo.isLoop;
-        AutoClose = obsInfo.AutoClose;
-        speed = obsInfo.moveSpeed;
-        activeType = obsInfo.activeType;
-        ActiveDistance = obsInfo.activeDistance;
-        openDistanceMode = obsInfo.openDistanceMode;
+        Restore(obsInfo.isLoop, obsInfo.AutoClose, obsInfo.moveSpeed, obsInfo.activeType, obsInfo.activeDistance, obsInfo.openDistanceMode,
+            obsInfo.splineNodePos, obsInfo.splineNodeRot, parent);
         keyframeAttribute = obsInfo.keyframeAttribute;
-        mTransforms = PlaceNodes(mTransforms, parent, obsInfo.splineNodePos, obsInfo.splineNodeRot, "SplineNode");
         if (activeType == ActiveType.触发器激活)
             triggerTarget = ActiveTrigger.Place(triggerTarget, parent, obsInfo.triggerTargetInfo);
     }
 
     public void Deserialize(ObstacleContainerFieldInfo obsInfo, Transform parent)
     {
-        isLoop = obsInfo.isLoop;
-        AutoClose = obsInfo.AutoClose;
-        speed = obsInfo.moveSpeed;
-        activeType = obsInfo.activeType;
-        ActiveDistance = obsInfo.activeDistance;
-        openDistanceMode = obsInfo.openDistanceMode;
-        mTransforms = PlaceNodes(mTransforms, parent, obsInfo.splineNodePos, obsInfo.splineNodeRot, "SplineNode");
+        Restore(obsInfo.isLoop, obsInfo.AutoClose, obsInfo.moveSpeed, obsInfo.activeType, obsInfo.activeDistance, obsInfo.openDistanceMode,
+            obsInfo.splineNodePos, obsInfo.splineNodeRot, parent);
+    }
+
+    private void Restore(bool isLoop, bool autoClose, float speed, ActiveType activeType, float activeDistance, bool openDistanceMode,
+        Vector3[] nodePos, Quaternion[] nodeRot, Transform parent)
+    {
+        this.isLoop = isLoop;
+        AutoClose = autoClose;
+        this.speed = speed;
+        this.activeType = activeType;
+        ActiveDistance = activeDistance;
+        this.openDistanceMode = openDistanceMode;
+        mTransforms = PlaceNodes(mTransforms, parent, nodePos, nodeRot, "SplineNode");
     }
 
     public Vector3[] NodePositions()
@@ -123,15 +123,16 @@ public class SplineObstacleAttribute
     }
 
     /// <summary>
-    /// Guide points under parent at the saved local poses: the nodes given are reused when there are as many, else new
-    /// ones named name0, name1 … are made. Without saved positions the nodes stay as they are.
+    /// Guide points under parent at the saved local poses: the nodes given are reused, those past the count destroyed, and
+    /// missing ones named name0, name1 … are made. Without saved positions the nodes stay as they are.
     /// </summary>
     public static Transform[] PlaceNodes(Transform[] nodes, Transform parent, Vector3[] pos, Quaternion[] rot, string name)
     {
         if (pos == null)
             return nodes;
-        if (nodes == null || nodes.Length != pos.Length || Array.Exists(nodes, n => n == null))
-            nodes = new Transform[pos.Length];
+        for (int i = pos.Length; nodes != null && i < nodes.Length; i++)
+            if (nodes[i] != null) UnityEngine.Object.Destroy(nodes[i].gameObject);
+        Array.Resize(ref nodes, pos.Length);
         for (int i = 0; i < pos.Length; i++)
         {
             if (nodes[i] == null)

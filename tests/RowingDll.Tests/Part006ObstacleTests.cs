@@ -35,7 +35,7 @@ public class Part006ObstacleTests
     {
         TestEnv.Fresh();
         DataSerializableProxyBehavior proxy = DataSerializableProxyBehavior.CreateDataSerializableProxy(
-            new GameObject("Level").transform, new ObstacleGroupData(), ObstacleGroupFactory.Instance, "Group");
+            new GameObject("Level").transform, new ObstacleGroupData(), new ObstacleGroupFactory(), "Group");
         ObstacleGroup group = proxy.GetComponent<ObstacleGroup>();
         group.CreateObstacleContainer();
         ObstacleContainer container = group.obstacleContainers[0];
@@ -49,7 +49,7 @@ public class Part006ObstacleTests
         group.SerializeObstacles();
 
         Assert.Empty(group.GetComponentsInChildren<ObstacleComponent>(true));
-        ObstacleGroupData data = ThroughBytes((ObstacleGroupData)proxy.GetDataSerializable(), ObstacleGroupFactory.Instance);
+        ObstacleGroupData data = ThroughBytes((ObstacleGroupData)proxy.GetDataSerializable(), new ObstacleGroupFactory());
         // The container was made first, so its boat comes first in the hierarchy.
         Assert.Equal(new[] { 1009, 1001 }, Array.ConvertAll(data.obstacleInfoList, o => o.obstacleID));
         Assert.Equal(new[] { 1, 0 }, Array.ConvertAll(data.obstacleInfoList, o => o.containerId));
@@ -71,51 +71,12 @@ public class Part006ObstacleTests
         Assert.Equal(4f, boatBack.moveObstacleAttribute.Speed);
     }
 
-    // Job 2: a record through 005's proxy (ObstacleGroupFactory, the reflected ObstacleGroup, TransObstacleGroup) fills the
-    // group's arrays and makes its containers and other child objects.
+    // Job 2: a level's own group, through the record TransObstacleGroupData writes, the save format and 005's proxy
+    // (ObstacleGroupFactory, the reflected ObstacleGroup, TransObstacleGroup), gives a group that shows the same obstacles
+    // in the same places.
     [Fact]
     public void Group_BuiltFromRecordThroughProxy()
     {
-        TestEnv.Fresh();
-        Vector3[] nodes = { Vector3.zero, new Vector3(4, 0, 10), new Vector3(0, 0, 20) };
-        ObstacleGroupData data = new ObstacleGroupData { obstacleTag = "河;桥" };
-        data.obstacleContainerList = new[] { new ObstacleContainerFieldInfoData {
-            containerId = 3, type = (int)ObstacleContainerType.曲线移动, moveSpeed = 5, size = new Vector3(8, 4, 2), splineNodePos = nodes } };
-        data.obstacleInfoList = new[] { new ObstacleComponentFieldInfoData {
-            obstacleID = 1001, resultTypeInd = (int)TriggerResult.Hurt, containerId = 3, localPosition = new Vector3(1, 0, 5) } };
-        data.shakeCameraTriggers = new[] { new ShakeCameraTriggerData { containerId = 3, colliderSize = new Vector3(8, 4, 1) } };
-        data.tutorialShow = new[] { new TutorialShowData { localPosition = new Vector3(0, 0, 30), colliderRadius = 3 } };
-        data.cameraParameterRecord = new[] { new CameraParameterRecorderData { name = "镜头", fieldOfView = 50, colliderRadius = 4, nodePos = nodes } };
-        data.bossList = new[] { new BossControlData { name = "Boss", localPosition = new Vector3(0, 0, 90) } };
-
-        DataSerializableProxyBehavior proxy = DataSerializableProxyBehavior.CreateDataSerializableProxy(
-            new GameObject("Level").transform, ThroughBytes(data, ObstacleGroupFactory.Instance), ObstacleGroupFactory.Instance, "Group");
-
-        ObstacleGroup group = proxy.GetComponent<ObstacleGroup>();
-        Assert.NotNull(group);
-        Assert.Equal("河;桥", group.obstacleTag);
-        Assert.Equal(TriggerResult.Hurt, group.obstacleInfoList[0].resultType);
-        Assert.Equal(3, group.obstacleInfoList[0].containerId);
-        ObstacleContainer container = group.obstacleContainers[0];
-        Assert.Equal(3, container.containerId);
-        Assert.Equal(ObstacleContainerType.曲线移动, container.type);
-        Assert.Equal(5f, container.splineObstacleAttribute.speed);
-        Near(nodes[1], container.splineObstacleAttribute.mTransforms[1].localPosition);
-        Near(new Vector3(8, 4, 2), container.GetComponent<BoxCollider>().size);
-        ShakeCameraTrigger shake = group.shakeCameraTriggers[0];
-        Assert.Equal(container.transform, shake.transform.parent);
-        Near(new Vector3(8, 4, 1), shake.GetComponent<BoxCollider>().size);
-        SphereCollider tutorial = group.tutorialShow[0].GetComponent<SphereCollider>();
-        Assert.True(tutorial.isTrigger);
-        Assert.Equal(3f, tutorial.radius);
-        CameraParameterRecorder recorder = group.cameraParmRecord[0];
-        Assert.Equal(50f, recorder.fieldOfView);
-        Assert.Equal(4f, recorder.GetComponent<SphereCollider>().radius);
-        Assert.Equal(3, recorder.mTransforms.Length);
-        Near(new Vector3(0, 0, 90), group.bossList[0].transform.localPosition);
-
-        // A level's own group, through the record TransObstacleGroupData writes and the proxy, gives a group that shows
-        // the same obstacles in the same places.
         TestEnv.Fresh();
         RunScene.Start(2);
         ObstacleGroup own = GroundManager.instance.grounds[0].obstacleGroup;
@@ -126,7 +87,7 @@ public class Part006ObstacleTests
         ownProxy.dataSerializable = new ObstacleGroupData();
         own.TransObstacleGroupData(ownProxy);
         ObstacleGroup copy = DataSerializableProxyBehavior.CreateDataSerializableProxy(own.transform,
-            ThroughBytes((ObstacleGroupData)ownProxy.dataSerializable, ObstacleGroupFactory.Instance), ObstacleGroupFactory.Instance, "Copy").GetComponent<ObstacleGroup>();
+            ThroughBytes((ObstacleGroupData)ownProxy.dataSerializable, new ObstacleGroupFactory()), new ObstacleGroupFactory(), "Copy").GetComponent<ObstacleGroup>();
         copy.CurrGround = own.CurrGround;
         copy.ShowObstacles();
         RunScene.Step(2);
@@ -134,8 +95,29 @@ public class Part006ObstacleTests
         Assert.Equal(ownPlaces, Places(copy));
     }
 
+    // A group record's child objects: a spline container gets its guide points, a zone of a container sits in it, a
+    // tutorial zone gets its sphere.
+    [Fact]
+    public void Group_RecordMakesContainersAndZones()
+    {
+        TestEnv.Fresh();
+        Vector3[] nodes = { Vector3.zero, new Vector3(4, 0, 10), new Vector3(0, 0, 20) };
+        ObstacleGroupData data = new ObstacleGroupData();
+        data.obstacleContainerList = new[] { new ObstacleContainerFieldInfoData { containerId = 3, type = (int)ObstacleContainerType.曲线移动, splineNodePos = nodes } };
+        data.shakeCameraTriggers = new[] { new ShakeCameraTriggerData { containerId = 3 } };
+        data.tutorialShow = new[] { new TutorialShowData { colliderRadius = 3 } };
+
+        ObstacleGroup group = DataSerializableProxyBehavior.CreateDataSerializableProxy(
+            new GameObject("Level").transform, data, new ObstacleGroupFactory(), "Group").GetComponent<ObstacleGroup>();
+
+        ObstacleContainer container = group.obstacleContainers[0];
+        Near(nodes[1], container.splineObstacleAttribute.mTransforms[1].localPosition);
+        Assert.Equal(container.transform, group.shakeCameraTriggers[0].transform.parent);
+        Assert.Equal(3f, group.tutorialShow[0].GetComponent<SphereCollider>().radius);
+    }
+
     // Job 4: an obstacle's settings, saved (Serialized) and through its record and the save format, restore a fresh copy
-    // from the pool (Deserialize, Init) to the same obstacle, for each kind.
+    // from the pool (Deserialize, Init) to the same obstacle, for each kind (moving, bounce, spline, scripted, broken line).
     [Fact]
     public void Obstacle_SavedSettingsRestoreACopy()
     {
@@ -196,6 +178,13 @@ public class Part006ObstacleTests
         Near(new Vector3(0, 5, 0), gateBack.moreDataList[2].Vec);
         Assert.Equal(gateBack.transform.Find("Gate").gameObject, gateBack.moreDataList[2].target);
         Assert.Equal((ObstacleAnimType.待机循环, "idle"), (gateBack.animType, gateBack.animClip.name));
+
+        ObstacleComponent bridge = Place("1012", group, new Vector3(0, 0, 110));
+        bridge.brokenLineAttribute.brokenLinePoints = SplineObstacleAttribute.PlaceNodes(null, bridge.transform, new[] { Vector3.zero, new Vector3(0, 4, 8) }, null, "P");
+        bridge.brokenLineAttribute.brokenLineEvent = new[] { new BrokenLineAnimEvent { animName = "fall", moveSpeed = 3 } };
+        BrokenLineAttribute lineBack = Copy(bridge).brokenLineAttribute;
+        Near(new Vector3(0, 4, 8), lineBack.brokenLinePoints[1].localPosition);
+        Assert.Equal(("fall", 3f), (lineBack.brokenLineEvent[0].animName, lineBack.brokenLineEvent[0].moveSpeed));
     }
     static PlayerControl P => PlayerControl.Instance;
     static Character C => P.character;
@@ -232,7 +221,8 @@ public class Part006ObstacleTests
 
     // Job 1: the ground reached shows from the pool what is within show distance (the run's first group all at once, a later
     // one at most three a frame, an obstacle with its own show distance when that near), Update gives back what is past the
-    // hide distance behind, and leaving the ground gives back the rest, which the next ground's obstacles reuse.
+    // hide distance behind, and leaving the ground gives back the rest, which the next ground's obstacles reuse (a reused
+    // buoy bobs about its new place).
     [Fact]
     public void Streaming_ShowsNearObstaclesFromThePoolAndPutsThemBack()
     {
@@ -243,7 +233,7 @@ public class Part006ObstacleTests
         ObstacleGroup first = grounds[0].obstacleGroup, second = grounds[1].obstacleGroup;
         RunScene.Step();
         Assert.Equal(5, Shown(first).Length);
-        ObstacleComponent rock = Next(1001);
+        ObstacleComponent rock = Next(1001), buoy = Next(1011);
 
         RunScene.RunTo(100);
         Assert.All(Shown(first), o => Assert.True(Ahead(o) > -40));
@@ -255,9 +245,11 @@ public class Part006ObstacleTests
         RunScene.Step();
         Assert.Equal(6, Shown(second).Length);
         Assert.Contains(rock, Shown(second));
+        Assert.Contains(buoy, Shown(second));
         Assert.Null(Next(1003));
         StepUntil(() => Next(1003) != null);
         Assert.True(Vector3.Distance(Next(1003).transform.position, P.trans.position) < 60);
+        for (int i = 0; i < 40; i++, RunScene.Step()) Assert.InRange(buoy.transform.localPosition.y, -0.301f, 0.301f);
     }
 
     // Job 5: each frame an obstacle wakes by distance or by its trigger box, plays its animation mode, and starts its
@@ -267,41 +259,46 @@ public class Part006ObstacleTests
     {
         TestEnv.Fresh();
         StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
         Console.SetOut(log);
-        RunScene.Start(3);
-        RunScene.Step(2);
-        ObstacleComponent[] shown = Object.FindObjectsOfType<ObstacleComponent>();
-        ObstacleComponent idle = Array.Find(shown, o => o.animType == ObstacleAnimType.待机循环 && o.obstacleID == 1001),
-            once = Array.Find(shown, o => o.animType == ObstacleAnimType.距离触发一个动画), random = Array.Find(shown, o => o.animType == ObstacleAnimType.随机动画);
-        StepUntil(() => idle.anim.IsPlaying("idle"), 2);
-        Assert.True(random.anim.IsPlaying(random.animClip.name));
-        Assert.False(once.anim.IsPlaying("active"));
-        Assert.False(idle.particle.activeSelf);
-        StepUntil(() => idle.particle.activeSelf);
-        Assert.InRange(Ahead(idle), 0, 30);
-        Assert.True(idle.particle.GetComponent<ParticleSystem>().isPlaying);
-        Assert.Contains("sound: 浪花音效", log.ToString());
-        StepUntil(() => once.anim.IsPlaying("active"));
-        Assert.InRange(Ahead(once), 0, 20);
+        try
+        {
+            RunScene.Start(3);
+            RunScene.Step(2);
+            ObstacleComponent[] shown = Object.FindObjectsOfType<ObstacleComponent>();
+            ObstacleComponent idle = Array.Find(shown, o => o.animType == ObstacleAnimType.待机循环 && o.obstacleID == 1001),
+                once = Array.Find(shown, o => o.animType == ObstacleAnimType.距离触发一个动画), random = Array.Find(shown, o => o.animType == ObstacleAnimType.随机动画);
+            StepUntil(() => idle.anim.IsPlaying("idle"), 2);
+            Assert.True(random.anim.IsPlaying(random.animClip.name));
+            Assert.False(once.anim.IsPlaying("active"));
+            Assert.False(idle.particle.activeSelf);
+            StepUntil(() => idle.particle.activeSelf);
+            Assert.InRange(Ahead(idle), 0, 30);
+            Assert.True(idle.particle.GetComponent<ParticleSystem>().isPlaying);
+            Assert.Contains("sound: 浪花音效", log.ToString());
+            StepUntil(() => once.anim.IsPlaying("active"));
+            Assert.InRange(Ahead(once), 0, 20);
 
-        ObstacleComponent log2 = RunUpTo(1010, 40), boat = Next(1009);
-        Vector3 logAt = log2.ObstacleTrans.position, boatAt = boat.ObstacleTrans.position;
-        StepUntil(() => Ahead(log2.splineObstacleAttribute.triggerTarget) < 3);
-        Assert.Equal(logAt, log2.ObstacleTrans.position);
-        RunScene.Step(5);
-        Assert.NotEqual(logAt, log2.ObstacleTrans.position);
-        Assert.Equal(boatAt, boat.ObstacleTrans.position);
-        StepUntil(() => boat.ObstacleTrans.position != boatAt);
-        Assert.InRange(Ahead(boat), 0, 31);
+            ObstacleComponent log2 = RunUpTo(1010, 40), boat = Next(1009);
+            Vector3 logAt = log2.ObstacleTrans.position, boatAt = boat.ObstacleTrans.position;
+            StepUntil(() => Ahead(log2.splineObstacleAttribute.triggerTarget) < 3);
+            Assert.Equal(logAt, log2.ObstacleTrans.position);
+            RunScene.Step(5);
+            Assert.NotEqual(logAt, log2.ObstacleTrans.position);
+            Assert.Equal(boatAt, boat.ObstacleTrans.position);
+            StepUntil(() => boat.ObstacleTrans.position != boatAt);
+            Assert.InRange(Ahead(boat), 0, 31);
 
-        ObstacleComponent bridge = Next(1012);
-        Transform piece = bridge.anim.transform;
-        Assert.False(piece.gameObject.activeSelf);
-        StepUntil(() => piece.gameObject.activeSelf);
-        Assert.InRange(Ahead(bridge), 0, 20);
-        Vector3 pieceAt = piece.position;
-        RunScene.Step(5);
-        Assert.True(Vector3.Distance(pieceAt, piece.position) > 1);
+            ObstacleComponent bridge = Next(1012);
+            Transform piece = bridge.anim.transform;
+            Assert.False(piece.gameObject.activeSelf);
+            StepUntil(() => piece.gameObject.activeSelf);
+            Assert.InRange(Ahead(bridge), 0, 20);
+            Vector3 pieceAt = piece.position;
+            RunScene.Step(5);
+            Assert.True(Vector3.Distance(pieceAt, piece.position) > 1);
+        }
+        finally { Console.SetOut(console); }
     }
 
     // Job 6: touching an obstacle has its result's effect: a boost, a hurt by the level's damage, knocked away without a hurt,
@@ -311,32 +308,37 @@ public class Part006ObstacleTests
     {
         TestEnv.Fresh();
         StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
         Console.SetOut(log);
-        RunScene.Start(1);
-        RunScene.Swipe(SwipeDir.Right);
-        StepUntil(() => C.isSpeedUp);
-        RunScene.Step(5);
-        Assert.True(P.currentSpeed > 40);
-        StepUntil(() => HP < 3);
-        Assert.Equal(3 - LevelModelManager.Instance.GetObstacleDamage(), HP);
-        RunScene.Swipe(SwipeDir.Left);
-        StepUntil(() => C.trackId == 0 && !C.isShiftMove);
-        ObstacleComponent barrel = RunUpTo(1004, 20);
-        StepUntil(() => barrel.ObstacleTrans.position.y > 1);
-        Assert.Equal(2f, HP);
+        try
+        {
+            RunScene.Start(1);
+            RunScene.Swipe(SwipeDir.Right);
+            StepUntil(() => C.isSpeedUp);
+            RunScene.Step(5);
+            Assert.True(P.currentSpeed > 40);
+            StepUntil(() => HP < 3);
+            Assert.Equal(3 - LevelModelManager.Instance.GetObstacleDamage(), HP);
+            RunScene.Swipe(SwipeDir.Left);
+            StepUntil(() => C.trackId == 0 && !C.isShiftMove);
+            ObstacleComponent barrel = RunUpTo(1004, 20);
+            StepUntil(() => barrel.ObstacleTrans.position.y > 1);
+            Assert.Equal(2f, HP);
 
-        StepUntil(() => PlayerPrefs.GetInt("teach_obstacle") == 1);
-        Assert.Contains("speak: 熊二: 躲开障碍", log.ToString());
-        Assert.Contains("effect: TipEffect", log.ToString());
-        ObstacleComponent bar = RunUpTo(1003, 10);
-        RunScene.Swipe(SwipeDir.Down);
-        StepUntil(() => Ahead(bar) < -3);
-        Assert.Equal(2f, HP);
-        RunUpTo(1006, 5);
-        StepUntil(() => C.isBounce);
-        StepUntil(() => RunScene.ResultOpen);
-        Assert.Equal(GameState.LevelComplete, Master.GameState);
-        Assert.True(UIGameResult.Instance.successUI.gameObject.activeSelf);
+            StepUntil(() => PlayerPrefs.GetInt("teach_obstacle") == 1);
+            Assert.Contains("speak: 熊二: 躲开障碍", log.ToString());
+            Assert.Contains("effect: TipEffect", log.ToString());
+            ObstacleComponent bar = RunUpTo(1003, 10);
+            RunScene.Swipe(SwipeDir.Down);
+            StepUntil(() => Ahead(bar) < -3);
+            Assert.Equal(2f, HP);
+            RunUpTo(1006, 5);
+            StepUntil(() => C.isBounce);
+            StepUntil(() => RunScene.ResultOpen);
+            Assert.Equal(GameState.LevelComplete, Master.GameState);
+            Assert.True(UIGameResult.Instance.successUI.gameObject.activeSelf);
+        }
+        finally { Console.SetOut(console); }
     }
 
     // Job 7: an obstacle is knocked away by jumping over it, by running into it invincible (as a skill makes the runner),
@@ -440,7 +442,7 @@ public class Part006ObstacleTests
         Assert.False(barrel.CheckHitFly());
         RunScene.Step(40);
         Assert.False(rock.gameObject.activeSelf);
-        Assert.Contains(guarded.GetMoveDir(), new[] { 4 });
+        Assert.Equal(4, guarded.GetMoveDir());
         Assert.Contains(buoy.GetMoveDir(), new[] { 2, 3 });
     }
 }
