@@ -590,25 +590,14 @@ public static class ObstacleGroupTransition
 
     public static void TransSwitchRoadModeData(SwitchRoadModeData data, SwitchRoadMode info)
     {
+        TransZoneData(data, info);
         data.roadType = (int)info.roadType;
-        data.localPosition = info.transform.localPosition;
-        data.localRotation = info.transform.localRotation;
-        data.localScale = info.transform.localScale;
-        UnityEngine.BoxCollider col = info.GetComponent<UnityEngine.BoxCollider>();
-        data.colliderCenter = col.center;
-        data.colliderSize = col.size;
     }
 
     public static void TransSwitchRoadMode(SwitchRoadMode info, SwitchRoadModeData data)
     {
+        TransZone(info, data, typeof(BoxCollider));
         info.roadType = (SwitchRoadMode.RoadType)data.roadType;
-        info.transform.localPosition = data.localPosition;
-        info.transform.localRotation = data.localRotation;
-        info.transform.localScale = data.localScale;
-        UnityEngine.BoxCollider col = info.gameObject.AddComponent<UnityEngine.BoxCollider>();
-        col.isTrigger = true;
-        col.center = data.colliderCenter;
-        col.size = data.colliderSize;
     }
 
     public static void TransStoryControlData(StoryControlData data, StoryControl info)

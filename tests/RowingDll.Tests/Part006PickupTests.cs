@@ -369,7 +369,7 @@ public class Part006PickupTests
             pickupGroups = new[] { new PickupSpawnGroupData { name = "金币", spawnID = 1, spawnGroupTriggerType = 1, distance = 30,
                 pickupPositions = new[] { new Vector3(-3, 1, 40), new Vector3(-3, 1, 44) } } },
             enemys = new[] { new EnemyControlData { startPosition = new Vector3(0, 0, 50), startRotation = Quaternion.Euler(0, 180, 0), endPosition = new Vector3(0, 0, 70) } },
-            roadModes = new[] { new SwitchRoadModeData { roadType = 1, localPosition = new Vector3(0, 0, 12), localRotation = Quaternion.identity, localScale = Vector3.one, colliderSize = new Vector3(8, 2, 1) } },
+            roadModes = new[] { new SwitchRoadModeData { name = "道路切换", roadType = 1, localPosition = new Vector3(0, 0, 12), localRotation = Quaternion.identity, localScale = Vector3.one, colliderSize = new Vector3(8, 2, 1) } },
         };
         ObstacleGroupData read = (ObstacleGroupData)DataSerializer.Read(DataObject.FromBytes(DataObject.ToBytes(DataSerializer.Write(data, ObstacleGroupFactory.Instance))), ObstacleGroupFactory.Instance);
         ObstacleGroup group = new GameObject("group").AddComponent<ObstacleGroup>();
