@@ -42,7 +42,7 @@ public class GameControl : MonoBehaviour
         new GameObject("GroundManager").AddComponent<GroundManager>();
     }
 
-    /// <summary>Leaves the run: its root objects go (at once out of the scene, destroyed at the frame's end).</summary>
+    /// <summary>Leaves the run: its root objects and pooled copies go (at once out of the scene, destroyed at the frame's end).</summary>
     public static void LeaveRun()
     {
         GameHelper.isGame = false;
@@ -52,6 +52,7 @@ public class GameControl : MonoBehaviour
                 root.gameObject.SetActive(false);
                 Destroy(root.gameObject);
             }
+        UResourceManager.Clear();
     }
 
     /// <summary>

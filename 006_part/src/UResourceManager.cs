@@ -51,6 +51,15 @@ public static class UResourceManager
         }
     }
 
+    /// <summary>The run is left: its pooled copies go with its other objects (the pools fill anew on the next run).</summary>
+    public static void Clear()
+    {
+        foreach (GameObject obj in spawned.Keys)
+            Object.Destroy(obj);
+        items.Clear();
+        spawned.Clear();
+    }
+
     /// <summary>Registers a pool; one already under the same group and key is replaced.</summary>
     public static void AddPoolItem(UResourceItem item)
     {
