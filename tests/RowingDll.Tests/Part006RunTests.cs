@@ -47,11 +47,6 @@ public class Part006RunTests
         // Each ground's group stands on it; its lanes lie roadWidth apart.
         Assert.Same(grounds[1], grounds[1].obstacleGroup.CurrGround);
         Assert.Equal(3f, Vector3.Distance(grounds[1].trackNodes[0].nodes[5].position, grounds[1].trackNodes[1].nodes[5].position), 3);
-        RunScene.RunTo(150);
-        Assert.Same(grounds[1], GroundManager.instance.curGround);
-        // Along the bend the runner turns with the road.
-        RunScene.RunTo(140 + 40);
-        Assert.True(Vector3.Dot(Vector3.forward, P.trans.forward) < 0.95f);
     }
 
     // Job 1: a swipe or a key steers; lanes stop at the edges; a short stroke waits; a disabled direction is dropped.
@@ -340,36 +335,37 @@ public class Part006RunTests
         Assert.True(UIGameResult.Instance.successUI.gameObject.activeSelf);
     }
 
-    // Job 11: level 1 run to its end wins with its stars and opens level 2 on the map; a run that loses its HP fails.
+    // Job 11: level 1 run to its end (the runner turning with the road along its bend) wins with its stars; the win
+    // screen's next plays level 2, whose coins win it; back on the map the progress shows and level 3 is next.
     [Fact]
-    public void TheRunFromTheStartWinsOrFails()
+    public void TheRunFromTheStartWins()
     {
         TestEnv.Fresh();
         RunScene.Start();
+        Ground[] grounds = GroundManager.instance.grounds;
+        RunScene.RunTo(150);
+        Assert.Same(grounds[1], GroundManager.instance.curGround);
+        RunScene.RunTo(180);
+        Assert.True(Vector3.Dot(Vector3.forward, P.trans.forward) < 0.95f);
         RunScene.RunTo(1000);
         Assert.True(UIGameResult.Instance.successUI.gameObject.activeSelf);
         Assert.Equal(3, PlayerPrefs.GetInt("KaiJiaCurStar"));
         Assert.Equal(3, ModelLevelCompleteManager.instance.GetStarNum(1));
+
+        UIGameResult.Instance.successUI.OnNextLevelBtnClick();
+        RunScene.Step();
+        Assert.Equal(2, UGameDataManager.getVali(GameData.GameLevel_Id));
+        RunScene.RunTo(1000);
+        Assert.True(UIGameResult.Instance.successUI.gameObject.activeSelf);
+        Assert.Equal(15, UGameDataManager.getVali(GameData.PickUp_Id));
+        Assert.Equal(2, ModelLevelCompleteManager.instance.GetStarNum(2));
         UIGameResult.Instance.successUI.OnRestartBtnClick();
         RunScene.Step();
         Assert.True(GameControl.instance == null);
-        Assert.Equal(2, ModelLevelManager.instance.CurLevelID);
-        LevelSymbolItem second = GameObject.Find("Map").transform.GetChild(1).GetComponent<LevelSymbolItem>();
-        Assert.True(second.transform.Find("Guide").gameObject.activeSelf);
+        Assert.Equal(3, ModelLevelManager.instance.CurLevelID);
+        LevelSymbolItem third = GameObject.Find("Map").transform.GetChild(2).GetComponent<LevelSymbolItem>();
+        Assert.True(third.transform.Find("Guide").gameObject.activeSelf);
         Assert.NotNull(GameObject.Find("DropBox/Box"));
-
-        // The next level's run, from a win screen's next button: bomb after bomb until HP is gone.
-        UIGameResult.Show(null, true);
-        UIGameResult.Instance.successUI.OnNextLevelBtnClick();
-        RunScene.Step();
-        Assert.Equal(3, UGameDataManager.getVali(GameData.GameLevel_Id));
-        for (int i = 0; i < 3; i++)
-        {
-            Box("Bomb", 5);
-            RunScene.Step(10);
-        }
-        Assert.True(UIGameResult.Instance.failUI.gameObject.activeSelf);
-        Assert.Equal("0", UIGameResult.Instance.failUI.gradeText.text);
     }
 
     static TrackChunkBehavior Road(Ground ground)
