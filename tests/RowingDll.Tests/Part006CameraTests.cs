@@ -119,7 +119,7 @@ public class Part006CameraTests
     }
 
     // Job 12.5: a zone sets its preset (targets and damping), a restoring zone puts the level's back, and a spline
-    // zone blends the camera in to its path, plays it and blends out.
+    // zone blends the camera in to its path, plays it and blends out; a zone fires once per enable.
     [Fact]
     public void CameraZonesSetRestoreOrPlayAPath()
     {
@@ -169,6 +169,25 @@ public class Part006CameraTests
         Assert.True(turn < 5f);
         Assert.Null(F.cameraSplineEvt);
         Assert.Equal(Vector3.zero, cam.localPosition);
+
+        // A zone fires once per enable; a time-trigger zone leaves the camera to its trigger; once the level is
+        // complete preset zones are ignored.
+        preset.transform.position = P.trans.position + Vector3.up;
+        RunScene.Step();
+        Assert.Equal(9f, F.distance);
+        preset.gameObject.SetActive(false);
+        RunScene.Step();
+        preset.gameObject.SetActive(true);
+        RunScene.Step();
+        Assert.Equal(6f, F.distance);
+        CameraParameterRecorder timed = Zone(0f);
+        timed.isTimeTrigger = true;
+        timed.distance = 7f;
+        RunScene.Step();
+        LevelModelManager.Instance.isComplete = true;
+        Zone(0f).distance = 8f;
+        RunScene.Step();
+        Assert.Equal(6f, F.distance);
     }
 
     // Job 12.6: dying turns to the death camera (and back to the level's); reaching the end with a star plays the
@@ -280,39 +299,6 @@ public class Part006CameraTests
         Assert.True(snapped - F.target.position == new Vector3(0f, 4f, -9f));
         RunScene.Step(5);
         Assert.True(snapped == F.tr.position);
-    }
-
-    // A zone fires once per enable; a time-trigger zone leaves the camera to its trigger; once the level is complete
-    // preset zones are ignored.
-    [Fact]
-    public void AZoneFiresOncePerEnable()
-    {
-        TestEnv.Fresh();
-        RunScene.Start();
-        P.StopRun(true);
-        CameraParameterRecorder zone = Zone(0f);
-        zone.distance = 6f;
-        RunScene.Step();
-        Assert.Equal(6f, F.distance);
-        F.distance = 9f;
-        zone.transform.position += Vector3.up * 10f;
-        RunScene.Step();
-        zone.transform.position -= Vector3.up * 10f;
-        RunScene.Step();
-        Assert.Equal(9f, F.distance);
-        zone.gameObject.SetActive(false);
-        RunScene.Step();
-        zone.gameObject.SetActive(true);
-        RunScene.Step();
-        Assert.Equal(6f, F.distance);
-        CameraParameterRecorder timed = Zone(0f);
-        timed.isTimeTrigger = true;
-        timed.distance = 7f;
-        RunScene.Step();
-        LevelModelManager.Instance.isComplete = true;
-        Zone(0f).distance = 8f;
-        RunScene.Step();
-        Assert.Equal(6f, F.distance);
     }
 
     // Slashing enemies bobs the camera on every maxHurtCount-th (3rd) hit of a quick streak, each hit within

@@ -117,9 +117,10 @@ public class Part006RunTests
         Assert.Equal(-1, C.trackId);
     }
 
-    // Job 3: contacts by tag reach the runner; the same obstacle hits again only after 2 s.
+    // Job 3: contacts by tag reach the runner (a bomb, an obstacle); the same obstacle hits again only after 2 s; with
+    // no HP left the fail screen opens. (A death collider and the end door: the camera tests' death and win.)
     [Fact]
-    public void ContactsByTagHurtKillAndFinish()
+    public void ContactsByTagHurtAndKill()
     {
         TestEnv.Fresh();
         RunScene.Start();
@@ -143,20 +144,6 @@ public class Part006RunTests
         Assert.Equal(0f, C.healthy.HealthyValue);
         Assert.True(RunScene.ResultOpen);
         Assert.True(UIGameResult.Instance.failUI.gameObject.activeSelf);
-
-        TestEnv.Fresh();
-        RunScene.Start();
-        Box("DeathCollider", 10);
-        RunScene.Step(10);
-        Assert.Equal(GameState.LevelComplete, Master.GameState);
-        Assert.True(UIGameResult.Instance.failUI.gameObject.activeSelf);
-
-        TestEnv.Fresh();
-        RunScene.Start();
-        Box("EndDoor", 10);
-        RunScene.Step(10);
-        Assert.True(LevelModelManager.Instance.isLevelFinish);
-        Assert.True(LevelModelManager.Instance.isComplete);
     }
 
     // Job 4: invincible or shielded runners are not hurt; a hit costs the level's damage; a pit kills and the run fails.
