@@ -1,29 +1,17 @@
 using System;
 using System.IO;
 using UnityEngine;
+using static RunScene;
 
 // 006: the run's cameras, from the start as the example enters it (RunScene): the follow camera and its effects,
 // camera zones, the death, win and dodged-obstacle cameras, and animation-timed shake and sound.
 public class Part006CameraTests
 {
-    static PlayerControl P => PlayerControl.Instance;
     static CameraFollow F => CameraFollow.Instance;
 
     // How far the camera sits behind the camera target and above it, along the target's axes.
     static float Behind => Vector3.Dot(F.target.forward, F.target.position - F.tr.position);
     static float Above => Vector3.Dot(F.target.up, F.tr.position - F.target.position);
-
-    // A trigger box tagged tag, ahead metres in front of the player.
-    static GameObject Box(string tag, float ahead)
-    {
-        GameObject go = new GameObject(tag) { tag = tag };
-        go.transform.position = P.trans.position + P.trans.forward * ahead + Vector3.up * 0.5f;
-        go.transform.rotation = P.trans.rotation;
-        BoxCollider box = go.AddComponent<BoxCollider>();
-        box.isTrigger = true;
-        box.size = new Vector3(1.5f, 1f, 2f);
-        return go;
-    }
 
     // A camera zone ahead metres in front of the player: a trigger sphere with its recorder.
     static CameraParameterRecorder Zone(float ahead)

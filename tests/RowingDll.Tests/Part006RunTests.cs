@@ -1,24 +1,10 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
+using static RunScene;
 
 // 006: the run, from the start as the example enters it (RunScene): the runner, its controls and the run's end.
 public class Part006RunTests
 {
-    static PlayerControl P => PlayerControl.Instance;
-    static Character C => P.character;
-
-    // A trigger box tagged tag, ahead metres in front of the player on lane (-1..1); long boxes reach along the road.
-    static GameObject Box(string tag, float ahead, int lane = 0, float length = 2f)
-    {
-        GameObject go = new GameObject(tag) { tag = tag };
-        go.transform.position = P.trans.position + P.trans.forward * ahead + P.trans.right * (3f * lane) + Vector3.up * 0.5f;
-        go.transform.rotation = P.trans.rotation;
-        BoxCollider box = go.AddComponent<BoxCollider>();
-        box.isTrigger = true;
-        box.size = new Vector3(1.5f, 1f, length);
-        return go;
-    }
-
     // An obstacle with its result: a box tagged Obstacle holding an ObstacleComponent.
     static ObstacleComponent Obstacle(TriggerResult result, float ahead, int lane = 0, float length = 2f)
     {

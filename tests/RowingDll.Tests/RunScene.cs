@@ -4,17 +4,29 @@ using UnityEngine;
 // (the game's GameControl.EnterRun), stepped a frame (Program.Frame seconds) at a time.
 static class RunScene
 {
-    public static PlayerControl Player => PlayerControl.Instance;
+    public static PlayerControl P => PlayerControl.Instance;
+    public static Character C => P.character;
 
     // Boots the map and enters the run of the level the map points at (or of level, when given); after one
     // frame the level is loaded and the player stands on lane 0 at its start.
-    public static PlayerControl Start(int level = 0)
+    public static void Start(int level = 0)
     {
         Program.ShowMap();
         if (level > 0) ModelLevelManager.instance.CurLevelID = level;
         GameControl.EnterRun();
         Step();
-        return Player;
+    }
+
+    // A trigger box tagged tag, ahead metres in front of the player on lane (-1..1); long boxes reach along the road.
+    public static GameObject Box(string tag, float ahead, int lane = 0, float length = 2f)
+    {
+        GameObject go = new GameObject(tag) { tag = tag };
+        go.transform.position = P.trans.position + P.trans.forward * ahead + P.trans.right * (3f * lane) + Vector3.up * 0.5f;
+        go.transform.rotation = P.trans.rotation;
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.size = new Vector3(1.5f, 1f, length);
+        return go;
     }
 
     public static void Step(int frames = 1)
