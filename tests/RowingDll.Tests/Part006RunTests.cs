@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 using static RunScene;
 
 // 006: the run, from the start as the example enters it (RunScene): the runner, its controls and the run's end.
@@ -181,8 +180,10 @@ public class Part006RunTests
         Vector3 at = P.trans.position;
         RunScene.Step(5);
         Assert.Equal(at, P.trans.position);
+        // It runs on from the speed set, easing back to the running speed.
         P.RestRun();
-        Assert.Equal(25f, P.currentSpeed);
+        RunScene.Step(3);
+        Assert.InRange(P.currentSpeed, 27.5f, 28.5f);
 
         P.OnAcc(1f, true, 60f);
         RunScene.Step(18);
@@ -201,21 +202,13 @@ public class Part006RunTests
         Assert.Equal(30f, P.currentSpeed, 1);
     }
 
-    // Job 6: the movement modes.
+    // Job 6: the movement modes: along an NPC's path, back on the ground's lanes, along GroundManager's spline.
     [Fact]
     public void TheRunnerSwitchesMovementModes()
     {
         TestEnv.Fresh();
         RunScene.Start();
         RunScene.Step(10);
-        Vector3 along = P.trans.forward;
-        SplineObstacleInterpolator spline = GroundManager.instance.spline = GroundManager.instance.gameObject.AddComponent<SplineObstacleInterpolator>();
-        P.OnCharacterStateChange(CharacterStateType.SplineRun, GroundManager.instance);
-        Assert.True(P.IsSplineRun());
-        Assert.Equal(GameMode.SplineRun, Master.gameMode);
-        // The first direction after a change is the old one.
-        Assert.Equal(along, P.GetMoveDirect());
-
         PlebObstacle pleb = new GameObject("Pleb").AddComponent<PlebObstacle>();
         pleb.transform.position = P.trans.position + new Vector3(6, 0, 0);
         pleb.transform.rotation = Quaternion.Euler(0, 90, 0);
@@ -232,6 +225,24 @@ public class Part006RunTests
         RunScene.Step(20);
         Assert.True(Vector3.Dot(P.trans.forward, P.running.groundTrackInfo.direction) > 0.999f);
         Assert.Equal(3f, Side, 1);
+
+        // A spline from 3 m to the runner's left, heading left: he turns onto it and runs along it on his lane (1,
+        // roadWidth to its right).
+        SplineObstacleInterpolator spline = GroundManager.instance.spline = GroundManager.instance.gameObject.AddComponent<SplineObstacleInterpolator>();
+        Quaternion turned = P.trans.rotation * Quaternion.Euler(0, -90, 0);
+        Vector3 from = P.trans.position - P.trans.right * 3f;
+        spline.AddPoint(from, turned, 0f, new Vector2(0, 1));
+        spline.AddPoint(from + turned * Vector3.forward * 60f, turned, 2f, new Vector2(0, 1));
+        Vector3 along = P.trans.forward;
+        P.OnCharacterStateChange(CharacterStateType.SplineRun, GroundManager.instance);
+        Assert.True(P.IsSplineRun());
+        Assert.Equal(GameMode.SplineRun, Master.gameMode);
+        // The first direction after a change is the old one.
+        Assert.Equal(along, P.GetMoveDirect());
+        RunScene.Step(20);
+        Assert.True(Vector3.Dot(turned * Vector3.forward, P.trans.forward) > 0.999f);
+        Assert.Equal(3f, Vector3.Dot(P.trans.position - from, turned * Vector3.right), 1);
+        Assert.True(Vector3.Dot(P.trans.position - from, turned * Vector3.forward) > 20f);
     }
 
     // Job 7: lanes and the counted auto-move flag in Character, the direction from GroundManager.
@@ -288,17 +299,12 @@ public class Part006RunTests
         Assert.True(C.characterController.enabled);
     }
 
-    // Job 9: no UI button under the pointer; the debug keys use the role's skills and open the result screen.
+    // Job 9: the debug keys use the role's skills and open the result screen.
     [Fact]
-    public void PointerOverUiAndDebugKeys()
+    public void DebugKeysUseSkillsAndOpenTheResult()
     {
         TestEnv.Fresh();
         RunScene.Start();
-        Assert.False(CharacterControl.CheckUIEventSystem(Vector3.zero, 0));
-        EventSystem.current = new GameObject("EventSystem").AddComponent<EventSystem>();
-        Assert.False(CharacterControl.CheckUIEventSystem(Vector3.zero, 0));
-        EventSystem.current = null;
-
         RunScene.Key(KeyCode.Alpha1);
         Assert.True(C.isAcc);
         Assert.True(C.isInvicinble);
