@@ -56,7 +56,11 @@ public class GroundManager : MonoBehaviour
         return grounds[i].GetTrackInfo(position, ctrl.character.trackId);
     }
 
-    /// <summary>The runner reaches ground: the one left puts back its obstacles and road; this one shows its obstacles and sets the speed on it.</summary>
+    /// <summary>
+    /// The runner reaches ground: the one left puts back its obstacles and road; this one shows its obstacles and
+    /// sets the runner's speed to its moveSpeed, by which KeyframeAnimAttribute times its obstacles to him (a
+    /// stopped runner keeps his stop).
+    /// </summary>
     void SetCurGround(Ground ground, CharacterControl ctrl)
     {
         if (curGround != null)
@@ -69,7 +73,7 @@ public class GroundManager : MonoBehaviour
         int i = Array.IndexOf(grounds, ground);
         if (i + 1 < grounds.Length)
             grounds[i + 1].ShowRoad();
-        if (ground.moveSpeed > 0)
+        if (ground.moveSpeed > 0 && !ctrl.isStopRun)
             ctrl.speed = ground.moveSpeed;
         ground.obstacleGroup.ShowObstacles();
     }
