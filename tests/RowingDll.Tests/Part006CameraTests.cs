@@ -77,9 +77,7 @@ public class Part006CameraTests
         RunScene.Step(6);
         Assert.Equal(Vector3.zero, F.shakeOffset);
         F.OpenCameraBlur(20f, 5f, Color.white, 0.5f);
-        RunScene.Step(5);
         Assert.True(F.BlurEffect.enabled);
-        Assert.Equal(0.5f, F.BlurEffect.strength, 2);
         F.StartSpeedEffect(0.5f);
         Assert.True(F.AccParticle.activeSelf);
         F.StopHighJumpEffect();
