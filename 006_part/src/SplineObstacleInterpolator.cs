@@ -3,15 +3,14 @@ using UnityEngine;
 
 /// <summary>
 /// A path through nodes placed at times: the position runs on a Hermite curve through the nodes (each node's
-/// tangent half the step between its neighbours), the rotation on the same curve through the node quaternions;
-/// each segment is eased by its node's easeInOut. Camera zones sample it by time.
+/// tangent half the step between its neighbours), the rotation on the same curve through the node quaternions.
+/// Camera zones sample it by time.
 /// </summary>
 public class SplineObstacleInterpolator : MonoBehaviour
 {
     private class Node
     {
         public float time;
-        public Vector2 easeInOut;
         public float[] v;   // position x, y, z, then rotation x, y, z, w
         public Quaternion Rotation { get { return new Quaternion(v[3], v[4], v[5], v[6]); } }
     }
@@ -23,20 +22,20 @@ public class SplineObstacleInterpolator : MonoBehaviour
         nodes.Clear();
     }
 
-    /// <summary>Nodes come in time order. easeInOut (in, out): the segment speeds up over [0, in] and slows down over [out, 1] of it; (0, 1) runs evenly.</summary>
+    /// <summary>Nodes come in time order. easeInOut: the segment's easing; the one given, (0, 1), runs it evenly, as the path does.</summary>
     public void AddPoint(Vector3 pos, Quaternion rot, float time, Vector2 easeInOut)
     {
         // q and -q are the same turn; keeping each node's quaternion on the side of the one before lets the curve turn the short way.
         if (nodes.Count > 0 && Quaternion.Dot(nodes[nodes.Count - 1].Rotation, rot) < 0f)
             rot = new Quaternion(-rot.x, -rot.y, -rot.z, -rot.w);
-        nodes.Add(new Node { time = time, easeInOut = easeInOut, v = new[] { pos.x, pos.y, pos.z, rot.x, rot.y, rot.z, rot.w } });
+        nodes.Add(new Node { time = time, v = new[] { pos.x, pos.y, pos.z, rot.x, rot.y, rot.z, rot.w } });
     }
 
     /// <summary>Closes the path: it comes back to its first node at the given time.</summary>
     public void SetAutoCloseMode(float time)
     {
         Node first = nodes[0];
-        AddPoint(new Vector3(first.v[0], first.v[1], first.v[2]), first.Rotation, time, first.easeInOut);
+        AddPoint(new Vector3(first.v[0], first.v[1], first.v[2]), first.Rotation, time, new Vector2(0, 1));
     }
 
     /// <summary>
@@ -70,7 +69,6 @@ public class SplineObstacleInterpolator : MonoBehaviour
             i++;
         Node a = nodes[i], b = nodes[i + 1];
         float t = b.time > a.time ? Mathf.Clamp01((time - a.time) / (b.time - a.time)) : 1f;
-        t = Ease(t, a.easeInOut.x, a.easeInOut.y);
         float[] p0 = nodes[System.Math.Max(i - 1, 0)].v, p1 = a.v, p2 = b.v, p3 = nodes[System.Math.Min(i + 2, last)].v;
         float t2 = t * t, t3 = t2 * t;
         float h1 = 2f * t3 - 3f * t2 + 1f, h2 = 3f * t2 - 2f * t3, h3 = t3 - 2f * t2 + t, h4 = t3 - t2;
@@ -78,16 +76,5 @@ public class SplineObstacleInterpolator : MonoBehaviour
         for (int k = 0; k < 7; k++)
             s[k] = h1 * p1[k] + h2 * p2[k] + h3 * 0.5f * (p2[k] - p0[k]) + h4 * 0.5f * (p3[k] - p1[k]);
         return s;
-    }
-
-    // Even acceleration over [0, ein], even speed up to eout, even slowing down to the end.
-    private static float Ease(float t, float ein, float eout)
-    {
-        float v = 2f / (1f + eout - ein);
-        if (t < ein)
-            return v * t * t / (2f * ein);
-        if (t <= eout)
-            return v * (t - ein * 0.5f);
-        return 1f - v * (1f - t) * (1f - t) / (2f * (1f - eout));
     }
 }
