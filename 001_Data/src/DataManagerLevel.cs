@@ -36,17 +36,25 @@ public static class DataManagerLevel
     }
 
     /// <summary>
-    /// Stars a result earns: the conditions it meets. Falling conditions are time limits, met at
-    /// or under; rising ones are met at or over.
+    /// Falling conditions are time limits.
+    /// </summary>
+    public static bool isTimeLimit(UDataLevelConfig data)
+    {
+        List<int> conditions = getStarCondition(data);
+        return conditions.Count > 1 && conditions[0] > conditions[1];
+    }
+
+    /// <summary>
+    /// Stars a result earns: the conditions it meets. Time limits are met at or under; rising
+    /// conditions at or over.
     /// </summary>
     public static int getResultStarNum(UDataLevelConfig data, int resultNum)
     {
-        List<int> conditions = getStarCondition(data);
-        bool isTimeLimit = conditions.Count > 1 && conditions[0] > conditions[1];
+        bool timeLimit = isTimeLimit(data);
         int starNum = 0;
-        foreach (int condition in conditions)
+        foreach (int condition in getStarCondition(data))
         {
-            if (isTimeLimit ? resultNum <= condition : resultNum >= condition) starNum++;
+            if (timeLimit ? resultNum <= condition : resultNum >= condition) starNum++;
         }
         return starNum;
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -74,7 +75,7 @@ public class LevelModelManager : MonoBehaviour
     /// </summary>
     public void AdjustCameraAuto()
     {
-        CameraParam param = CfgManager.Load<System.Collections.Generic.Dictionary<int, CameraParam>>("cameraCfg")[cameraID];
+        CameraParam param = CfgManager.Load<Dictionary<int, CameraParam>>("cameraCfg")[cameraID];
         CameraFollow follow = CameraFollow.Instance;
         follow.isFollowTarget = param.isFollowTarget;
         follow.isAutoRotate = param.isAutoRotate;
@@ -98,10 +99,9 @@ public class LevelModelManager : MonoBehaviour
     /// The number the stars count: the run's time on a level whose conditions fall (a time limit), the
     /// distance on a 平推距离 level, the coins picked up on a 吃金币 level, else the target's progress.
     /// </summary>
-    public int GetResultNum()
+    int GetResultNum()
     {
-        System.Collections.Generic.List<int> conditions = DataManagerLevel.getStarCondition(level);
-        if (conditions.Count > 1 && conditions[0] > conditions[1])
+        if (DataManagerLevel.isTimeLimit(level))
             return (int)DynamicData.RunTime;
         if (type == LevelType.平推距离)
             return (int)DynamicData.RunDistance;

@@ -371,10 +371,10 @@ public class Part006RunTests
         Assert.Same(pipes, last);
         Assert.False(last.transform.Find("PipeHeads").gameObject.activeSelf);
         Assert.Equal(last.trackMesh.vertices, last.trackObj.GetComponent<MeshCollider>().sharedMesh.vertices);
-        // Level 3 is a time limit (90, 60, 45 s): its result is the run's time.
+        // Level 3 is a time limit (90, 60, 45 s): its result, recorded as the level's best, is the run's time.
         RunScene.RunTo(1000);
-        Assert.Equal((int)DynamicData.RunTime, LevelModelManager.Instance.GetResultNum());
         Assert.InRange(DynamicData.RunTime, 10f, 45f);
         Assert.Equal(3, PlayerPrefs.GetInt("KaiJiaCurStar"));
+        Assert.Contains("#3,1,3," + (int)DynamicData.RunTime + "#", PlayerPrefs.GetString("complete_message"));
     }
 }
