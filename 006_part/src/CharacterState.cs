@@ -11,7 +11,7 @@ public abstract class CharacterState
     /// <summary>The factor of CharacterControl.GetCurrentSpeed.</summary>
     public static float speedMultiplier = 1f;
     /// <summary>Lanes change at this speed (units a second).</summary>
-    public const float ShiftSpeed = 15f;
+    const float ShiftSpeed = 15f;
 
     [NonSerialized] public CharacterControl owner;
     protected Character character { get { return owner.character; } }

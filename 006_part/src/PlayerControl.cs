@@ -15,9 +15,7 @@ public class PlayerControl : CharacterControl
     /// <summary>Called with the distance ahead to clear when the player comes back to life.</summary>
     public Action<float> resurrectClearObstcleEvent;
     /// <summary>Seconds the hurt effect shows.</summary>
-    public float hurtEffectTime = 1f;
-    /// <summary>Where the player comes back after dying; null for the default point.</summary>
-    [NonSerialized] public Transform resurrectPoint;
+    const float hurtEffectTime = 1f;
     float hurtEffectLeft;
 
     protected override void Awake()
@@ -107,9 +105,9 @@ public class PlayerControl : CharacterControl
             OnDead();
     }
 
+    /// <summary>Where the player would come back after dying (null: the default point); nothing brings him back, so it is not kept.</summary>
     public void SetResurrectDistance(Transform point)
     {
-        resurrectPoint = point;
     }
 
     public override void OnHurt()

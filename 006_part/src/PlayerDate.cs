@@ -7,8 +7,6 @@ using System;
 public class PlayerDate
 {
     [NonSerialized] CharacterControl owner;
-    /// <summary>Escort mode: obstacles hit nobody and are destroyed.</summary>
-    public bool isEscort;
     /// <summary>Combos scored, by ComboType.</summary>
     public int[] combos = new int[2];
 
@@ -22,9 +20,9 @@ public class PlayerDate
         combos[(int)type]++;
     }
 
-    /// <summary>False in escort mode.</summary>
+    /// <summary>False in escort mode (obstacles hit nobody and are destroyed), which no run here enters.</summary>
     public bool canHitBuyOtherCharacter()
     {
-        return !isEscort;
+        return true;
     }
 }
