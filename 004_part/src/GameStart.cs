@@ -11,6 +11,8 @@ public class GameStart : MonoBehaviour
     public MapScroller map;
     public UI_Physical physical;
     public float nodeSpacing = 300;
+    DropBoxController dropBox;
+    int enterMapTimes = 1;
 
     void Start()
     {
@@ -50,9 +52,6 @@ public class GameStart : MonoBehaviour
         map.StartCoroutine(map.generalCollider(0, count * nodeSpacing));
         physical.gameObject.SetActive(true);
     }
-
-    DropBoxController dropBox;
-    int enterMapTimes = 1;
 
     /// <summary>Each level's node shows the level and its progress.</summary>
     void BindNodes()

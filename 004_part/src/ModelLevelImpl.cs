@@ -26,10 +26,11 @@ public class ModelLevelImpl : ModelLevelInterface
         }
         Debug.Log("game over: " + OnGameOver + " scene " + index + " level " + ModelLevelManager.instance.CurLevelID);
         GameControl.LeaveRun();
+        GameStart map = Object.FindObjectOfType<GameStart>();
         if (OnGameOver == 4 && ModelLevelManager.instance.getModelLevelMessage(ModelLevelManager.instance.CurLevelID) != null)
             GameControl.EnterRun();
-        else if (Object.FindObjectOfType<GameStart>() != null)
-            Object.FindObjectOfType<GameStart>().OnBackToMap(UPlayerUtils.GetInt("KaiJiaCurStar", 0) > 0);
+        else if (map != null)
+            map.OnBackToMap(UPlayerUtils.GetInt("KaiJiaCurStar", 0) > 0);
     }
 
     public bool DropBox() { return true; }

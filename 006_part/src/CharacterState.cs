@@ -199,7 +199,7 @@ public abstract class CharacterState
         Vector3 side = owner.trans.right;
         float off = Vector3.Dot(move, side);
         if (Mathf.Abs(off) > ShiftSpeed * dt)
-            off = System.Math.Sign(off) * ShiftSpeed * dt;
+            off = Math.Sign(off) * ShiftSpeed * dt;
         else if (character.isShiftMove)
         {
             character.isShiftMove = false;

@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The run scene's root manager: it holds the run's tutorial, skills and level, starts the run of the level the
-/// map points at (ModelLevelManager.CurLevelID) and owns the road's looks. Scenes are not loaded here: EnterRun
-/// builds the run scene's root objects and LeaveRun removes them; the map's objects stay.
+/// The run scene's root manager: it holds the run's tutorial, skills and level, and starts the run of the level
+/// the map points at (ModelLevelManager.CurLevelID); the road's looks (music road, flower road, skybox) change
+/// nothing here. Scenes are not loaded here: EnterRun builds the run scene's root objects and LeaveRun removes
+/// them; the map's objects stay.
 /// </summary>
 public class GameControl : MonoBehaviour
 {

@@ -42,10 +42,9 @@ public class Running : CharacterState
         if (ground == null)
             return;
         int keep = character.trackId;
-        character.trackId = 0;
         TrackInfo middle = ground.GetTrackInfo(position, 0);
         float side = Vector3.Dot(position - middle.point, Vector3.Cross(Vector3.up, middle.direction).normalized);
-        character.trackId = Mathf.Clamp((int)System.Math.Round(side / owner.roadWidth), -1, 1);
+        character.trackId = Mathf.Clamp((int)Math.Round(side / owner.roadWidth), -1, 1);
         if (character.trackId != keep)
             character.isShiftMove = true;
     }
