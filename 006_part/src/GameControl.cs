@@ -22,7 +22,8 @@ public class GameControl : MonoBehaviour
 
     /// <summary>
     /// The run scene's root objects: this manager with the run's level, tutorial, end and assets; the player from
-    /// its view (named Player before it wakes); the camera rig that follows it; the HUD; the ground manager.
+    /// its view (named Player before it wakes); the camera rig that follows it (named CameraBox, as the scene's);
+    /// the HUD; the ground manager.
     /// </summary>
     public static void EnterRun()
     {
@@ -38,7 +39,7 @@ public class GameControl : MonoBehaviour
         view.SetActive(true);
         player.name = "Player";
         player.SetActive(true);
-        Instantiate(Resources.Load<GameObject>("MainCamera"));
+        Instantiate(Resources.Load<GameObject>("MainCamera")).name = "CameraBox";
         Instantiate(Resources.Load<GameObject>("GameRunUI"));
         new GameObject("GroundManager").AddComponent<GroundManager>();
     }
