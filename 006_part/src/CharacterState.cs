@@ -11,7 +11,7 @@ public abstract class CharacterState
     /// <summary>The factor of CharacterControl.GetCurrentSpeed.</summary>
     public static float speedMultiplier = 1f;
     /// <summary>Lanes change at this speed (units a second).</summary>
-    public const float ShiftSpeed = 15f;
+    const float ShiftSpeed = 15f;
 
     [NonSerialized] public CharacterControl owner;
     protected Character character { get { return owner.character; } }
@@ -199,7 +199,7 @@ public abstract class CharacterState
         Vector3 side = owner.trans.right;
         float off = Vector3.Dot(move, side);
         if (Mathf.Abs(off) > ShiftSpeed * dt)
-            off = System.Math.Sign(off) * ShiftSpeed * dt;
+            off = Math.Sign(off) * ShiftSpeed * dt;
         else if (character.isShiftMove)
         {
             character.isShiftMove = false;

@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The run scene's root manager: it holds the run's tutorial, skills and level, starts the run of the level the
-/// map points at (ModelLevelManager.CurLevelID) and owns the road's looks. Scenes are not loaded here: EnterRun
-/// builds the run scene's root objects and LeaveRun removes them; the map's objects stay.
+/// The run scene's root manager: it holds the run's tutorial, skills and level, and starts the run of the level
+/// the map points at (ModelLevelManager.CurLevelID); the road's looks (music road, flower road, skybox) change
+/// nothing here. Scenes are not loaded here: EnterRun builds the run scene's root objects and LeaveRun removes
+/// them; the map's objects stay.
 /// </summary>
 public class GameControl : MonoBehaviour
 {
@@ -21,7 +22,8 @@ public class GameControl : MonoBehaviour
 
     /// <summary>
     /// The run scene's root objects: this manager with the run's level, tutorial, end and assets; the player from
-    /// its view (named Player before it wakes); the camera rig that follows it; the HUD; the ground manager.
+    /// its view (named Player before it wakes); the camera rig that follows it (named CameraBox, as the scene's);
+    /// the HUD; the ground manager.
     /// </summary>
     public static void EnterRun()
     {
@@ -37,12 +39,12 @@ public class GameControl : MonoBehaviour
         view.SetActive(true);
         player.name = "Player";
         player.SetActive(true);
-        Instantiate(Resources.Load<GameObject>("MainCamera"));
+        Instantiate(Resources.Load<GameObject>("MainCamera")).name = "CameraBox";
         Instantiate(Resources.Load<GameObject>("GameRunUI"));
         new GameObject("GroundManager").AddComponent<GroundManager>();
     }
 
-    /// <summary>Leaves the run: its root objects go (at once out of the scene, destroyed at the frame's end).</summary>
+    /// <summary>Leaves the run: its root objects and pooled copies go (at once out of the scene, destroyed at the frame's end).</summary>
     public static void LeaveRun()
     {
         GameHelper.isGame = false;
@@ -52,6 +54,7 @@ public class GameControl : MonoBehaviour
                 root.gameObject.SetActive(false);
                 Destroy(root.gameObject);
             }
+        UResourceManager.Clear();
     }
 
     /// <summary>

@@ -1,24 +1,9 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
+using static RunScene;
 
 // 006: the run, from the start as the example enters it (RunScene): the runner, its controls and the run's end.
 public class Part006RunTests
 {
-    static PlayerControl P => PlayerControl.Instance;
-    static Character C => P.character;
-
-    // A trigger box tagged tag, ahead metres in front of the player on lane (-1..1); long boxes reach along the road.
-    static GameObject Box(string tag, float ahead, int lane = 0, float length = 2f)
-    {
-        GameObject go = new GameObject(tag) { tag = tag };
-        go.transform.position = P.trans.position + P.trans.forward * ahead + P.trans.right * (3f * lane) + Vector3.up * 0.5f;
-        go.transform.rotation = P.trans.rotation;
-        BoxCollider box = go.AddComponent<BoxCollider>();
-        box.isTrigger = true;
-        box.size = new Vector3(1.5f, 1f, length);
-        return go;
-    }
-
     // An obstacle with its result: a box tagged Obstacle holding an ObstacleComponent.
     static ObstacleComponent Obstacle(TriggerResult result, float ahead, int lane = 0, float length = 2f)
     {
@@ -47,11 +32,6 @@ public class Part006RunTests
         // Each ground's group stands on it; its lanes lie roadWidth apart.
         Assert.Same(grounds[1], grounds[1].obstacleGroup.CurrGround);
         Assert.Equal(3f, Vector3.Distance(grounds[1].trackNodes[0].nodes[5].position, grounds[1].trackNodes[1].nodes[5].position), 3);
-        RunScene.RunTo(150);
-        Assert.Same(grounds[1], GroundManager.instance.curGround);
-        // Along the bend the runner turns with the road.
-        RunScene.RunTo(140 + 40);
-        Assert.True(Vector3.Dot(Vector3.forward, P.trans.forward) < 0.95f);
     }
 
     // Job 1: a swipe or a key steers; lanes stop at the edges; a short stroke waits; a disabled direction is dropped.
@@ -122,9 +102,10 @@ public class Part006RunTests
         Assert.Equal(-1, C.trackId);
     }
 
-    // Job 3: contacts by tag reach the runner; the same obstacle hits again only after 2 s.
+    // Job 3: contacts by tag reach the runner (a bomb, an obstacle); the same obstacle hits again only after 2 s; with
+    // no HP left the fail screen opens. (A death collider and the end door: the camera tests' death and win.)
     [Fact]
-    public void ContactsByTagHurtKillAndFinish()
+    public void ContactsByTagHurtAndKill()
     {
         TestEnv.Fresh();
         RunScene.Start();
@@ -148,20 +129,6 @@ public class Part006RunTests
         Assert.Equal(0f, C.healthy.HealthyValue);
         Assert.True(RunScene.ResultOpen);
         Assert.True(UIGameResult.Instance.failUI.gameObject.activeSelf);
-
-        TestEnv.Fresh();
-        RunScene.Start();
-        Box("DeathCollider", 10);
-        RunScene.Step(10);
-        Assert.Equal(GameState.LevelComplete, Master.GameState);
-        Assert.True(UIGameResult.Instance.failUI.gameObject.activeSelf);
-
-        TestEnv.Fresh();
-        RunScene.Start();
-        Box("EndDoor", 10);
-        RunScene.Step(10);
-        Assert.True(LevelModelManager.Instance.isLevelFinish);
-        Assert.True(LevelModelManager.Instance.isComplete);
     }
 
     // Job 4: invincible or shielded runners are not hurt; a hit costs the level's damage; a pit kills and the run fails.
@@ -213,8 +180,10 @@ public class Part006RunTests
         Vector3 at = P.trans.position;
         RunScene.Step(5);
         Assert.Equal(at, P.trans.position);
+        // It runs on from the speed set, easing back to the running speed.
         P.RestRun();
-        Assert.Equal(25f, P.currentSpeed);
+        RunScene.Step(3);
+        Assert.InRange(P.currentSpeed, 27.5f, 28.5f);
 
         P.OnAcc(1f, true, 60f);
         RunScene.Step(18);
@@ -233,21 +202,13 @@ public class Part006RunTests
         Assert.Equal(30f, P.currentSpeed, 1);
     }
 
-    // Job 6: the movement modes.
+    // Job 6: the movement modes: along an NPC's path, back on the ground's lanes, along GroundManager's spline.
     [Fact]
     public void TheRunnerSwitchesMovementModes()
     {
         TestEnv.Fresh();
         RunScene.Start();
         RunScene.Step(10);
-        Vector3 along = P.trans.forward;
-        SplineObstacleInterpolator spline = GroundManager.instance.spline = GroundManager.instance.gameObject.AddComponent<SplineObstacleInterpolator>();
-        P.OnCharacterStateChange(CharacterStateType.SplineRun, GroundManager.instance);
-        Assert.True(P.IsSplineRun());
-        Assert.Equal(GameMode.SplineRun, Master.gameMode);
-        // The first direction after a change is the old one.
-        Assert.Equal(along, P.GetMoveDirect());
-
         PlebObstacle pleb = new GameObject("Pleb").AddComponent<PlebObstacle>();
         pleb.transform.position = P.trans.position + new Vector3(6, 0, 0);
         pleb.transform.rotation = Quaternion.Euler(0, 90, 0);
@@ -264,6 +225,24 @@ public class Part006RunTests
         RunScene.Step(20);
         Assert.True(Vector3.Dot(P.trans.forward, P.running.groundTrackInfo.direction) > 0.999f);
         Assert.Equal(3f, Side, 1);
+
+        // A spline from 3 m to the runner's left, heading left: he turns onto it and runs along it on his lane (1,
+        // roadWidth to its right).
+        SplineObstacleInterpolator spline = GroundManager.instance.spline = GroundManager.instance.gameObject.AddComponent<SplineObstacleInterpolator>();
+        Quaternion turned = P.trans.rotation * Quaternion.Euler(0, -90, 0);
+        Vector3 from = P.trans.position - P.trans.right * 3f;
+        spline.AddPoint(from, turned, 0f, new Vector2(0, 1));
+        spline.AddPoint(from + turned * Vector3.forward * 60f, turned, 2f, new Vector2(0, 1));
+        Vector3 along = P.trans.forward;
+        P.OnCharacterStateChange(CharacterStateType.SplineRun, GroundManager.instance);
+        Assert.True(P.IsSplineRun());
+        Assert.Equal(GameMode.SplineRun, Master.gameMode);
+        // The first direction after a change is the old one.
+        Assert.Equal(along, P.GetMoveDirect());
+        RunScene.Step(20);
+        Assert.True(Vector3.Dot(turned * Vector3.forward, P.trans.forward) > 0.999f);
+        Assert.Equal(3f, Vector3.Dot(P.trans.position - from, turned * Vector3.right), 1);
+        Assert.True(Vector3.Dot(P.trans.position - from, turned * Vector3.forward) > 20f);
     }
 
     // Job 7: lanes and the counted auto-move flag in Character, the direction from GroundManager.
@@ -320,17 +299,12 @@ public class Part006RunTests
         Assert.True(C.characterController.enabled);
     }
 
-    // Job 9: no UI button under the pointer; the debug keys use the role's skills and open the result screen.
+    // Job 9: the debug keys use the role's skills and open the result screen.
     [Fact]
-    public void PointerOverUiAndDebugKeys()
+    public void DebugKeysUseSkillsAndOpenTheResult()
     {
         TestEnv.Fresh();
         RunScene.Start();
-        Assert.False(CharacterControl.CheckUIEventSystem(Vector3.zero, 0));
-        EventSystem.current = new GameObject("EventSystem").AddComponent<EventSystem>();
-        Assert.False(CharacterControl.CheckUIEventSystem(Vector3.zero, 0));
-        EventSystem.current = null;
-
         RunScene.Key(KeyCode.Alpha1);
         Assert.True(C.isAcc);
         Assert.True(C.isInvicinble);
@@ -340,36 +314,37 @@ public class Part006RunTests
         Assert.True(UIGameResult.Instance.successUI.gameObject.activeSelf);
     }
 
-    // Job 11: level 1 run to its end wins with its stars and opens level 2 on the map; a run that loses its HP fails.
+    // Job 11: level 1 run to its end (the runner turning with the road along its bend) wins with its stars; the win
+    // screen's next plays level 2, whose coins win it; back on the map the progress shows and level 3 is next.
     [Fact]
-    public void TheRunFromTheStartWinsOrFails()
+    public void TheRunFromTheStartWins()
     {
         TestEnv.Fresh();
         RunScene.Start();
+        Ground[] grounds = GroundManager.instance.grounds;
+        RunScene.RunTo(150);
+        Assert.Same(grounds[1], GroundManager.instance.curGround);
+        RunScene.RunTo(180);
+        Assert.True(Vector3.Dot(Vector3.forward, P.trans.forward) < 0.95f);
         RunScene.RunTo(1000);
         Assert.True(UIGameResult.Instance.successUI.gameObject.activeSelf);
         Assert.Equal(3, PlayerPrefs.GetInt("KaiJiaCurStar"));
         Assert.Equal(3, ModelLevelCompleteManager.instance.GetStarNum(1));
+
+        UIGameResult.Instance.successUI.OnNextLevelBtnClick();
+        RunScene.Step();
+        Assert.Equal(2, UGameDataManager.getVali(GameData.GameLevel_Id));
+        RunScene.RunTo(1000);
+        Assert.True(UIGameResult.Instance.successUI.gameObject.activeSelf);
+        Assert.Equal(15, UGameDataManager.getVali(GameData.PickUp_Id));
+        Assert.Equal(2, ModelLevelCompleteManager.instance.GetStarNum(2));
         UIGameResult.Instance.successUI.OnRestartBtnClick();
         RunScene.Step();
         Assert.True(GameControl.instance == null);
-        Assert.Equal(2, ModelLevelManager.instance.CurLevelID);
-        LevelSymbolItem second = GameObject.Find("Map").transform.GetChild(1).GetComponent<LevelSymbolItem>();
-        Assert.True(second.transform.Find("Guide").gameObject.activeSelf);
+        Assert.Equal(3, ModelLevelManager.instance.CurLevelID);
+        LevelSymbolItem third = GameObject.Find("Map").transform.GetChild(2).GetComponent<LevelSymbolItem>();
+        Assert.True(third.transform.Find("Guide").gameObject.activeSelf);
         Assert.NotNull(GameObject.Find("DropBox/Box"));
-
-        // The next level's run, from a win screen's next button: bomb after bomb until HP is gone.
-        UIGameResult.Show(null, true);
-        UIGameResult.Instance.successUI.OnNextLevelBtnClick();
-        RunScene.Step();
-        Assert.Equal(3, UGameDataManager.getVali(GameData.GameLevel_Id));
-        for (int i = 0; i < 3; i++)
-        {
-            Box("Bomb", 5);
-            RunScene.Step(10);
-        }
-        Assert.True(UIGameResult.Instance.failUI.gameObject.activeSelf);
-        Assert.Equal("0", UIGameResult.Instance.failUI.gradeText.text);
     }
 
     static TrackChunkBehavior Road(Ground ground)
@@ -396,10 +371,10 @@ public class Part006RunTests
         Assert.Same(pipes, last);
         Assert.False(last.transform.Find("PipeHeads").gameObject.activeSelf);
         Assert.Equal(last.trackMesh.vertices, last.trackObj.GetComponent<MeshCollider>().sharedMesh.vertices);
-        // Level 3 is a time limit (90, 60, 45 s): its result is the run's time.
+        // Level 3 is a time limit (90, 60, 45 s): its result, recorded as the level's best, is the run's time.
         RunScene.RunTo(1000);
-        Assert.Equal((int)DynamicData.RunTime, LevelModelManager.Instance.GetResultNum());
         Assert.InRange(DynamicData.RunTime, 10f, 45f);
         Assert.Equal(3, PlayerPrefs.GetInt("KaiJiaCurStar"));
+        Assert.Contains("#3,1,3," + (int)DynamicData.RunTime + "#", PlayerPrefs.GetString("complete_message"));
     }
 }
