@@ -174,10 +174,10 @@ public class Part004LevelTests
         Assert.Equal(3, M.getAllStarNumbers());
         Assert.Equal(2, M.getNextChanllegeLevel());
 
-        Assert.True(M.isChallegeFail(49));
-        Assert.False(M.isChallegeFail(50));
-        ChallengeFailedResultMessage failed = M.challengeFailed(49);
-        Assert.Equal(49, failed.targetPoint);
+        Assert.True(M.isChallegeFail(5));
+        Assert.False(M.isChallegeFail(6));
+        ChallengeFailedResultMessage failed = M.challengeFailed(5);
+        Assert.Equal(5, failed.targetPoint);
         Assert.Equal(4, failed.gameType);
         // Level 3 is a time limit: less is better.
         M.CurLevelID = 3;
