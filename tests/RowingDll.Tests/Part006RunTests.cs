@@ -78,7 +78,8 @@ public class Part006RunTests
         Assert.Equal(0, C.trackId);
     }
 
-    // Job 2: while the tutorial waits for a gesture, only that one passes and it ends the step.
+    // Job 2: while the tutorial waits for a gesture, only that one passes, and a step ends only on its own gesture
+    // given during it (a wrong first swipe, or a wrong one in a step that waits for what the one before did, does not).
     [Fact]
     public void TheTutorialLetsOnlyItsGestureThrough()
     {
@@ -86,20 +87,25 @@ public class Part006RunTests
         RunScene.Start();
         TutorialManager tutorial = GameControl.instance.tutorialManager;
         tutorial.isTutorial = true;
-        tutorial.curGesture = Gesture.swipeUp;
-        tutorial.inputGesture = Gesture.swipeDown;
-        RunScene.Swipe(SwipeDir.Up);
-        Assert.False(C.isJump);
-        tutorial.isEnableInput = true;
+        tutorial.curGesture = Gesture.swipeLeft;
         RunScene.Swipe(SwipeDir.Left);
         Assert.Equal(0, C.trackId);
-        Assert.True(tutorial.isTutorial);
+        tutorial.isEnableInput = true;
         RunScene.Swipe(SwipeDir.Up);
-        Assert.True(C.isJump);
-        Assert.Equal(Gesture.swipeUp, tutorial.inputGesture);
-        Assert.False(tutorial.isTutorial);
+        Assert.False(C.isJump);
+        Assert.True(tutorial.isTutorial);
         RunScene.Swipe(SwipeDir.Left);
         Assert.Equal(-1, C.trackId);
+        Assert.False(tutorial.isTutorial);
+
+        tutorial.curGesture = Gesture.swipeDown;
+        tutorial.isTutorial = true;
+        RunScene.Swipe(SwipeDir.Down);
+        Assert.False(tutorial.isTutorial);
+        tutorial.isTutorial = true;
+        RunScene.Swipe(SwipeDir.Right);
+        Assert.Equal(-1, C.trackId);
+        Assert.True(tutorial.isTutorial);
     }
 
     // Job 3: contacts by tag reach the runner (a bomb, an obstacle); the same obstacle hits again only after 2 s; with
