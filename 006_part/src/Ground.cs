@@ -34,7 +34,7 @@ public class Ground : MonoBehaviour
     public Transform StartPoint;
     [NonSerialized] public TrackChunk[] chunks;
     /// <summary>The road's distance from the level's start at each node.</summary>
-    float[] distances;
+    [NonSerialized] public float[] distances;
     TrackChunkBehavior[] behaviors;
     static TrackPointGenerator pointGenerator = new TrackPointGenerator();
 

@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// The run's grounds: builds them from the level's view (Resources/Levels/&lt;levelId&gt;), follows the player
 /// over them (the ground he is on shows its obstacles and its road and the next one's road; the one he has left
-/// puts them back) and gives the direction along them.
+/// puts them back) and gives the direction along them. Its spline is the level's road (the middle lane's nodes,
+/// each at the road's distance there), which SplineRun follows.
 /// </summary>
 public class GroundManager : MonoBehaviour
 {
@@ -25,7 +26,10 @@ public class GroundManager : MonoBehaviour
         gameObject.AddComponent<TrackChunkBehaviorPool>();
     }
 
-    /// <summary>Builds the level's grounds in their order, the road's lanes laneWidth apart; no ground is current yet.</summary>
+    /// <summary>
+    /// Builds the level's grounds in their order, the road's lanes laneWidth apart, and the spline along their road;
+    /// no ground is current yet.
+    /// </summary>
     public void LoadLevel(int levelId, float laneWidth)
     {
         if (level != null)
@@ -39,6 +43,16 @@ public class GroundManager : MonoBehaviour
         grounds = level.GetComponentsInChildren<Ground>();
         for (int i = 0; i < grounds.Length; i++)
             grounds[i].Init(i > 0 ? grounds[i - 1] : null, laneWidth);
+        if (spline == null)
+            spline = gameObject.AddComponent<SplineObstacleInterpolator>();
+        spline.Reset();
+        foreach (Ground ground in grounds)
+        {
+            // A ground's first node is the one before's last.
+            for (int k = ground.preGround != null ? 1 : 0; k < ground.distances.Length; k++)
+                spline.AddPoint(ground.trackNodes[1].nodes[k].position, ground.trackNodes[1].nodes[k].rotation, ground.distances[k], new Vector2(0, 1));
+        }
+        spline.StartInterpolation(true, ObstacleWrapMode.ONCE);
         curGround = null;
     }
 

@@ -2,8 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Running along the ground manager's spline: its time runs with the run's, the spline's pose at that time gives
-/// the direction, and the lanes lie roadWidth apart across it.
+/// Running along the ground manager's spline, whose time is the road's distance: it starts where the run has got to
+/// and goes on by the distance run; the spline's pose there gives the direction, and the lanes lie roadWidth apart
+/// across it.
 /// </summary>
 [Serializable]
 public class SplineRun : CharacterState
@@ -14,7 +15,7 @@ public class SplineRun : CharacterState
     public void Reset(SplineObstacleInterpolator spline)
     {
         this.spline = spline;
-        time = 0;
+        time = DynamicData.RunDistance;
     }
 
     public override Vector3 GetMoveDirect()
@@ -34,7 +35,7 @@ public class SplineRun : CharacterState
 
     public override Vector3 UpdateState(float dt)
     {
-        time += dt;
+        time += owner.currentSpeed * dt;
         return base.UpdateState(dt);
     }
 }

@@ -232,23 +232,21 @@ public class Part006RunTests
         Assert.True(Vector3.Dot(P.trans.forward, P.running.groundTrackInfo.direction) > 0.999f);
         Assert.Equal(3f, Side, 1);
 
-        // A spline from 3 m to the runner's left, heading left: he turns onto it and runs along it on his lane (1,
-        // roadWidth to its right).
-        SplineObstacleInterpolator spline = GroundManager.instance.spline = GroundManager.instance.gameObject.AddComponent<SplineObstacleInterpolator>();
-        Quaternion turned = P.trans.rotation * Quaternion.Euler(0, -90, 0);
-        Vector3 from = P.trans.position - P.trans.right * 3f;
-        spline.AddPoint(from, turned, 0f, new Vector2(0, 1));
-        spline.AddPoint(from + turned * Vector3.forward * 60f, turned, 2f, new Vector2(0, 1));
+        // Along the level's road (GroundManager's spline) from where the run has got to: in the bend of its second
+        // ground (from 100 m, 45 degrees to the right over 60 m) he turns with the road, on his lane.
+        C.isInvicinble = true;
         Vector3 along = P.trans.forward;
         P.OnCharacterStateChange(CharacterStateType.SplineRun, GroundManager.instance);
         Assert.True(P.IsSplineRun());
         Assert.Equal(GameMode.SplineRun, Master.gameMode);
         // The first direction after a change is the old one.
         Assert.Equal(along, P.GetMoveDirect());
-        RunScene.Step(20);
-        Assert.True(Vector3.Dot(turned * Vector3.forward, P.trans.forward) > 0.999f);
-        Assert.Equal(3f, Vector3.Dot(P.trans.position - from, turned * Vector3.right), 1);
-        Assert.True(Vector3.Dot(P.trans.position - from, turned * Vector3.forward) > 20f);
+        RunScene.Step(60);
+        TrackInfo road = GroundManager.instance.grounds[1].GetTrackInfo(P.trans.position, 0);
+        Assert.InRange(road.distance, 120f, 160f);
+        Assert.True(Vector3.Dot(along, P.trans.forward) < 0.97f);
+        Assert.True(Vector3.Dot(road.direction, P.trans.forward) > 0.99f);
+        Assert.Equal(3f, Vector3.Dot(P.trans.position - road.point, P.trans.right), 0);
     }
 
     // Job 7: lanes and the counted auto-move flag in Character, the direction from GroundManager.
