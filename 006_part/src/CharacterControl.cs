@@ -590,6 +590,7 @@ public class CharacterControl : MonoBehaviour
 		else if (fingerCount == 1)
 		{
 			Touch touch = Input.GetTouch(0);
+			if (touch.phase == TouchPhase.Began) mouse = Vector2.zero;
 			FingerSlideLogic(touch.position);
 
 			if (touch.phase == TouchPhase.Began)

@@ -17,6 +17,7 @@ public class PlayerControl : CharacterControl
     /// <summary>Seconds the hurt effect shows.</summary>
     const float hurtEffectTime = 1f;
     float hurtEffectLeft;
+    bool fingerDown;
 
     protected override void Awake()
     {
@@ -42,8 +43,13 @@ public class PlayerControl : CharacterControl
         DynamicData.RunTime += Time.deltaTime;
         if (character.IsAutoMove)
             return;
-        HandleControls();
-        HandleDebugControls();
+        // A finger's stroke is the touches' alone, read on the frame after the finger lifts too (which ends it); keys
+        // and the mouse play while no finger is down.
+        if (Input.touchCount > 0 || fingerDown)
+            HandleControls();
+        fingerDown = Input.touchCount > 0;
+        if (!fingerDown)
+            HandleDebugControls();
         if (Master.GameState != GameState.Running)
             return;
         Vector3 dir = GetMoveDirect();

@@ -297,9 +297,9 @@ public class Part006PickupTests
         Assert.Equal(2, ui.comboHits.Count(h => h));
     }
 
-    // Job 7: in boss slide mode a finger stroke onto an enemy (layer Slide) hurts it by the player's attack, 2% to 8%
-    // more, doubled on a crit; turning back on the same enemy hits again; a dead enemy takes no more. (The host moves
-    // the mouse with the finger, as Unity does on a touch screen.)
+    // Job 7: in boss slide mode each finger stroke onto an enemy (layer Slide) hurts it once by the player's attack, 2%
+    // to 8% more, doubled on a crit, whether the mouse stays put or the host moves it with the finger (as Unity does on
+    // a touch screen); turning back on the same enemy hits again; a dead enemy takes no more.
     [Fact]
     public void Enemies_AStrokeAcrossHurtsByTheDamageRule()
     {
@@ -314,17 +314,41 @@ public class Part006PickupTests
         EnemyBase enemy = obj.AddComponent<EnemyBase>();
         enemy.curHP = 1000;
         float hp = enemy.curHP;
-        // The finger dx pixels beside the enemy, which keeps 12 m ahead of the runner.
-        void Finger(float dx, TouchPhase phase)
+        bool follow = false;
+        // The point dx pixels beside the enemy, which keeps 12 m ahead of the runner.
+        Vector2 At(float dx)
         {
             obj.transform.position = P.trans.position + P.trans.forward * 12 + Vector3.up;
-            Vector2 at = (Vector2)cam.WorldToScreenPoint(obj.transform.position) + new Vector2(dx, 0);
-            Input.SetTouches(new Touch { position = at, phase = phase });
-            Input.mousePosition = at;
+            return (Vector2)cam.WorldToScreenPoint(obj.transform.position) + new Vector2(dx, 0);
+        }
+        void Finger(float dx, TouchPhase phase)
+        {
+            Input.SetTouches(new Touch { position = At(dx), phase = phase });
+            if (follow) Input.mousePosition = At(dx);
+            RunScene.Step();
+        }
+        void Mouse(float dx, bool held)
+        {
+            Input.mousePosition = At(dx);
+            Input.SetMouseButton(0, held);
             RunScene.Step();
         }
         float Hit() { float d = hp - enemy.curHP; hp = enemy.curHP; return d; }
 
+        // With no finger down a mouse drag across it hits once; so does each finger stroke across it and off, the
+        // finger lifted after each: the first with the mouse left where it is, then with it following.
+        Mouse(-150, true);
+        Mouse(150, true);
+        Mouse(150, false);
+        Assert.InRange(Hit(), 102f, 108f);
+        for (int stroke = 0; stroke < 2; stroke++, follow = true)
+        {
+            Finger(-150, TouchPhase.Began);
+            Finger(150, TouchPhase.Moved);
+            Finger(150, TouchPhase.Ended);
+            RunScene.Step();
+            Assert.InRange(Hit(), 102f, 108f);
+        }
         Finger(-150, TouchPhase.Began);
         Finger(30, TouchPhase.Moved);
         Assert.InRange(Hit(), 102f, 108f);
