@@ -205,8 +205,8 @@ public class Part006PickupTests
     }
 
     // Job 2: the level's groups show when the player reaches their ground, in place; a group of its own distance shows
-    // within it and its pickups fall onto their places; a trigger group shows when the player enters it, its pickups
-    // coming in on a parabola.
+    // within it and its pickups fall onto their places; a trigger group shows when the player enters it, its coins
+    // (which spin) coming in on a parabola onto their places.
     [Fact]
     public void PickupGroups_ShowByDistanceOrTriggerInPlaceFallingOrOnAParabola()
     {
@@ -219,7 +219,7 @@ public class Part006PickupTests
         fall.distance = 20;
         fall.effectType = SpawnGroupEffectType.匀速下落;
         fall.height = 4;
-        PickupSpawnGroup arc = NewGroup(3, new Vector3(3, 1, 20));
+        PickupSpawnGroup arc = NewGroup(1, new Vector3(3, 1, 20));
         arc.transform.localPosition = new Vector3(0, 0, 40);
         arc.spawnGroupTriggerType = SpawnGroupTriggerType.触发器激活;
         arc.effectType = SpawnGroupEffectType.抛物线;
@@ -363,17 +363,17 @@ public class Part006PickupTests
         Assert.Equal(0f, Hit());
     }
 
-    // Job 8: every coin of the level turns with the one shared spin of its key, Speed degrees a second.
+    // Job 8: every coin of the level turns (its model) with the one shared spin of its key, Speed degrees a second.
     [Fact]
     public void Coins_SpinTogether()
     {
         TestEnv.Fresh();
         RunScene.Start(1);
-        RunScene.Step();
+        RunScene.Step(2);
         GoldRot[] rots = Group(0).pickupGroups[0].GetComponentsInChildren<GoldRot>();
         float y0 = rots[0].transform.localRotation.eulerAngles.y;
         RunScene.Step(3);
-        rots = rots.Where(r => r.gameObject.activeSelf).ToArray();
+        rots = rots.Where(r => r.gameObject.activeInHierarchy).ToArray();
         Assert.True(rots.Length > 2);
         Assert.All(rots, r => Assert.True(r.transform.localRotation == rots[0].transform.localRotation));
         Assert.Equal((y0 + 200 * 3 * Program.Frame) % 360, rots[0].transform.localRotation.eulerAngles.y, 1);
