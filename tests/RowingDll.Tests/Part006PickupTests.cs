@@ -102,6 +102,13 @@ public class Part006PickupTests
         Assert.Equal(1, pet.petLevel);
         Near(Vector3.one, pet.transform.localScale);
         Assert.Equal("petPreviewSkill1(Clone)", scene.GetComponentsInChildren<PreviewSkill>(true)[0].name);
+
+        // The other role and pets of the tables have their models and skills too.
+        PreviewSkillScene.Show(video, 1002);
+        PreviewSkillScene.Show(video, 18004);
+        Host.Step(0.1f);
+        Assert.Equal("pet_4(Clone)", scene.GetComponentInChildren<PetModelController>().name);
+        Assert.Equal("petPreviewSkill2(Clone)", scene.GetComponentsInChildren<PreviewSkill>(true).Single().name);
     }
 
     // Job 4 (data): the music tape obstacle keeps its tapes, points and control points in its ObstacleComponentNormalVO
