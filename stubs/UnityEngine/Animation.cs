@@ -27,10 +27,9 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Legacy animation: clips by name (clip and the view's m_Animations). Play (or CrossFade, which does not blend
-    /// here) makes one state play from the time it has (0 once stopped or ended); its time advances by speed on the
-    /// host's frames, and a clip that does not loop, ping-pong or clamp forever stops at its length (time back to 0),
-    /// when the clip PlayQueued asked for next starts.
+    /// Legacy animation: clips by name (clip and the view's m_Animations). Play makes one state play from the time it
+    /// has (0 once stopped or ended); its time advances by speed on the host's frames, and a clip that does not loop,
+    /// ping-pong or clamp forever stops at its length (time back to 0), when the clip PlayQueued asked for next starts.
     /// </summary>
     public sealed class Animation : Behaviour
     {
@@ -68,7 +67,6 @@ namespace UnityEngine
             if (!ticking) { ticking = true; Host.Tickers.Add(Advance); }
             return true;
         }
-        public void CrossFade(string animation, float fadeLength = 0.3f) => Play(animation);
         [System.NonSerialized] bool ticking;
         readonly Queue<string> queued = new Queue<string>();
         bool Advance(float dt)

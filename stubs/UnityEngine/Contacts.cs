@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>
-    /// Run by Host.Step before Update. A pair of live colliders (box, sphere, capsule, CharacterController; active and
+    /// Run by Host.Step before Update. A pair of live colliders (box, sphere, CharacterController; active and
     /// enabled; on two scene objects) touches when their world bounds overlap, one is a trigger and one object has a
     /// CharacterController or a Rigidbody (on it or a parent). On the first step of a touch both objects' scripts get
     /// OnTriggerEnter(the other collider); when the pair parts, or one collider is disabled, deactivated or destroyed,
