@@ -330,8 +330,9 @@ public class Part006PickupTests
         }
         void Finger(float dx, TouchPhase phase)
         {
-            Input.SetTouches(new Touch { position = At(dx), phase = phase });
-            if (follow) Input.mousePosition = At(dx);
+            Vector2 at = At(dx);
+            Input.SetTouches(new Touch { position = at, phase = phase });
+            if (follow) Input.mousePosition = at;
             RunScene.Step();
         }
         void Mouse(float dx, bool held)
