@@ -52,7 +52,7 @@ public class DataBase {
         int tmpCount = 0;
         if (strs.Length >= 1)
         {
-            int.TryParse(strs[0],out tmpId);
+            if (!int.TryParse(strs[0],out tmpId)) tmpId = -1;
         }
         if (strs.Length >= 2)
         {

@@ -31,7 +31,7 @@ public static class DataManagerPetConfig
             // is the fallback and is not checked, so it is returned even when it is not owned.
             for (int i = pet.Count - 1; i >= 1; i--)
             {
-                if (DataManager.isGet(pet[i]))
+                if (pet[i] != null && DataManager.isGet(pet[i]))
                     return pet[i];
             }
             return pet[0];
@@ -99,8 +99,7 @@ public static class DataManagerPetConfig
                     data = new DataPetConfig();
                     list.Add(data);
                 }
-                // Slots a short last group never fills stay null. The id scans below would
-                // dereference those nulls and throw.
+                // Slots a short last group never fills stay null; the scans below skip them.
                 data.addData(temp[i], temp[i].evolution - 1);
                 if (data.isFull())
                 {
@@ -122,7 +121,7 @@ public static class DataManagerPetConfig
         {
             for (int j = 0; j < list[i].pet.Count; j++)
             {
-                if (list[i].pet[j].id == pet.id)
+                if (list[i].pet[j] != null && list[i].pet[j].id == pet.id)
                 {
                     // Returns the highest owned stage of the group that contains this id, not the
                     // row that was passed in.
@@ -150,7 +149,7 @@ public static class DataManagerPetConfig
         {
             for (int j = 0; j < list[i].pet.Count; j++)
             {
-                if (list[i].pet[j].id == pet.id)
+                if (list[i].pet[j] != null && list[i].pet[j].id == pet.id)
                 {
                     if (evolution >= list[i].pet.Count)
                     {
@@ -237,7 +236,7 @@ public static class DataManagerPetConfig
         {
             for (int j = 0; j < list[i].pet.Count; j++)
             {
-                if (list[i].pet[j].id == id)
+                if (list[i].pet[j] != null && list[i].pet[j].id == id)
                 {
                     return list[i].pet[j];
                 }
@@ -259,7 +258,7 @@ public static class DataManagerPetConfig
         {
             for (int j = 0; j < list[i].pet.Count; j++)
             {
-                if (iter(list[i].pet[j]))
+                if (list[i].pet[j] != null && iter(list[i].pet[j]))
                 {
                     temps.Add(list[i].pet[j]);
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// 技能的管理类
@@ -56,8 +57,8 @@ public static class DataManagerSkill
     public static float GetCDTimeByLevel(this UDataSkill skill, int level)
     {
         // cd holds one comma-separated value per level, indexed from 1. For example, "5,4.5,4" at
-        // level 2 gives 4.5. Parsing follows the current culture's decimal separator.
-        return float.Parse(skill.cd.Split(',')[level - 1]);
+        // level 2 gives 4.5, whatever the device's culture.
+        return float.Parse(skill.cd.Split(',')[level - 1], CultureInfo.InvariantCulture);
     }
 
     /// <summary>
@@ -68,7 +69,7 @@ public static class DataManagerSkill
     public static float GetDurationByLevel(this UDataSkill skill, int level)
     {
         // Same layout as cd. A level beyond the list throws.
-        return float.Parse(skill.durationStr.Split(',')[level - 1]);
+        return float.Parse(skill.durationStr.Split(',')[level - 1], CultureInfo.InvariantCulture);
     }
 
     /// <summary>
@@ -88,7 +89,7 @@ public static class DataManagerSkill
     /// <returns></returns>
     public static float GetDistanceByLevel(this UDataSkill skill, int level)
     {
-        return float.Parse(skill.distanceStr.Split(',')[level - 1]);
+        return float.Parse(skill.distanceStr.Split(',')[level - 1], CultureInfo.InvariantCulture);
     }
 
     /// <summary>
@@ -98,7 +99,7 @@ public static class DataManagerSkill
     /// <returns></returns>
     public static float GetHurtByLevel(this UDataSkill skill, int level)
     {
-        return float.Parse(skill.hurtStr.Split(',')[level - 1]);
+        return float.Parse(skill.hurtStr.Split(',')[level - 1], CultureInfo.InvariantCulture);
     }
 
     /// <summary>

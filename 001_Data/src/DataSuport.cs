@@ -45,9 +45,8 @@ public class DataSuport : UDataSupport
             if (_list == null)
             {
                 _list = new List<UDataBase>();
-                // The owned list is built once on first read and cached; items gained afterwards
-                // are not added, and the fixed order of these calls sets the order of
-                // GetPakcageData output.
+                // The owned list is built anew for each GetPakcageData, so items gained since are
+                // added; the fixed order of these calls sets the order of its output.
                 addData(DataManagerItem.getDataByCondition(data => DataManager.isGet(data)));
                 addData(DataManagerRole.getDatasByCondition(data => DataManager.isGet(data)));
                 addData(DataManagerEquip.getDataByCondition(data => DataManager.isGet(data)));
@@ -75,10 +74,10 @@ public class DataSuport : UDataSupport
     {
         string str = "";
         bool flag = false;
+        _list = null;
         for (int i = 0; i < list.Count; i++)
         {
-            // Entries whose count has dropped to zero stay cached in the list but are skipped
-            // here.
+            // Entries whose count is not above zero are skipped.
             if (DataManager.getCount(list[i]) > 0)
             {
                 // The flag puts a comma before every entry except the first written.

@@ -191,6 +191,9 @@ public class Part001CoreTests
         DataManager.setLevel(4001, 3);
         DataManager.setCount(10, 1);
         Assert.Equal("10_1_1,4001_2_3", support.GetPakcageData());
+        // What is got later is in the next answer.
+        DataManager.setCount(4002, 1);
+        Assert.Equal("10_1_1,4001_2_3,4002_1_1", support.GetPakcageData());
         support.AddItemCount(2, 30);
         Assert.True(support.UseItemCount(2, 10));
         Assert.False(support.UseItemCount(2, 100));

@@ -162,6 +162,33 @@ public class Part001ManagerTests
     }
 
     [Fact]
+    public void APetTableThatIsNotInThreesLeavesAShortLastGroupThatScansPass()
+    {
+        // A seventh row: the last group holds it alone, its other slots stay empty.
+        FieldInfo tables = typeof(UTools.UDataManager).GetField("s_tables", BindingFlags.NonPublic | BindingFlags.Static);
+        FieldInfo cache = typeof(DataManagerPetConfig).GetField("list", BindingFlags.NonPublic | BindingFlags.Static);
+        DataManagerPetConfig.getCount();
+        List<UDataBase> rows = ((Dictionary<Type, List<UDataBase>>)tables.GetValue(null))[typeof(UDataPetConfig)];
+        UDataPetConfig fish = new UDataPetConfig { id = 18007, evolution = 1 };
+        rows.Add(fish);
+        cache.SetValue(null, null);
+        try
+        {
+            Assert.Equal(3, DataManagerPetConfig.getCount());
+            Assert.Same(fish, DataManagerPetConfig.getDataByID(18007));
+            Assert.Null(DataManagerPetConfig.getDataByID(18099));
+            Assert.Same(fish, fish.getPetCurrent());
+            Assert.Null(fish.getPetByEvolution(2));
+            Assert.Equal(new[] { 18004, 18007 }, Ids(DataManagerPetConfig.getDataByCondition(p => p.evolution == 1 && p.id > 18001)));
+        }
+        finally
+        {
+            rows.Remove(fish);
+            cache.SetValue(null, null);
+        }
+    }
+
+    [Fact]
     public void PetEggsTakePiecesHatchAndGrowByLevel()
     {
         UDatasimulatePetConfig egg = DataManagerPet.getDataByID(18050), dragon = DataManagerPet.getDataByID(18051);
@@ -213,6 +240,17 @@ public class Part001ManagerTests
         Assert.Equal(3.5f, dash.GetDurationByLevel(2));
         Assert.Equal(60f, dash.GetDistanceByLevel(2));
         Assert.Equal(2f, dash.GetHurtByLevel(2));
+        // The tables' decimals are read alike where the device writes a decimal comma.
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(new[] { 9f, 3.5f, 60f, 2.5f }, new[] { dash.GetCDTimeByLevel(2), dash.GetDurationByLevel(2), dash.GetDistanceByLevel(2), dash.GetHurtByLevel(3) });
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
         Assert.Equal(2, dash.GetSkillCountByLevel(3));
         Assert.Equal(new[] { 2002 }, Ids(DataManagerSkill.getDataByCondition(s => s.addHp > 0)));
     }
