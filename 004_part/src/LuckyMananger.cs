@@ -14,8 +14,9 @@ public class LuckyMananger : MonoBehaviour {
     {
         get 
         {
-            // Built lazily on first access; init runs once per instance.
-            if (s_instance == null)
+            // Built lazily on first access; init runs once per instance. One made with new compares
+            // equal to null, so the reference itself is checked.
+            if (ReferenceEquals(s_instance, null))
             {
                 s_instance = new LuckyMananger();
                 s_instance.init();

@@ -51,7 +51,6 @@ public class ModelLevelConfig  {
     /// </summary>
     public static void CreateDefaultConfig()
     {
-        // The new config is kept only in a local variable and is not assigned to instance.
-        ModelLevelConfig config = new ModelLevelConfig();
+        instance = new ModelLevelConfig();
     }
 }

@@ -64,12 +64,12 @@ public class TaskFailUI : UPanelBase<TaskFailUI>
         if (isNeedPush)
         {
             pushText.text = pushStringLst[UnityEngine.Random.Range(0, pushStringLst.Count)];
-            menuBtnObj.transform.localPosition = mainBtnNotPushPos;
+            menuBtnObj.transform.localPosition = mainBtnPushlPos;
         }
         else
         {
             pushText.text = notPushStringLst[UnityEngine.Random.Range(0, notPushStringLst.Count)];
-            menuBtnObj.transform.localPosition = mainBtnPushlPos;
+            menuBtnObj.transform.localPosition = mainBtnNotPushPos;
         }
     }
 
