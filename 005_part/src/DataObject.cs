@@ -580,7 +580,7 @@ public class DataObject
         if ( arr == null ) continue;
         for ( int j = 0; j < arr.Length; j++ )
         {
-          AddKey( arr[ j ] );
+          AddKey( arr[ j ] ?? "" );
         }
       }
       else if ( val.type == DataType.Object )
@@ -624,7 +624,8 @@ public class DataObject
 
   /// <summary>
   /// Writes the type as a short, then the entries, then EndOfObject. Entries whose object payload
-  /// is null are dropped entirely, so they read back as missing.
+  /// is null are dropped entirely, so they read back as missing. A null element of an array is
+  /// written as an empty string or an empty object.
   /// </summary>
   void ToBytes( BinaryWriter bw )
   {
@@ -716,7 +717,7 @@ public class DataObject
 
             string[] arr = (string[])val.oValue;
             bw.Write( arr.Length );
-            for ( int j = 0; j < arr.Length; j++ ) bw.Write( (short)writeStringTrable[ arr[ j ] ] );
+            for ( int j = 0; j < arr.Length; j++ ) bw.Write( (short)writeStringTrable[ arr[ j ] ?? "" ] );
           }
           break;
 
@@ -728,7 +729,7 @@ public class DataObject
 
             DataObject[] arr = (DataObject[])val.oValue;
             bw.Write( arr.Length );
-            for ( int j = 0; j < arr.Length; j++ ) arr[ j ].ToBytes( bw );
+            for ( int j = 0; j < arr.Length; j++ ) ( arr[ j ] ?? new DataObject() ).ToBytes( bw );
           }
           break;
 
@@ -747,7 +748,7 @@ public class DataObject
               for ( int k = 0; k < arr2[ j ].Length; k++ )
               {
                 // this in column
-                arr2[ j ][ k ].ToBytes( bw );
+                ( arr2[ j ][ k ] ?? new DataObject() ).ToBytes( bw );
               }
             }
           }

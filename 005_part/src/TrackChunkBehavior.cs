@@ -16,8 +16,8 @@ public class TrackChunkBehavior : MonoBehaviour {
     private static MeshBuilder meshBuilder = new MeshBuilder();
     private static MeshBuilder colliderMeshBuilder = new MeshBuilder();
     /// <summary>
-    /// Allocated by the first chunk that needs shoulders, sized to that chunk's shoulder count; a
-    /// later chunk whose material has more shoulders would index past its end.
+    /// Allocated by the first chunk that needs shoulders, sized to that chunk's shoulder count, and
+    /// grown, never shrunk, by a later chunk whose material has more.
     /// </summary>
     private static MeshBuilder[] roadShoulderMeshBuilder;
     private static MeshBuilder sidewallMeshBuilder = new MeshBuilder();
@@ -454,6 +454,12 @@ public class TrackChunkBehavior : MonoBehaviour {
     }
 
     private void InitRoadShoulderComponts(int count, bool needCollider) {
+        // A reused chunk whose material has another shoulder count builds its shoulders anew.
+        if (roadShoulder != null && roadShoulderMeshFilter.Length != count) {
+            roadShoulder.SetActive(false);
+            Destroy(roadShoulder);
+            roadShoulder = null;
+        }
         //初始化 - 对象 - 第一次使用
         if (roadShoulder == null) {
             roadShoulder = new GameObject("RoadShoulder");
@@ -464,7 +470,7 @@ public class TrackChunkBehavior : MonoBehaviour {
 
             roadShoulderMeshFilter = new MeshFilter[count];
             roadShoulderMeshRenderer = new MeshRenderer[count];
-            roadShoulderMeshBuilder = new MeshBuilder[count];
+            if (roadShoulderMeshBuilder == null || roadShoulderMeshBuilder.Length < count) roadShoulderMeshBuilder = new MeshBuilder[count];
             roadShoulderMesh = new Mesh[count];
             roadShoulderCollider = new MeshCollider[count];
 
@@ -549,6 +555,7 @@ public class TrackChunkBehavior : MonoBehaviour {
 
         if (material) {
             trackMeshRenderer.sharedMaterial = material;
+            trackMeshRenderer.enabled = true;
         } else {
             trackMeshRenderer.enabled = false;
         }
@@ -569,6 +576,7 @@ public class TrackChunkBehavior : MonoBehaviour {
     private void AddSidewallMesh(Mesh mesh, Material material) {
         sidewallMeshFilter.sharedMesh = mesh;
 
+        sidewallMeshRenderer.enabled = true;
         if (material)
             sidewallMeshRenderer.sharedMaterial = material;
         else
@@ -578,6 +586,7 @@ public class TrackChunkBehavior : MonoBehaviour {
     private void AddRoadShoulderMesh(Mesh mesh, Material material, int index) {
         roadShoulderMeshFilter[index].sharedMesh = mesh;
         if (roadShoulderMeshRenderer[index] != null) {
+            roadShoulderMeshRenderer[index].enabled = true;
             if (material)
                 roadShoulderMeshRenderer[index].sharedMaterial = material;
             else
@@ -593,6 +602,7 @@ public class TrackChunkBehavior : MonoBehaviour {
     private void AddExtraSidewallMesh(Mesh mesh, Material material) {
         extraSidewallMeshFilter.sharedMesh = mesh;
 
+        extraSidewallMeshRenderer.enabled = true;
         if (material)
             extraSidewallMeshRenderer.sharedMaterial = material;
         else

@@ -57,6 +57,10 @@ public class Part005Tests
         root.SetStringArray("sa", new[] { "a", "河流" });
         root.SetDataObjectArray("oa", new[] { child, new DataObject() });
         root.SetDataObjectArray2("oa2", new[] { new[] { child }, new DataObject[0] });
+        // Empty slots come back as an empty string and empty objects, in their places.
+        root.SetStringArray("sn", new[] { null, "a" });
+        root.SetDataObjectArray("on", new[] { null, child });
+        root.SetDataObjectArray2("on2", new[] { new DataObject[] { null, child } });
 
         byte[] bytes = DataObject.ToBytes(root);
         DataObject back = DataObject.FromBytes(bytes);
@@ -74,6 +78,9 @@ public class Part005Tests
         DataObject[][] grid = back.GetDataObjectArray2("oa2", null);
         Assert.Equal(new[] { 1, 0 }, new[] { grid[0].Length, grid[1].Length });
         Assert.Equal(7, grid[0][0].type);
+        Assert.Equal(new[] { "", "a" }, back.GetStringArray("sn", null));
+        Assert.Equal(new[] { 0, 7 }, Array.ConvertAll(back.GetDataObjectArray("on", null), o => o.type));
+        Assert.Equal(new[] { 0, 7 }, Array.ConvertAll(back.GetDataObjectArray2("on2", null)[0], o => o.type));
         Assert.Equal(5, back.GetInt("missing", 5));
         Assert.Null(back.GetString("big", null));
 
@@ -429,6 +436,29 @@ public class Part005Tests
         Assert.Same(loaded, MeshOf(again, "Track"));
         Near(new Vector3(17, 0, 10), MeshOf(again, "Track").vertices[35]);
         Assert.False(again.sidewall.activeSelf);
+
+        // Another shoulder count: a new chunk with two, then pooled chunks built with four and two.
+        TrackMaterial half3D = TrackMaterialFactory.Instance.GetMaterial(TrackMaterialType.TrackMaterialType.Half3D);
+        RoadShoulderInfo[] left = half3D.leftRoadShoulder;
+        half3D.leftRoadShoulder = new RoadShoulderInfo[0];
+        try
+        {
+            TrackChunk narrow = TrackChunk.GetStraightChunk(10);
+            narrow.trackType = TrackMaterialType.TrackMaterialType.Half3D;
+            TrackChunkBehavior two = Build(narrow);
+            Assert.Equal(2, two.roadShoulder.transform.childCount);
+            TrackChunkBehaviorPool.Instance.ReturnInstance(again);
+            Assert.Same(again, Build(TrackChunk.GetStraightChunk(10)));
+            Assert.NotNull(again.roadShoulder.transform.Find("RoadShoulder4").GetComponent<MeshFilter>().sharedMesh);
+            TrackChunkBehaviorPool.Instance.ReturnInstance(two);
+            Assert.Same(two, Build(TrackChunk.GetStraightChunk(10)));
+            Assert.Equal(4, two.roadShoulder.transform.childCount);
+            Assert.NotNull(two.roadShoulder.transform.Find("RoadShoulder4").GetComponent<MeshFilter>().sharedMesh);
+        }
+        finally
+        {
+            half3D.leftRoadShoulder = left;
+        }
         again.Clear();
     }
 
