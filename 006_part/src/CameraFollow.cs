@@ -175,7 +175,7 @@ public class CameraFollow : MonoBehaviour {
         {
             waterEffect.SetActive(true);
             // Playing systems are stopped and cleared so a repeat splash restarts from the
-            // beginning. The effect hides itself after one second.
+            // beginning. The effect hides itself one second after the last splash.
             ParticleSystem[] spts = waterEffect.GetComponentsInChildren<ParticleSystem>();
             for (int i = 0; i < spts.Length; i++)
             {
@@ -186,6 +186,7 @@ public class CameraFollow : MonoBehaviour {
                 }
                 spts[i].Play();
             }
+            CancelInvoke("HideWaterEffect");
             Invoke("HideWaterEffect", 1f);
         }
     }

@@ -184,7 +184,8 @@ public class CameraParameterRecorder : MonoBehaviour
             }
             if (restorePreParam)
             {
-                LevelModelManager.Instance.AdjustCameraAuto();
+                if (LevelModelManager.Instance != null)
+                    LevelModelManager.Instance.AdjustCameraAuto();
                 if (restoreDemping)
                 {
                     SetCameraDamping();

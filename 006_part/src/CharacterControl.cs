@@ -1332,6 +1332,9 @@ public class CharacterControl : MonoBehaviour
 	public void StopSpeedParticle()
 	{
 		StopCoroutine("doSpeedupParticle");
+		if (speedUpParticle) speedUpParticle.SetActive(false);
+		if (pushParticle) pushParticle.SetActive(false);
+		if (GameHelper.isGame) GameRunUI.Instance.m_normalUI.SetAccelParticle(false);
 	}
 
     /// <summary>

@@ -31,8 +31,7 @@ public class MoveObstacleAttribute
     public Vector3 pointB;
 
     /// <summary>
-    /// Offsets in Self's space. The moving paths use PointB only. PointA is read only for the
-    /// keyframe direction.
+    /// Offsets in Self's space. The moving paths and the keyframe direction use PointB only.
     /// </summary>
     public Vector3 PointA = new Vector3(0, 0, 2);
 
@@ -201,7 +200,7 @@ public class MoveObstacleAttribute
         }
         else
             delta = keyframeAttribute.time + deltaAnimTime;
-        keyframeAttribute.position = (PointB - PointA).normalized * Speed * delta;
+        keyframeAttribute.position = PointB.normalized * Speed * delta;
         // pathId is 1-based.
         keyframeAttribute.KeyFrameAnimLogic(trans, anim, pathId - 1);
     }
@@ -311,14 +310,14 @@ public class MoveObstacleAttribute
     }
 
     /// <summary>
-    /// The local path runs from the parent's origin to PointB in localPosition. Translate uses
-    /// child's own axes.
+    /// The local path runs from the parent's origin to PointB in localPosition, along the parent's
+    /// axes, whichever way child turns.
     /// </summary>
     private void UpdateMoveSpaceSelf()
     {
         if (!A_B)
         {
-            child.Translate(PointB.normalized * Speed * Time.deltaTime, Space.Self);
+            child.localPosition += PointB.normalized * Speed * Time.deltaTime;
             if (Vector3.Dot(PointB, PointB - child.localPosition) <= 0)
             {
                 child.localPosition = PointB;
@@ -341,7 +340,7 @@ public class MoveObstacleAttribute
         }
         else
         {
-            child.Translate(-PointB.normalized * Speed * Time.deltaTime, Space.Self);
+            child.localPosition -= PointB.normalized * Speed * Time.deltaTime;
             // A non-positive dot means child is back at or behind the origin.
             if (Vector3.Dot(PointB, child.localPosition) <= 0)
             {
@@ -386,8 +385,8 @@ public class MoveObstacleAttribute
         {
             if (triggerTarget == null)
             {
-                // The box is created only once. Its transform is reapplied from the saved info on
-                // every call.
+                // The box is created only once, and so are its collider and trigger script. Its
+                // transform and collider are reapplied from the saved info on every call.
                 triggerTarget = new GameObject("Trigger_Box").transform;
             }
             triggerTarget.parent = parent;
@@ -395,12 +394,15 @@ public class MoveObstacleAttribute
             triggerTarget.localRotation = obsInfo.triggerTargetInfo.localRotation;
             triggerTarget.localScale = obsInfo.triggerTargetInfo.localScale;
 
-            var collider = triggerTarget.gameObject.AddComponent<BoxCollider>();
+            var collider = triggerTarget.GetComponent<BoxCollider>();
+            if (collider == null)
+                collider = triggerTarget.gameObject.AddComponent<BoxCollider>();
             collider.center = obsInfo.triggerTargetInfo.center;
             collider.size = obsInfo.triggerTargetInfo.size;
             collider.isTrigger = true;
             collider.gameObject.layer = LayerMask.NameToLayer("Obstacle");
-            collider.gameObject.AddComponent<ActiveTrigger>();
+            if (collider.GetComponent<ActiveTrigger>() == null)
+                collider.gameObject.AddComponent<ActiveTrigger>();
         }
     }
 
@@ -490,6 +492,6 @@ public class MoveObstacleAttribute
     {
         // The offset is linear in time. For example, PointB (0,0,6) at Speed 3 gives Duration 2,
         // and at 1 s this returns the rotated (0,0,3).
-        return child.rotation * PointB * moveTimer / Duration;
+        return Duration > 0 ? child.rotation * PointB * moveTimer / Duration : Vector3.zero;
     }
 }

@@ -476,7 +476,7 @@ public class ObstacleGroup : MonoBehaviour, IGroup, IRoad
     private void RemoveObstacles()
     {
         // Set before the loops so that ClearDropObs callbacks stop removing entries from
-        // dropObsList while it is being iterated and cleared.
+        // dropObsList while it is being iterated and cleared, and reset after them.
         isClear = true;
         for (int i = 0; i < dropItemList.Count; i++)
         {
@@ -498,6 +498,7 @@ public class ObstacleGroup : MonoBehaviour, IGroup, IRoad
             }
         }
         dropObsList.Clear();
+        isClear = false;
     }
     #region Sort
     private void SortGroupObjects(bool isReverse = false)
@@ -1785,7 +1786,7 @@ public class ObstacleGroup : MonoBehaviour, IGroup, IRoad
                 GameObject obj = new GameObject("复杂事件触发器");
                 obj.layer = LayerMask.NameToLayer("Obstacle");
                 obstacleTriggers[i] = obj.AddComponent<ObstacleTrigger>();
-                Transform parent = GetObstacleContainerTrans(data.obstacleTriggers[i].containerId,true);
+                Transform parent = GetObstacleContainerTrans(data.obstacleTriggers[i].containerId,isPlaying);
                 obj.transform.parent = parent == null ? transform : parent;
                 ObstacleGroupTransition.TransObstalceTrigger(obstacleTriggers[i], data.obstacleTriggers[i]);
             }

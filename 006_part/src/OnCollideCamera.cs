@@ -114,11 +114,11 @@ public class OnCollideCamera : MonoBehaviour {
 
     float GetRightDistance()
     {
-        return Vector3.Dot(transform.right, transform.position - target.position);
+        return Vector3.Dot(transform.right, initPos - target.position);
     }
     float GetUpDistance()
     {
-        return Vector3.Dot(transform.up, transform.position - target.position);
+        return Vector3.Dot(transform.up, initPos - target.position);
     }
 
     bool CheckCollideScreen(Vector3 position)

@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// A skill preview beside a video panel: it stands startDistance ahead of the model; the scene's skill loop (which
-/// nothing starts) reads its timing and animation names.
+/// A skill preview beside a video panel: it stands startDistance ahead of the model; the scene's skill loop reads
+/// its timing and animation names.
 /// </summary>
 public class PreviewSkill : MonoBehaviour
 {

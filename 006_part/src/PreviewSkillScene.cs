@@ -81,6 +81,7 @@ public class PreviewSkillScene : MonoBehaviour
         curPreviewSkill.transform.parent = transform;
         // The skill object sits startDistance ahead of the model, along the model's facing.
         curPreviewSkill.transform.position = model.transform.position + model.transform.forward * curPreviewSkill.startDistance;
+        StartCoroutine("OnSkillUpdate");
     }
 
     void ShowPlayerModel(int itemID)

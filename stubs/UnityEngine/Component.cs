@@ -96,12 +96,16 @@ namespace UnityEngine
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             return Host.Start(this, (IEnumerator)m.Invoke(this, new[] { value }), methodName);
         }
-        /// <summary>Calls the named method after time seconds (on the frame that reaches it), while this behaviour lives.</summary>
+        /// <summary>Calls the named method after time seconds (on the frame that reaches it), while this behaviour lives and unless cancelled.</summary>
         public void Invoke(string methodName, float time)
         {
             float at = Time.time + time;
-            Host.Tickers.Add(dt => { if (Time.time < at) return true; if (Alive(this)) Send(methodName); return false; });
+            int cancels = Cancels(methodName);
+            Host.Tickers.Add(dt => { if (Time.time < at) return true; if (Alive(this) && Cancels(methodName) == cancels) Send(methodName); return false; });
         }
+        [NonSerialized] Dictionary<string, int> m_Cancels;
+        int Cancels(string methodName) => m_Cancels != null && m_Cancels.TryGetValue(methodName, out int n) ? n : 0;
+        public void CancelInvoke(string methodName) => (m_Cancels ??= new Dictionary<string, int>())[methodName] = Cancels(methodName) + 1;
         public void StopCoroutine(string methodName) => Host.Stop(this, c => c.methodName == methodName);
         public void StopAllCoroutines() => Host.Stop(this, c => true);
     }

@@ -106,6 +106,7 @@ public class Part006ObstacleTests
         data.obstacleContainerList = new[] { new ObstacleContainerFieldInfoData { containerId = 3, type = (int)ObstacleContainerType.曲线移动, splineNodePos = nodes } };
         data.shakeCameraTriggers = new[] { new ShakeCameraTriggerData { containerId = 3 } };
         data.tutorialShow = new[] { new TutorialShowData { colliderRadius = 3 } };
+        data.obstacleTriggers = new[] { new ObstacleTriggerData { containerId = 3 } };
 
         ObstacleGroup group = DataSerializableProxyBehavior.CreateDataSerializableProxy(
             new GameObject("Level").transform, data, new ObstacleGroupFactory(), "Group").GetComponent<ObstacleGroup>();
@@ -113,6 +114,7 @@ public class Part006ObstacleTests
         ObstacleContainer container = group.obstacleContainers[0];
         Near(nodes[1], container.splineObstacleAttribute.mTransforms[1].localPosition);
         Assert.Equal(container.transform, group.shakeCameraTriggers[0].transform.parent);
+        Assert.Equal(container.transform, group.obstacleTriggers[0].transform.parent);
         Assert.Equal(3f, group.tutorialShow[0].GetComponent<SphereCollider>().radius);
     }
 
@@ -144,11 +146,16 @@ public class Part006ObstacleTests
         move.activeType = ActiveType.触发器激活;
         move.triggerTarget = new GameObject("Box").transform;
         move.triggerTarget.gameObject.AddComponent<BoxCollider>().size = new Vector3(6, 2, 2);
-        MoveObstacleAttribute moveBack = Copy(boat).moveObstacleAttribute;
+        ObstacleComponent boatBack = Copy(boat);
+        MoveObstacleAttribute moveBack = boatBack.moveObstacleAttribute;
         Near(move.PointB, moveBack.PointB);
         Assert.Equal((6f, false, ActiveType.触发器激活), (moveBack.Speed, moveBack.isLoop, moveBack.activeType));
         Near(new Vector3(6, 2, 2), moveBack.triggerTarget.GetComponent<BoxCollider>().size);
         Assert.NotNull(moveBack.triggerTarget.GetComponent<ActiveTrigger>());
+        // Restored again, the box keeps one collider and one trigger.
+        boatBack.Deserialize(boat.Serialized(), true);
+        Assert.Single(moveBack.triggerTarget.GetComponents<BoxCollider>());
+        Assert.Single(moveBack.triggerTarget.GetComponents<ActiveTrigger>());
 
         ObstacleComponent pad = Place("1006", group, new Vector3(0, 0, 50));
         pad.triggerData.bounceTarget.localPosition = new Vector3(0, 2, 25);
@@ -422,6 +429,14 @@ public class Part006ObstacleTests
         Assert.True(door.localPosition.y > 2.9f);
         StepUntil(() => boat.ObstacleTrans.position != boatAt);
         Assert.InRange(Vector3.Distance(P.trans.position, boat.transform.position), 20, 40);
+
+        // A local path to the default end point, turning as it goes, ends there.
+        Transform self = new GameObject("Mover").transform, model = new GameObject("Model").transform;
+        model.parent = self;
+        MoveObstacleAttribute move = new MoveObstacleAttribute { Self = self, child = model, spaceType = MoveSpaceType.相对局部位置移动, Speed = 4, isLoop = false };
+        move.Reset();
+        for (int i = 0; i < 15; i++) { RunScene.Step(); move.Update(); }
+        Near(move.PointB, model.localPosition);
     }
 
     // Job 10: the sweep knocks away the harmful obstacles it touches ahead, but not a skill-protected one nor one whose

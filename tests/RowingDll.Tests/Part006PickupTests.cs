@@ -85,7 +85,10 @@ public class Part006PickupTests
         Assert.Equal("PreviewSkill2_0(Clone)", skill.name);
         Assert.False(skill.gameObject.activeSelf);
         Near(role.transform.position + role.transform.forward * 3, skill.transform.position);
+        // The skill loop: the stand, then the weapon's pick-up.
+        Assert.True(role.aniControl.animator.GetCurrentAnimatorStateInfo(0).IsName("WeaponStand0"));
         Host.Step(0.1f);
+        Assert.True(role.aniControl.animator.GetCurrentAnimatorStateInfo(0).IsName("WeaponSelect0"));
         Assert.True(scene.gameObject.activeSelf);
 
         video.SetActive(false);
