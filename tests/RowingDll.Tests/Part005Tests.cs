@@ -459,6 +459,15 @@ public class Part005Tests
         {
             half3D.leftRoadShoulder = left;
         }
+
+        // The pipe chunk reused for a longer pipe stretch has its heads at the new ends.
+        TrackChunkBehaviorPool.Instance.ReturnInstance(pipes);
+        TrackChunk longer = TrackChunk.GetStraightChunk(30);
+        longer.trackType = TrackMaterialType.TrackMaterialType.Half3D;
+        longer.trackMeshGenerator = new TrackMeshGeneratorDefault3D { trisCount = 8, showRightTrackEndPipeHead = true };
+        Assert.Same(pipes, Build(longer));
+        Host.Step(0.01f);
+        Near(new Vector3(5, -radius, 30), pipes.transform.Find("PipeHeads/右道终点钢管接头").localPosition);
         again.Clear();
     }
 
