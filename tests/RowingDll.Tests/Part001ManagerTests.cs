@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 
@@ -241,15 +242,15 @@ public class Part001ManagerTests
         Assert.Equal(60f, dash.GetDistanceByLevel(2));
         Assert.Equal(2f, dash.GetHurtByLevel(2));
         // The tables' decimals are read alike where the device writes a decimal comma.
-        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
-        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         try
         {
             Assert.Equal(new[] { 9f, 3.5f, 60f, 2.5f }, new[] { dash.GetCDTimeByLevel(2), dash.GetDurationByLevel(2), dash.GetDistanceByLevel(2), dash.GetHurtByLevel(3) });
         }
         finally
         {
-            System.Globalization.CultureInfo.CurrentCulture = culture;
+            CultureInfo.CurrentCulture = culture;
         }
         Assert.Equal(2, dash.GetSkillCountByLevel(3));
         Assert.Equal(new[] { 2002 }, Ids(DataManagerSkill.getDataByCondition(s => s.addHp > 0)));
