@@ -24,11 +24,11 @@ public static class DataManager
     /// </summary>
     public static int GetCoinCount()
     {
-        return getCount(2);
+        return getCount((int)ItemIDCustom.Coin);
     }
     public static int GetDiamondCount()
     {
-        return getCount(1);
+        return getCount((int)ItemIDCustom.Diamond);
     }
     /// <summary>
     ///     注册数据管理改变的监听 通过id
@@ -136,14 +136,14 @@ public static class DataManager
         sendListener(id);
     }
 
-    public static bool useCount(int id,int useCount)
+    public static bool useCount(int id,int count)
     {
         // Spending is all or nothing: with 5 held, useCount(id, 7) returns false and leaves 5;
         // useCount(id, 5) leaves 0.
         var currentCount = getCount(id);
-        if (currentCount >= useCount)
+        if (currentCount >= count)
         {
-            setCount(id, currentCount - useCount);
+            setCount(id, currentCount - count);
             return true;
         }
         return false;
@@ -215,7 +215,7 @@ public static class DataManager
 
     public static UDataBase getDataByID(int id)
     {
-        return UTools.UDataManager.GetValueById(id) as UDataBase;
+        return UTools.UDataManager.GetValueById(id);
     }
 
     #region 货币支付相关
@@ -262,10 +262,10 @@ public static class DataManager
     }
 
 
-    public static int getDataCurrent(UDataType type, int id = -1)
+    public static int getDataCurrent(UDataType type, int defaultId = -1)
     {
-        // The id argument is the default returned when nothing has been saved for this type.
-        return UPlayerUtils.GetInt("DataManager" + type,id);
+        // The defaultId argument is the default returned when nothing has been saved for this type.
+        return UPlayerUtils.GetInt("DataManager" + type,defaultId);
     }
 
     private static System.Action<bool> s_callbackDealPay;
@@ -298,8 +298,8 @@ public static class DataManager
                 case UDealPayReason.Buy:
                     payItem = UPay.GetPayConfigItem(data.id, countOrLevel, UDealPayReason.Buy);
                     // 看看金币能不能支付
-                    var payItem1 = UPay.GetPayConfigItem(1, payItem.priceInLess, reason);
-                    var payItem2 = UPay.GetPayConfigItem(2, payItem.priceInLess, reason);
+                    var diamondPayItem = UPay.GetPayConfigItem((int)ItemIDCustom.Diamond, payItem.priceInLess, reason);
+                    var coinPayItem = UPay.GetPayConfigItem((int)ItemIDCustom.Coin, payItem.priceInLess, reason);
 
                     // Each currency is checked in turn; when one falls short, a dialog offers to
                     // buy more, and the purchase is abandoned with no callback, so the caller's
@@ -307,73 +307,73 @@ public static class DataManager
                     if (GetCoinCount() < payItem.priceInCoin)
                     {
                         var msg = string.Format("Do you wanna spend ${0} to buy {1} {2}"
-                            , payItem2.priceInRMB, payItem2.count, getDataByID(2).name);
-                        UDataSupport.Instance.ShowCurrencyConfirmDialog(2, payItem.priceInLess, payItem2.chargeId, payItem2.priceInRMB,
-                        msg, new System.Action<bool>((result) =>
+                            , coinPayItem.priceInRMB, coinPayItem.count, getDataByID((int)ItemIDCustom.Coin).name);
+                        UDataSupport.Instance.ShowCurrencyConfirmDialog((int)ItemIDCustom.Coin, payItem.priceInLess, coinPayItem.chargeId, coinPayItem.priceInRMB,
+                        msg, (result) =>
                         {
-                            if (result) payItem2.GiveReward();
-                        }));
+                            if (result) coinPayItem.GiveReward();
+                        });
                         return;
                     }
 
                     if (GetDiamondCount() < payItem.priceInDiamond)
                     {
                         var msg = string.Format("Do you wanna spend ${0} to buy {1} {2}"
-                            , payItem1.priceInRMB, payItem1.count, getDataByID(1).name);
-                        UDataSupport.Instance.ShowCurrencyConfirmDialog(1, payItem.priceInLess, payItem1.chargeId, payItem1.priceInRMB,
-                        msg, new System.Action<bool>((result) =>
+                            , diamondPayItem.priceInRMB, diamondPayItem.count, getDataByID((int)ItemIDCustom.Diamond).name);
+                        UDataSupport.Instance.ShowCurrencyConfirmDialog((int)ItemIDCustom.Diamond, payItem.priceInLess, diamondPayItem.chargeId, diamondPayItem.priceInRMB,
+                        msg, (result) =>
                         {
-                            if (result) payItem1.GiveReward();
-                        }));
+                            if (result) diamondPayItem.GiveReward();
+                        });
                         return;
                     }
 
 
                     // Both prices are taken because Buy may cost coin and diamond together; both
                     // were already checked above, so neither useCount can fail here.
-                    useCount(2, payItem.priceInCoin);
-                    useCount(1, payItem.priceInDiamond);
+                    useCount((int)ItemIDCustom.Coin, payItem.priceInCoin);
+                    useCount((int)ItemIDCustom.Diamond, payItem.priceInDiamond);
                     payItem.GiveReward();
                     callback_dealPay(new UPayResult(),-1,-1);
                     break;
                 case UDealPayReason.Upgrade:
                     payItem = UPay.GetPayConfigItem(data.id, countOrLevel, UDealPayReason.Upgrade);
                     // 看看金币能不能支付
-                    payItem1 = UPay.GetPayConfigItem(1, payItem.priceInLess, UDealPayReason.Buy);
-                    payItem2 = UPay.GetPayConfigItem(2, payItem.priceInLess, UDealPayReason.Buy);
+                    diamondPayItem = UPay.GetPayConfigItem((int)ItemIDCustom.Diamond, payItem.priceInLess, UDealPayReason.Buy);
+                    coinPayItem = UPay.GetPayConfigItem((int)ItemIDCustom.Coin, payItem.priceInLess, UDealPayReason.Buy);
 
                     if (GetCoinCount() < payItem.priceInCoin)
                     {
                         var msg = string.Format("Do you wanna spend ${0} to buy {1} {2}"
-                            , payItem2.priceInRMB, payItem2.count, getDataByID(2).name);
-                        UDataSupport.Instance.ShowCurrencyConfirmDialog(2, payItem.priceInLess, payItem2.chargeId, payItem2.priceInRMB,
-                        msg, new System.Action<bool>((result) =>
+                            , coinPayItem.priceInRMB, coinPayItem.count, getDataByID((int)ItemIDCustom.Coin).name);
+                        UDataSupport.Instance.ShowCurrencyConfirmDialog((int)ItemIDCustom.Coin, payItem.priceInLess, coinPayItem.chargeId, coinPayItem.priceInRMB,
+                        msg, (result) =>
                         {
-                            if (result) payItem2.GiveReward();
-                        }));
+                            if (result) coinPayItem.GiveReward();
+                        });
                         return;
                     }
 
                     if (GetDiamondCount() < payItem.priceInDiamond)
                     {
                         var msg = string.Format("Do you wanna spend ${0} to buy {1} {2}"
-                            , payItem1.priceInRMB, payItem1.count, getDataByID(1).name);
-                        UDataSupport.Instance.ShowCurrencyConfirmDialog(1, payItem.priceInLess, payItem1.chargeId, payItem1.priceInRMB,
-                        msg, new System.Action<bool>((result) =>
+                            , diamondPayItem.priceInRMB, diamondPayItem.count, getDataByID((int)ItemIDCustom.Diamond).name);
+                        UDataSupport.Instance.ShowCurrencyConfirmDialog((int)ItemIDCustom.Diamond, payItem.priceInLess, diamondPayItem.chargeId, diamondPayItem.priceInRMB,
+                        msg, (result) =>
                         {
-                            if (result) payItem1.GiveReward();
-                        }));
+                            if (result) diamondPayItem.GiveReward();
+                        });
                         return;
                     }
                     // Unlike Buy, an upgrade spends only one currency: coin if it has a coin
                     // price, otherwise diamond.
                     if (payItem.priceInCoin > 0)
                     {
-                        useCount(2, payItem.priceInCoin);
+                        useCount((int)ItemIDCustom.Coin, payItem.priceInCoin);
                     }
                     else if(payItem.priceInDiamond > 0)
                     {
-                        useCount(1, payItem.priceInDiamond);
+                        useCount((int)ItemIDCustom.Diamond, payItem.priceInDiamond);
                     }
                     payItem.GiveReward();
                     callback_dealPay(new UPayResult(), -1, -1);
@@ -448,19 +448,19 @@ public static class DataManager
                 break;
             case UDataType.UDataMountConfig:
                 {
-                    UDataMountConfig wc = data as UDataMountConfig;
+                    UDataMountConfig mount = data as UDataMountConfig;
                     switch (reason)
                     {
                         case UDealPayReason.Buy:
                         case UDealPayReason.Upgrade:
                             break;
                         case UDealPayReason.QuickUpgrade:
-                            DataManagerMount.addProperty(wc, DataManagerMount.TypeProperty.MountAttackLevel, DataManagerMount.GetPropertyMaxValue(wc, DataManagerMount.TypeProperty.MountAttackLevel));
-                            DataManagerMount.addProperty(wc, DataManagerMount.TypeProperty.MountDefenseLevel, DataManagerMount.GetPropertyMaxValue(wc, DataManagerMount.TypeProperty.MountDefenseLevel));
-                            DataManagerMount.addProperty(wc, DataManagerMount.TypeProperty.MountHPLevel, DataManagerMount.GetPropertyMaxValue(wc, DataManagerMount.TypeProperty.MountHPLevel));
+                            DataManagerMount.addProperty(mount, DataManagerMount.TypeProperty.MountAttackLevel, DataManagerMount.GetPropertyMaxValue(mount, DataManagerMount.TypeProperty.MountAttackLevel));
+                            DataManagerMount.addProperty(mount, DataManagerMount.TypeProperty.MountDefenseLevel, DataManagerMount.GetPropertyMaxValue(mount, DataManagerMount.TypeProperty.MountDefenseLevel));
+                            DataManagerMount.addProperty(mount, DataManagerMount.TypeProperty.MountHPLevel, DataManagerMount.GetPropertyMaxValue(mount, DataManagerMount.TypeProperty.MountHPLevel));
                             // Listeners are told explicitly here because the mount properties are
                             // changed without a level or count save.
-                            sendListener(wc.id);
+                            sendListener(mount.id);
                             break;
                     }
                 }
@@ -469,10 +469,10 @@ public static class DataManager
 
     }
 
-    private static void callback_dealPay(UPayResult reason, int itemID, int itemCount)
+    private static void callback_dealPay(UPayResult result, int itemID, int itemCount)
     {
         // Local Buy and Upgrade come back paid here; an unpaid QuickUpgrade takes the failure branch.
-        if (Application.platform == RuntimePlatform.WiiU && reason.code == UPayResultCode.Success)
+        if (Application.platform == RuntimePlatform.WiiU && result.code == UPayResultCode.Success)
         {
             dealSuccess(s_data, s_reason, s_levelUp);
             if (s_callbackDealPay != null)
@@ -488,7 +488,7 @@ public static class DataManager
         else
         {
             // 成功
-            if (reason.code == UPayResultCode.Success)
+            if (result.code == UPayResultCode.Success)
             {
                 dealSuccess(s_data, s_reason, s_levelUp);
             }
@@ -496,7 +496,7 @@ public static class DataManager
             else
             {
                 Debug.LogError(string.Format("计费失败代码:{0} 信息:{1} id:{2} param:{3}"
-                    , reason.code, reason.message, itemID, itemCount));
+                    , result.code, result.message, itemID, itemCount));
             }
 
             if (s_callbackDealPay != null)
@@ -504,7 +504,7 @@ public static class DataManager
                 Debug.Log("执行回调");
                 // The caller is told false on failure, but the level state is unchanged because
                 // dealSuccess was skipped.
-                s_callbackDealPay(reason.code == UPayResultCode.Success);
+                s_callbackDealPay(result.code == UPayResultCode.Success);
                 s_callbackDealPay = null;
             }
         }

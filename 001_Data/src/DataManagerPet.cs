@@ -157,7 +157,7 @@ public static class DataManagerPet
     {
         init();
         // Any stored value above 0 counts as hatched.
-        return UPlayerUtils.GetInt(pet.id.ToString() + PetCondition.已孵化, 0) > 0 ? true : false;
+        return UPlayerUtils.GetInt(pet.id.ToString() + PetCondition.已孵化, 0) > 0;
     }
 
     /// <summary>
@@ -168,7 +168,7 @@ public static class DataManagerPet
     public static bool isBorning(this UDatasimulatePetConfig pet)
     {
         init();
-        return UPlayerUtils.GetInt(pet.id.ToString() + PetCondition.孵化中, 0) > 0 ? true : false;
+        return UPlayerUtils.GetInt(pet.id.ToString() + PetCondition.孵化中, 0) > 0;
     }
 
     /// <summary>

@@ -86,17 +86,17 @@ public static class DataManagerRole
         // Only these three buff ids are handled. Any other id returns -1.
         switch (buffId)
         {
-            case 19101://经验加成
+            case (int)ItemIDCustom.BonusId://经验加成
                 // The stored level starts at 1 and the role's origin level is added to it. For
                 // example, stored 1 with origin 2 gives 3, capped at bonusMaxLevel.
                 buffLevel = UPlayerUtils.GetInt(data.name + buffId, 1) + data.bonusOriginLevel;
                 buffLevel = buffLevel > data.bonusMaxLevel ? data.bonusMaxLevel : buffLevel;
                 return buffLevel;
-            case 19102://金币加成
+            case (int)ItemIDCustom.CoinsId://金币加成
                 buffLevel = UPlayerUtils.GetInt(data.name + buffId, 1) + data.coinOriginLevel;
                 buffLevel = buffLevel > data.coinMaxLevel ? data.coinMaxLevel : buffLevel;
                 return buffLevel;
-            case 19103://血量加成
+            case (int)ItemIDCustom.HPId://血量加成
                 buffLevel = UPlayerUtils.GetInt(data.name + buffId, 1) + data.hpOriginLevel;
                 buffLevel = buffLevel > data.hpMaxLevel ? data.hpMaxLevel : buffLevel;
                 return buffLevel;
@@ -108,8 +108,7 @@ public static class DataManagerRole
     public static int GetBuffLevelWithoutOrigin(this UDataRole data, int buffId)
     {
         // The raw saved level, defaulting to 1 when never saved, with no origin and no cap.
-        int buffLevel = UPlayerUtils.GetInt(data.name + buffId, 1);
-        return buffLevel;
+        return UPlayerUtils.GetInt(data.name + buffId, 1);
     }
 
     /// <summary>

@@ -66,7 +66,7 @@ public static class DataManagerTask
         }
         // Assumes task ids run on from 18100 with no gaps. Random.Range with ints excludes the
         // upper bound, so the result lies in 18100..18100+count-1.
-        int newTaskID = UnityEngine.Random.Range(18100, 18100 + getCount());
+        int newTaskID = UnityEngine.Random.Range(UDataTaskConfig.MIN_ID, UDataTaskConfig.MIN_ID + getCount());
         UPlayerUtils.Save(LastTaskID, newTaskID);
     }
     public static int GetCurTaskID()

@@ -149,9 +149,9 @@ public static class DataManagerWing
         addProperty(data, TypeProperty.HP, hp);
     }
 
-    public static void addAttack(this UDataWingsConfig data, int hp)
+    public static void addAttack(this UDataWingsConfig data, int attack)
     {
-        addProperty(data, TypeProperty.Attack, hp);
+        addProperty(data, TypeProperty.Attack, attack);
     }
 
     public static void addDefense(this UDataWingsConfig data, int defense)

@@ -73,20 +73,20 @@ public class DataSuport : UDataSupport
     public override string GetPakcageData()
     {
         string str = "";
-        bool flag = false;
+        bool hasEntry = false;
         _list = null;
         for (int i = 0; i < list.Count; i++)
         {
             // Entries whose count is not above zero are skipped.
             if (DataManager.getCount(list[i]) > 0)
             {
-                // The flag puts a comma before every entry except the first written.
-                if (flag)
+                // hasEntry puts a comma before every entry except the first written.
+                if (hasEntry)
                 {
                     str += ",";
                 }
                 else {
-                    flag = true;
+                    hasEntry = true;
                 }
                 str += list[i].id + "_" + DataManager.getCount(list[i]) + "_" + DataManager.getLevel(list[i]);
             }
