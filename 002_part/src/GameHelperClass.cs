@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The class GameHelper.cs is named after: the in-run flag and setting an Image's sprite, by name
+/// The in-run flag and setting an Image's sprite, by name
 /// through a cache of __ImageCache records so each name is loaded once.
 /// </summary>
 public static class GameHelper

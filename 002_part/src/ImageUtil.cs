@@ -1,7 +1,7 @@
 using UnityEngine.UI;
 
 /// <summary>
-/// 004's name for setting an Image's sprite by name; GameHelper does the work.
+/// Sets an Image's sprite by name; GameHelper does the work.
 /// </summary>
 public static class ImageUtil
 {

@@ -8,7 +8,7 @@ class UIBufferHelper : MonoBehaviour {
     /// <summary>
     /// Shared across all instances and never cleared, so lists outlive scene changes.
     /// </summary>
-    public static Dictionary<Object, List<GameObject>> s_dictPoor = new Dictionary<Object, List<GameObject>>();
+    public static Dictionary<Object, List<GameObject>> s_dictPool = new Dictionary<Object, List<GameObject>>();
 
     public void Awake()
     {
@@ -18,9 +18,9 @@ class UIBufferHelper : MonoBehaviour {
 
     public void DestroyObject(GameObject obj, Object key, float duration)
     {
-        StartCoroutine(DestroyObject1(obj, key, duration));
+        StartCoroutine(DestroyObjectAfter(obj, key, duration));
     }
-    IEnumerator DestroyObject1(GameObject obj, Object key,float duration)
+    IEnumerator DestroyObjectAfter(GameObject obj, Object key,float duration)
     {
         // The wait counts scaled time, so a time scale of zero delays pooling indefinitely.
         yield return new WaitForSeconds(duration);
@@ -39,7 +39,7 @@ class UIBufferHelper : MonoBehaviour {
             }
             obj.SetActive(false);
             // The same object added twice appears twice in the key's list.
-            getListPoor(key).Add(obj);
+            getListPool(key).Add(obj);
         }
     }
 
@@ -52,12 +52,12 @@ class UIBufferHelper : MonoBehaviour {
     }
 
 
-    public static List<GameObject> getListPoor(Object key)
+    public static List<GameObject> getListPool(Object key)
     {
-        if (!s_dictPoor.ContainsKey(key))
+        if (!s_dictPool.ContainsKey(key))
         {
-            s_dictPoor.Add(key, new List<GameObject>());
+            s_dictPool.Add(key, new List<GameObject>());
         }
-        return s_dictPoor[key];
+        return s_dictPool[key];
     }
 }

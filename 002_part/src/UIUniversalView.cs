@@ -31,14 +31,14 @@ public class UIUniversalView : MonoBehaviour {
         // Awake stores the most recently woken instance; Show will throw until one has woken.
         instance = this;
     }
-    public static void Show(string tile,string info,string spriteName,
+    public static void Show(string title,string info,string spriteName,
         string ok,string cancel,
         CallBack_Void_B callback,bool fingerOK = false,bool fingerCancel = false,int depth = -1,string stringOther = null
         
         )
     {
         instance.gameObject.SetActive(true);
-        instance.init(tile,info,spriteName,ok,cancel,callback,fingerOK,fingerCancel,stringOther);
+        instance.init(title,info,spriteName,ok,cancel,callback,fingerOK,fingerCancel,stringOther);
     }
     void initPosition()
     {
@@ -131,7 +131,7 @@ public class UIUniversalView : MonoBehaviour {
         m_objectFingerOK.SetActive(fingerOK);
         m_objectFingerCancel.SetActive(finggerCancel);
     }
-    protected void init(string tile, string info, string spriteName,
+    protected void init(string title, string info, string spriteName,
         string ok, string cancel, CallBack_Void_B calback, bool fingerOK, bool fingerCancel,
         string other
         )
@@ -145,7 +145,7 @@ public class UIUniversalView : MonoBehaviour {
 
         // Positions must be captured before RefreshButton moves the OK button.
         initPosition();
-        RefreshTitleInfoItem(tile,info,spriteName,other);
+        RefreshTitleInfoItem(title,info,spriteName,other);
         RefreshFinger(fingerOK,fingerCancel);
         RefreshButton(ok,cancel);
     }

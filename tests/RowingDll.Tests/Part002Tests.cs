@@ -98,10 +98,10 @@ public class Part002Tests
         UIBufferHelper.instance.DestroyObject(hidden, key);
         UIBufferHelper.instance.DestroyObject(later, key, 0.5f);
         Host.Step(0.3f);
-        Assert.Equal(new[] { now, hidden }, UIBufferHelper.getListPoor(key));
+        Assert.Equal(new[] { now, hidden }, UIBufferHelper.getListPool(key));
         Assert.True(later.activeSelf);
         Host.Step(0.3f);
-        Assert.Equal(new[] { now, hidden, later }, UIBufferHelper.getListPoor(key));
+        Assert.Equal(new[] { now, hidden, later }, UIBufferHelper.getListPool(key));
         Assert.Same(pool.transform, now.transform.parent);
         Assert.Same(pool.transform, later.transform.parent);
         Assert.Same(parent.transform, hidden.transform.parent);   // a hidden object keeps its parent
