@@ -54,7 +54,6 @@ public class CardManager
         List<CardItem> rList = new List<CardItem>();
         List<CardItem> allItems = new List<CardItem>();
         allItems.AddRange(items);
-        int itemsCount = allItems.Count;
        
         while (rList.Count < nums && allItems.Count > 0)
         {

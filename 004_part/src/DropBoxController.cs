@@ -46,8 +46,6 @@ public class DropBoxController : MonoBehaviour
             // fields keep their current values. A field that fails to parse becomes 0, because
             // TryParse writes 0 on failure. Parsed values stay on this instance for later calls.
             string[] values = rate.Split('_');
-            int length = values.Length;
-            int index = 0;
             if (values.Length > 0)
             {
                 int.TryParse(values[0], out coinRate);

@@ -30,7 +30,7 @@ public class GameStart : MonoBehaviour
         PrivilegeManage.instance.Initialize();
         TaskCardsManager.intance.Initialize();
         foreach (string panel in new[] { UIUniversalView.c_name, TaskCardsUI.c_name })
-            ((GameObject)Instantiate(Resources.Load<GameObject>(panel))).SetActive(false);
+            Instantiate(Resources.Load<GameObject>(panel)).SetActive(false);
         ModelLevelManager manager = new GameObject("ModelLevelManager").AddComponent<ModelLevelManager>();
         manager.Initialize();
         ModelLevelCompleteManager.instance.Init();
@@ -40,7 +40,7 @@ public class GameStart : MonoBehaviour
         int count = manager.getLevelNumber();
         for (int level = 1; level <= count; level++)
         {
-            LevelSymbolItem item = ((GameObject)Instantiate(node)).GetComponent<LevelSymbolItem>();
+            LevelSymbolItem item = Instantiate(node).GetComponent<LevelSymbolItem>();
             item.transform.SetParent(map.transform);
             item.transform.localPosition = new Vector3(0, (level - 1) * nodeSpacing, 0);
         }

@@ -98,8 +98,8 @@ public class LuckyReward
     {   //1#2#3#4
         // Entries are separated by '#' and each entry splits on ','; with the default
         // "1,100#200,300" this gives two entries of two fields.
-        string[] item1000 = reward.Split('#');
-        foreach(string item in item1000)
+        string[] entries = reward.Split('#');
+        foreach(string item in entries)
         {
             string[] items = item.Split(',');
             listItem.Add(new Item(int.Parse(items[0]), int.Parse(items[1])));

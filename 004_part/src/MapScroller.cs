@@ -22,7 +22,7 @@ public class MapScroller : MonoBehaviour {
     //固定下来后要触发的事件
     private bool isFixed = false;
 
-    private bool scroller = false;
+    private bool isScrolling = false;
 
     public void LockDrag(bool locked)
     {
@@ -110,7 +110,7 @@ public class MapScroller : MonoBehaviour {
         {
             minFix = false;
         }
-        if (scroller || minFix)
+        if (isScrolling || minFix)
         {
             // Moves a fraction rate of the remaining distance each frame; at 0.1 about 10% per
             // frame.
@@ -131,7 +131,7 @@ public class MapScroller : MonoBehaviour {
     /// <param name="pos"></param>
     public void ScrollTo(Vector3 pos)
     {
-        scroller = true;
+        isScrolling = true;
         targetPos = pos;    
     }
 
@@ -154,7 +154,7 @@ public class MapScroller : MonoBehaviour {
             return;
         }
 		// A drag cancels any ScrollTo easing so the panel follows the finger directly.
-		scroller = false;	
+		isScrolling = false;	
 		//移动操作判断部分
 		targetPos.y += delta.y;
     }

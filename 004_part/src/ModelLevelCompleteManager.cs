@@ -28,7 +28,7 @@ public class ModelLevelCompleteMessage : IComparable
     {
         // Serialises as "id,open,stars,best" with open written as 1 or 0, e.g. "5,1,3,1200"; the
         // string constructor reads the same layout.
-        return _levelID+","+(_canChallenge == true?1:0)+","+_starNum +","+ _bestScore;
+        return _levelID+","+(_canChallenge?1:0)+","+_starNum +","+ _bestScore;
 
     }
     public string showMessage()
@@ -44,7 +44,7 @@ public class ModelLevelCompleteMessage : IComparable
         string[] temp = message.Split(',');
         _levelID = int.Parse(temp[0]);
         // Only the exact text "1" counts as open.
-        _canChallenge = temp[1] == "1" ? true : false;
+        _canChallenge = temp[1] == "1";
         _starNum = int.Parse(temp[2]);
         _bestScore = int.Parse(temp[3]);
         showMessage();
@@ -155,12 +155,12 @@ public class ModelLevelCompleteManager
     /// <returns></returns>
     public int GetAllStarNumber()
     {
-        int num = 0;
+        int total = 0;
         foreach (ModelLevelCompleteMessage msg in completeMessages)
         {
-            num += msg.StarNum;
+            total += msg.StarNum;
         }
-        return num;
+        return total;
     }
     private static ModelLevelCompleteManager _instance;
     public static ModelLevelCompleteManager instance

@@ -18,16 +18,16 @@ public class ModelLevelImpl : ModelLevelInterface
     /// level, the map), 5 to the scene (index) of the item to unlock, which is the map here. The run
     /// is left first.
     /// </summary>
-    public void OnGameOver(int OnGameOver, int index = 2)
+    public void OnGameOver(int exitTo, int index = 2)
     {
-        if (OnGameOver == 4)
+        if (exitTo == 4)
         {
             ModelLevelManager.instance.CurLevelID++;
         }
-        Debug.Log("game over: " + OnGameOver + " scene " + index + " level " + ModelLevelManager.instance.CurLevelID);
+        Debug.Log("game over: " + exitTo + " scene " + index + " level " + ModelLevelManager.instance.CurLevelID);
         GameControl.LeaveRun();
         GameStart map = Object.FindObjectOfType<GameStart>();
-        if (OnGameOver == 4 && ModelLevelManager.instance.getModelLevelMessage(ModelLevelManager.instance.CurLevelID) != null)
+        if (exitTo == 4 && ModelLevelManager.instance.getModelLevelMessage(ModelLevelManager.instance.CurLevelID) != null)
             GameControl.EnterRun();
         else if (map != null)
             map.OnBackToMap(UPlayerUtils.GetInt("KaiJiaCurStar", 0) > 0);

@@ -108,7 +108,7 @@ public class ModelLevelManager : MonoBehaviour {
     public bool isChallegeFail(int resultNum)
     {
         int starNum = DataManagerLevel.getResultStarNum(m_dictMessages[curLevelID], resultNum);
-        return (starNum == 0) ? true : false;
+        return starNum == 0;
     }
 
     /// <summary>
@@ -141,10 +141,10 @@ public class ModelLevelManager : MonoBehaviour {
         // conditions.
         bool canRefresh = DataManagerLevel.getStarCondition(level)[0] > DataManagerLevel.getStarCondition(level)[1];//时间条件为真则可以刷新
 
-        bool hited = true;
+        bool isOpenNext = true;
         if (isNormal && isSuccess)
         {
-            ModelLevelCompleteManager.instance.UpdateMessage(resultNum, starNum, canRefresh,hited);
+            ModelLevelCompleteManager.instance.UpdateMessage(resultNum, starNum, canRefresh,isOpenNext);
         }
 
         return result;
@@ -160,8 +160,7 @@ public class ModelLevelManager : MonoBehaviour {
 
     public int getAllStarNumbers()
     {
-        int count = ModelLevelCompleteManager.instance.GetAllStarNumber();
-        return count;
+        return ModelLevelCompleteManager.instance.GetAllStarNumber();
     }
 
     /// <summary>
@@ -236,8 +235,7 @@ public class ModelLevelManager : MonoBehaviour {
 
     private int getLevelStarNumer(int level)
     {
-        int starNumber = ModelLevelCompleteManager.instance.GetStarNum(level);
-        return starNumber;
+        return ModelLevelCompleteManager.instance.GetStarNum(level);
     }
 
     public void getRewardByItems(List<UDataItem> items)
@@ -251,9 +249,9 @@ public class ModelLevelManager : MonoBehaviour {
     /// <summary>
     /// Adds the item's value to its count.
     /// </summary>
-    public void getRewardByItems(UDataItem items)
+    public void getRewardByItems(UDataItem item)
     {
-        DataManager.addCount(items.id, items.value);
+        DataManager.addCount(item.id, item.value);
     }
 
     public int getPlayerVipLevel()

@@ -14,8 +14,8 @@ public class ModelLevelReward
         _listItem = new List<Item>();
         // Entries are separated by '#' and each entry splits on '_'; "2_500#1_20" yields two
         // pairs.
-        string[] item1000 = RewardItem.Split('#');
-        foreach(string item in item1000)
+        string[] entries = RewardItem.Split('#');
+        foreach(string item in entries)
         {
             string[] items = item.Split('_');
             _listItem.Add(new Item(int.Parse(items[0]), int.Parse(items[1])));

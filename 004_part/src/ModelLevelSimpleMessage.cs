@@ -32,7 +32,7 @@ public class ModelLevelSimpleMessage
 
         // Open when the next level to challenge has reached this id, so every earlier level also
         // reads as open.
-        isOpen = (ModelLevelCompleteManager.instance.NextChallengeLevel() >= id) ? true : false;
+        isOpen = ModelLevelCompleteManager.instance.NextChallengeLevel() >= id;
 	}
 
 }

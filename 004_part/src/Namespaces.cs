@@ -1,4 +1,4 @@
-// Namespaces of the maker's framework that 004's files import and take nothing from.
+// Namespaces of the maker's framework that the game's files import and take nothing from.
 namespace UMT { }
 namespace Tool { }
 namespace Callator { }

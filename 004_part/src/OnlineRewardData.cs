@@ -41,15 +41,15 @@ public class OnlineRewardData
         List<List<Item>> result = new List<List<Item>>();
         // Groups are separated by '#', entries by ',', and type and count by '_'. For example,
         // "1_5,2_3#4_1" makes two groups. An entry without '_' throws.
-        string[] split1 = rewards.Split('#');
-        foreach (string item1 in split1)
+        string[] groups = rewards.Split('#');
+        foreach (string group in groups)
         {
             List<Item> rewardItems = new List<Item>();
-            string[] split2 = item1.Split(',');
-            foreach (string item2 in split2)
+            string[] entries = group.Split(',');
+            foreach (string entry in entries)
             {
-                int type = int.Parse(item2.Split('_')[0]);
-                int count = int.Parse(item2.Split('_')[1]);
+                int type = int.Parse(entry.Split('_')[0]);
+                int count = int.Parse(entry.Split('_')[1]);
                 rewardItems.Add(new Item(type, count));
             }
             result.Add(rewardItems);

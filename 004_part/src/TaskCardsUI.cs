@@ -58,7 +58,7 @@ public class TaskCardsUI : MonoBehaviour
     //刷新任务进度
     private void refreshTaskProgress()
     {
-        bool flag = true;
+        bool allDone = true;
         //將數據刷新到界面
         for (int i = 0; i < m_taskItem.m_taskNumberList.Count; i++)
         {
@@ -75,11 +75,11 @@ public class TaskCardsUI : MonoBehaviour
             else
             {
                 spriteComplete.SetActive(false);
-                flag = false;
+                allDone = false;
             }
         }
         // Shown only when every goal is done. A card with no goals shows it too.
-        m_buttonGetReward.gameObject.SetActive(flag);
+        m_buttonGetReward.gameObject.SetActive(allDone);
     }
 
     //刷新任务
@@ -109,11 +109,11 @@ public class TaskCardsUI : MonoBehaviour
         {
             switch (m_taskItem.m_rewardItemIDList[i])
             {
-                case 1:
-                    DataManager.addCount(1, m_taskItem.m_rewardNumberList[i]);
+                case (int)ItemIDCustom.Diamond:
+                    DataManager.addCount((int)ItemIDCustom.Diamond, m_taskItem.m_rewardNumberList[i]);
                     break;
-                case 2:
-                    DataManager.addCount(2, m_taskItem.m_rewardNumberList[i]);
+                case (int)ItemIDCustom.Coin:
+                    DataManager.addCount((int)ItemIDCustom.Coin, m_taskItem.m_rewardNumberList[i]);
                     break;
             }
         }

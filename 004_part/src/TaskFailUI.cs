@@ -98,7 +98,7 @@ public class TaskFailUI : UPanelBase<TaskFailUI>
         InitPush();
         RefeshStar();
         gradeText.text = ((int)DynamicData.RunScore).ToString();
-        dimonCountText.text = DataManager.getCount(DataManagerItem.getDataByID(1)).ToString();
+        dimonCountText.text = DataManager.getCount(DataManagerItem.getDataByID((int)ItemIDCustom.Diamond)).ToString();
     }
 
     /// <summary>
@@ -255,12 +255,12 @@ public class TaskFailUI : UPanelBase<TaskFailUI>
     }
 
     /// <summary>
-    /// The flag is true when the item is not yet at max level. Contains keeps each type from being
+    /// canLevelUp is true when the item is not yet at max level. Contains keeps each type from being
     /// queued twice.
     /// </summary>
-    public void AddOneKeyUpGradePushLst(bool isMaxLevel, UDataType dataType)
+    public void AddOneKeyUpGradePushLst(bool canLevelUp, UDataType dataType)
     {
-        if (isMaxLevel && !pushOneKeyPushTypeLst.Contains(dataType))
+        if (canLevelUp && !pushOneKeyPushTypeLst.Contains(dataType))
         {
             pushOneKeyPushTypeLst.Add(dataType);
         }
@@ -406,7 +406,7 @@ public class TaskFailUI : UPanelBase<TaskFailUI>
     /// Hides all six action buttons and then shows only the given ones, so at most the listed
     /// buttons remain visible. When nothing is passed, all of them stay hidden.
     /// </summary>
-    private void RefeshBtnState(params GameObject[] obj)
+    private void RefeshBtnState(params GameObject[] shownButtons)
     {
         buyBtnObj.SetActive(false);
         maxLevelBtnObj.SetActive(false);
@@ -415,9 +415,9 @@ public class TaskFailUI : UPanelBase<TaskFailUI>
         oneKeyUpGradeBtnObj.SetActive(false);
         restartBtnObj.SetActive(false);
 
-        for (int i = 0; i < obj.Length; i++)
+        for (int i = 0; i < shownButtons.Length; i++)
         {
-            obj[i].SetActive(true);
+            shownButtons[i].SetActive(true);
         }
     }
 

@@ -68,22 +68,22 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
 
         // Role ids are offset from 1000 to build the model prefab name. For example, role 1002
         // loads Player_3_UI.
-        var roleModel = Resources.Load("Players/Model/UI/Player_" + (m_roleId - 1000 + 1) + "_UI") as GameObject; //新建角色
+        var roleModel = Resources.Load("Players/Model/UI/Player_" + (m_roleId - (int)ItemIDCustom.Player_Start + 1) + "_UI") as GameObject; //新建角色
         // Layer 5 is Unity's built-in UI layer, so the model is drawn by the UI camera.
         HowinMonoUtil.SetLayer(roleModel, 5);
-        GameObject rolePrefab = GameObject.Instantiate(roleModel) as GameObject;
-        rolePrefab.transform.SetParent(roleTrans);
-        rolePrefab.transform.localScale = Vector3.one;
-        rolePrefab.transform.localEulerAngles = Vector3.zero;
-        rolePrefab.transform.localPosition = Vector3.zero;
+        GameObject roleObj = GameObject.Instantiate(roleModel);
+        roleObj.transform.SetParent(roleTrans);
+        roleObj.transform.localScale = Vector3.one;
+        roleObj.transform.localEulerAngles = Vector3.zero;
+        roleObj.transform.localPosition = Vector3.zero;
         // Role 1000 uses its own result animator. Every other role shares the _2 controller.
-        if (m_roleData.id != 1000)
+        if (m_roleData.id != (int)ItemIDCustom.Role1)
         {
-            rolePrefab.GetComponent<Animator>().runtimeAnimatorController = Resources.Load("AnimatorController/UI/Player_gameResult_2") as RuntimeAnimatorController;
+            roleObj.GetComponent<Animator>().runtimeAnimatorController = Resources.Load("AnimatorController/UI/Player_gameResult_2") as RuntimeAnimatorController;
         }
         else
         {
-            rolePrefab.GetComponent<Animator>().runtimeAnimatorController = Resources.Load("AnimatorController/UI/Player_gameResult") as RuntimeAnimatorController;
+            roleObj.GetComponent<Animator>().runtimeAnimatorController = Resources.Load("AnimatorController/UI/Player_gameResult") as RuntimeAnimatorController;
         }
     }
 
@@ -106,7 +106,7 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
             // Progress is the coin count against the next item's cost. For example, 150 coins
             // against a cost of 100 gives 1.5. The bar stops at its max, and smallTipText is
             // shown.
-            float value = DataManager.getCount(2) / (float)lockedItem.unlockCost;
+            float value = DataManager.getCount((int)ItemIDCustom.Coin) / (float)lockedItem.unlockCost;
             // The slider is reset to 0 first so the one-second DOTween fill always starts from
             // empty.
             itemSlider.value = 0;
@@ -125,16 +125,16 @@ public class TaskSuccessUI : UPanelBase<TaskSuccessUI>
         // taken off before the buff is applied.
         int tempScore = (int)DynamicData.RunScore - GameData.curGamePickScore;
         // The cast to int truncates. For example, 1234 × 1.15 gives 1419.
-        finalScore = (int)(tempScore * GetBuffAdd(19101));
+        finalScore = (int)(tempScore * GetBuffAdd((int)ItemIDCustom.BonusId));
 
         int tempCoin = UGameDataManager.getVali(GameData.PickUp_Id) - GameData.curGamePickCoin;
-        finalCoin = (int)(tempCoin * GetBuffAdd(19102));
+        finalCoin = (int)(tempCoin * GetBuffAdd((int)ItemIDCustom.CoinsId));
         USoundManager.Play("分数结算");
         gradeText.init(finalScore);
         coinText.init(finalCoin);
         // The bonus coins are added to currency 2, which is the same count RefreshSlider measures
         // against.
-        DataManager.addCount(2, finalCoin);
+        DataManager.addCount((int)ItemIDCustom.Coin, finalCoin);
         // The high score is saved as an int. A tie does not count as a new record.
         if (finalScore > UPlayerUtils.GetInt("HIGHSCORE", 0))
         {

@@ -19,7 +19,7 @@ public class UI_ModelLeveBuyPhysicalPanel : MonoBehaviour
     {
         if (s_instance == null)
         {
-            GameObject panel = (GameObject)Instantiate(Resources.Load<GameObject>("UI_ModelLeveBuyPhysicalPanel"));
+            GameObject panel = Instantiate(Resources.Load<GameObject>("UI_ModelLeveBuyPhysicalPanel"));
             s_instance = panel.GetComponent<UI_ModelLeveBuyPhysicalPanel>();
         }
         s_instance.gameObject.SetActive(true);

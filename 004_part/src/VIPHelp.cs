@@ -37,8 +37,7 @@ public class VipHelp
         DateTime nowDataTime = DateTime.Now;
         // The three-argument constructor sets the time to midnight; for 14:35 on some day it
         // returns 00:00:00 of that same day.
-        DateTime date = new DateTime(nowDataTime.Year, nowDataTime.Month, nowDataTime.Day);
-        return date;
+        return new DateTime(nowDataTime.Year, nowDataTime.Month, nowDataTime.Day);
     }
 }
 /// <summary>
@@ -114,7 +113,7 @@ public interface ModelLevelInterface
     /// <summary>
     /// index defaults to 2 when the caller omits it.
     /// </summary>
-    void OnGameOver(int OnGameOver, int index = 2);
+    void OnGameOver(int exitTo, int index = 2);
 
     void UpdatePlayer(bool isFirstTime);
 
