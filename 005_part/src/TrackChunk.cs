@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using RoadSystemEnum;
 using TrackMaterialType;
 using UnityEngine;
@@ -116,15 +115,15 @@ public sealed class TrackChunk : IDataSerializable
 		interpolatedWaypoints = WaypointInterpolatorFactory.GetInterpolator(waypointInterpolatorType).Generate(waypoints, interpolationResolution, isForceY);
 		if (interpolatedWaypoints.Length > 0)
 		{
-			Vector3 vector = interpolatedWaypoints[0].position;
-			Vector3 vector2 = interpolatedWaypoints[0].position;
+			Vector3 min = interpolatedWaypoints[0].position;
+			Vector3 max = interpolatedWaypoints[0].position;
 			// Index 0 already seeded both min and max, so the loop stops before it.
-			for (int num = interpolatedWaypoints.Length - 1; num > 0; num--)
+			for (int i = interpolatedWaypoints.Length - 1; i > 0; i--)
 			{
-				vector = Vector3.Min(vector, interpolatedWaypoints[num].position);
-				vector2 = Vector3.Max(vector2, interpolatedWaypoints[num].position);
+				min = Vector3.Min(min, interpolatedWaypoints[i].position);
+				max = Vector3.Max(max, interpolatedWaypoints[i].position);
 			}
-			bounds.SetMinMax(vector, vector2);
+			bounds.SetMinMax(min, max);
 		}
 		else
 		{
@@ -155,10 +154,8 @@ public sealed class TrackChunk : IDataSerializable
 			// Distance accumulates along the chain: a previous piece starting at 100 with length
 			// 40 makes this piece start at 140.
 			absoluteDistance = lastChunk.absoluteDistance + lastChunk.Length();
-			Vector3 position = trackWaypoint.position;
-			Quaternion rotation = Quaternion.LookRotation(trackWaypoint.forward, Vector3.up);
-			this.position = position;
-			this.rotation = rotation;
+			position = trackWaypoint.position;
+			rotation = Quaternion.LookRotation(trackWaypoint.forward, Vector3.up);
 		}
 		else
 		{
@@ -250,23 +247,23 @@ public sealed class TrackChunk : IDataSerializable
 	private bool IsPointInside(Vector3 worldPos, out TrackChunkHitInfo hitInfo, bool fillHitInfo)
 	{
 		Vector3 pos = TransformGlobalPositionToLocal(worldPos);
-		for (int num = 0; num < waypoints.Length - 1; num++)
+		for (int i = 0; i < waypoints.Length - 1; i++)
 		{
-			TrackWaypoint trackWaypoint = waypoints[num];
-			TrackWaypoint trackWaypoint2 = waypoints[num + 1];
+			TrackWaypoint startWaypoint = waypoints[i];
+			TrackWaypoint endWaypoint = waypoints[i + 1];
 			// A projection parameter above 1 means the point lies beyond the far waypoint of this
 			// edge.
-			if (RoadSystemMathUtils.ProjectPointToLineSegmentIgnoringYAndReturnT(trackWaypoint.position, trackWaypoint2.position, pos) > 1f)
+			if (RoadSystemMathUtils.ProjectPointToLineSegmentIgnoringYAndReturnT(startWaypoint.position, endWaypoint.position, pos) > 1f)
 			{
-				Vector3 b = trackWaypoint.tangent * trackWaypoint.halfWidth;
-				Vector3 pos2 = trackWaypoint.position - b;
-				Vector3 b2 = trackWaypoint2.tangent * trackWaypoint2.halfWidth;
-				Vector3 pos3 = trackWaypoint2.position - b2;
-				if (RoadSystemMathUtils.ProjectPointToLineSegmentIgnoringYAndReturnT(pos2, pos3, pos) > 1f)
+				Vector3 startSide = startWaypoint.tangent * startWaypoint.halfWidth;
+				Vector3 startLeft = startWaypoint.position - startSide;
+				Vector3 endSide = endWaypoint.tangent * endWaypoint.halfWidth;
+				Vector3 endLeft = endWaypoint.position - endSide;
+				if (RoadSystemMathUtils.ProjectPointToLineSegmentIgnoringYAndReturnT(startLeft, endLeft, pos) > 1f)
 				{
-					Vector3 pos4 = trackWaypoint.position + b;
-					Vector3 pos5 = trackWaypoint2.position + b2;
-					if (RoadSystemMathUtils.ProjectPointToLineSegmentIgnoringYAndReturnT(pos4, pos5, pos) > 1f)
+					Vector3 startRight = startWaypoint.position + startSide;
+					Vector3 endRight = endWaypoint.position + endSide;
+					if (RoadSystemMathUtils.ProjectPointToLineSegmentIgnoringYAndReturnT(startRight, endRight, pos) > 1f)
 					{
 						continue;
 					}
@@ -275,9 +272,9 @@ public sealed class TrackChunk : IDataSerializable
 			float interpolatedTangetDistance;
 			// The search starts at the interpolated index recorded for this span's first waypoint,
 			// so only the path from that point on is examined.
-			TrackWaypoint interpolatedWaypoint = WaypointInterpolator.Interpolate(interpolatedWaypoints, pos, out interpolatedTangetDistance, trackWaypoint.interpolatedStartAt);
+			TrackWaypoint interpolatedWaypoint = WaypointInterpolator.Interpolate(interpolatedWaypoints, pos, out interpolatedTangetDistance, startWaypoint.interpolatedStartAt);
 			// Lateral distances beyond ±1 count as off the road.
-			if (interpolatedTangetDistance < -1f || interpolatedTangetDistance > 1f)
+			if (interpolatedTangetDistance < -TRACK_TANGENT_DISTANCE_TOLERANCE || interpolatedTangetDistance > TRACK_TANGENT_DISTANCE_TOLERANCE)
 			{
 				// The first span that is not skipped decides the result; later spans are never
 				// tried.
@@ -413,9 +410,9 @@ public sealed class TrackChunk : IDataSerializable
 		else
 		{
 			trackChunk.waypointInterpolatorType = WaypointInterpolatorType.三次插值样条曲线;
-			trackChunk.trackMeshGenerator = (TrackMeshGeneratorFactory.Instance.GetInstance(1) as TrackMeshGenerator);
-			trackChunk.roadShoulderMeshGenerator = (RoadShoulderMeshGeneratorFactory.Instance.GetInstance(1) as RoadShoulderMeshGenerator);
-			trackChunk.sidewallMeshGenerator = (SidewallMeshGeneratorFactory.Instance.GetInstance(1) as SidewallMeshGenerator);
+			trackChunk.trackMeshGenerator = TrackMeshGeneratorFactory.Instance.GetInstance((int)TrackMeshGeneratorType.Default) as TrackMeshGenerator;
+			trackChunk.roadShoulderMeshGenerator = RoadShoulderMeshGeneratorFactory.Instance.GetInstance((int)RoadShoulderMeshGeneratorType.Default) as RoadShoulderMeshGenerator;
+			trackChunk.sidewallMeshGenerator = SidewallMeshGeneratorFactory.Instance.GetInstance((int)SidewallMeshGeneratorType.Default) as SidewallMeshGenerator;
 		}
 		return trackChunk;
 	}
@@ -451,8 +448,7 @@ public sealed class TrackChunk : IDataSerializable
 		rotation.ToAngleAxis(out angle, out axis);
 		axis[1] *= -1f;
 		axis[2] *= -1f;
-		rotation = Quaternion.AngleAxis(angle, axis);
-		return rotation;
+		return Quaternion.AngleAxis(angle, axis);
 	}
 
 	/// <summary>
@@ -462,11 +458,11 @@ public sealed class TrackChunk : IDataSerializable
 	public float GetMinDistanceToPosition(Vector3 pos)
 	{
 		pos = TransformGlobalPositionToLocal(pos);
-		Vector3 vector = waypoints[0].position - pos;
-		Vector3 vector2 = waypoints[waypoints.Length - 1].position - pos;
-		float num = vector.x * vector.x + vector.z * vector.z;
-		float num2 = vector2.x * vector2.x + vector2.z * vector2.z;
-		return Mathf.Sqrt(Mathf.Min(num, num2));
+		Vector3 toFirst = waypoints[0].position - pos;
+		Vector3 toLast = waypoints[waypoints.Length - 1].position - pos;
+		float firstSqr = toFirst.x * toFirst.x + toFirst.z * toFirst.z;
+		float lastSqr = toLast.x * toLast.x + toLast.z * toLast.z;
+		return Mathf.Sqrt(Mathf.Min(firstSqr, lastSqr));
 	}
 
 	/// <summary>
@@ -475,13 +471,13 @@ public sealed class TrackChunk : IDataSerializable
 	public float GetLastWaypointDistanceToPosition(Vector3 pos)
 	{
 		pos = TransformGlobalPositionToLocal(pos);
-		Vector3 vector = waypoints[waypoints.Length - 1].positionLeft - pos;
-		Vector3 vector2 = waypoints[waypoints.Length - 1].position - pos;
-		Vector3 vector3 = waypoints[waypoints.Length - 1].positionRight - pos;
-		float num = vector.x * vector.x + vector.z * vector.z;
-		float num2 = vector2.x * vector2.x + vector2.z * vector2.z;
-		float num3 = vector3.x * vector3.x + vector3.z * vector3.z;
-		return Mathf.Sqrt(Mathf.Max(Mathf.Max(num, num2), num3));
+		Vector3 toLeft = waypoints[waypoints.Length - 1].positionLeft - pos;
+		Vector3 toCentre = waypoints[waypoints.Length - 1].position - pos;
+		Vector3 toRight = waypoints[waypoints.Length - 1].positionRight - pos;
+		float leftSqr = toLeft.x * toLeft.x + toLeft.z * toLeft.z;
+		float centreSqr = toCentre.x * toCentre.x + toCentre.z * toCentre.z;
+		float rightSqr = toRight.x * toRight.x + toRight.z * toRight.z;
+		return Mathf.Sqrt(Mathf.Max(Mathf.Max(leftSqr, centreSqr), rightSqr));
 	}
 
 	public bool IsValid()

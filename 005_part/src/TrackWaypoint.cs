@@ -166,51 +166,51 @@ public struct TrackWaypoint : IDataSerializable
 	{
 		// Dividing by halfWidth does not change which piece is chosen, but a halfWidth of zero
 		// gives NaN, and every comparison with NaN is false.
-		float num = tangentDistance / halfWidth;
-		float num2 = leftSegment.x / halfWidth;
-		float num3 = rightSegment.x / halfWidth;
-		if (num > num3)
+		float normalizedDistance = tangentDistance / halfWidth;
+		float normalizedLeft = leftSegment.x / halfWidth;
+		float normalizedRight = rightSegment.x / halfWidth;
+		if (normalizedDistance > normalizedRight)
 		{
 			// Interpolates from the right segment point out to the road edge, which is at height
 			// 0; at tangentDistance equal to halfWidth it returns the right edge.
-			Vector2 vector = new Vector2(halfWidth, 0f) - rightSegment;
-			float num4 = (tangentDistance - rightSegment.x) / vector.x;
-			vector *= num4;
-			return positionSegmentRight + vector.x * tangent + vector.y * normal;
+			Vector2 rightPiece = new Vector2(halfWidth, 0f) - rightSegment;
+			float rightT = (tangentDistance - rightSegment.x) / rightPiece.x;
+			rightPiece *= rightT;
+			return positionSegmentRight + rightPiece.x * tangent + rightPiece.y * normal;
 		}
-		if (num < num2)
+		if (normalizedDistance < normalizedLeft)
 		{
-			Vector2 vector2 = new Vector2(-halfWidth, 0f) - leftSegment;
-			float num5 = (tangentDistance - leftSegment.x) / vector2.x;
-			vector2 *= num5;
-			return positionSegmentLeft + vector2.x * tangent + vector2.y * normal;
+			Vector2 leftPiece = new Vector2(-halfWidth, 0f) - leftSegment;
+			float leftT = (tangentDistance - leftSegment.x) / leftPiece.x;
+			leftPiece *= leftT;
+			return positionSegmentLeft + leftPiece.x * tangent + leftPiece.y * normal;
 		}
-		// Segment points with equal X make vector3.x zero and divide by it.
-		Vector2 vector3 = rightSegment - leftSegment;
-		float num6 = (tangentDistance - leftSegment.x) / vector3.x;
-		vector3 *= num6;
-		return positionSegmentLeft + vector3.x * tangent + vector3.y * normal;
+		// Segment points with equal X make middlePiece.x zero and divide by it.
+		Vector2 middlePiece = rightSegment - leftSegment;
+		float middleT = (tangentDistance - leftSegment.x) / middlePiece.x;
+		middlePiece *= middleT;
+		return positionSegmentLeft + middlePiece.x * tangent + middlePiece.y * normal;
 	}
 
 	public Vector3 GetTrackNormal(float tangentDistance)
 	{
-		float num = tangentDistance / halfWidth;
-		float num2 = leftSegment.x / halfWidth;
-		float num3 = rightSegment.x / halfWidth;
-		if (num > num3)
+		float normalizedDistance = tangentDistance / halfWidth;
+		float normalizedLeft = leftSegment.x / halfWidth;
+		float normalizedRight = rightSegment.x / halfWidth;
+		if (normalizedDistance > normalizedRight)
 		{
-			Vector2 vector = new Vector2(halfWidth, 0f) - rightSegment;
+			Vector2 rightPiece = new Vector2(halfWidth, 0f) - rightSegment;
 			// The 2D direction turned a quarter turn gives the surface normal in the tangent–up
 			// plane, then rotation takes it into the waypoint's frame.
-			return rotation * new Vector3(0f - vector.y, vector.x).normalized;
+			return rotation * new Vector3(0f - rightPiece.y, rightPiece.x).normalized;
 		}
-		if (num < num2)
+		if (normalizedDistance < normalizedLeft)
 		{
-			Vector2 vector2 = new Vector2(-halfWidth, 0f) - leftSegment;
-			return rotation * new Vector3(vector2.y, 0f - vector2.x).normalized;
+			Vector2 leftPiece = new Vector2(-halfWidth, 0f) - leftSegment;
+			return rotation * new Vector3(leftPiece.y, 0f - leftPiece.x).normalized;
 		}
-		Vector2 vector3 = rightSegment - leftSegment;
-		return rotation * new Vector3(0f - vector3.y, vector3.x).normalized;
+		Vector2 middlePiece = rightSegment - leftSegment;
+		return rotation * new Vector3(0f - middlePiece.y, middlePiece.x).normalized;
 	}
 
 	/// <summary>
@@ -219,44 +219,44 @@ public struct TrackWaypoint : IDataSerializable
 	/// </summary>
 	public void GetTrackPositionAndNormal(float tangentDistance, out Vector3 outPosition, out Vector3 outNormal)
 	{
-		float num = tangentDistance / halfWidth;
-		float num2 = leftSegment.x / halfWidth;
-		float num3 = rightSegment.x / halfWidth;
-		Vector3 vector = tangent;
-		Vector3 vector2 = normal;
-		if (num > num3)
+		float normalizedDistance = tangentDistance / halfWidth;
+		float normalizedLeft = leftSegment.x / halfWidth;
+		float normalizedRight = rightSegment.x / halfWidth;
+		Vector3 tangentAxis = tangent;
+		Vector3 normalAxis = normal;
+		if (normalizedDistance > normalizedRight)
 		{
-			Vector2 vector3 = new Vector2(halfWidth, 0f) - rightSegment;
-			outNormal = rotation * new Vector3(0f - vector3.y, vector3.x).normalized;
-			float num4 = (tangentDistance - rightSegment.x) / vector3.x;
-			outPosition = position + (vector3.x * num4 + rightSegment.x) * vector + (vector3.y * num4 + rightSegment.y) * vector2;
+			Vector2 rightPiece = new Vector2(halfWidth, 0f) - rightSegment;
+			outNormal = rotation * new Vector3(0f - rightPiece.y, rightPiece.x).normalized;
+			float rightT = (tangentDistance - rightSegment.x) / rightPiece.x;
+			outPosition = position + (rightPiece.x * rightT + rightSegment.x) * tangentAxis + (rightPiece.y * rightT + rightSegment.y) * normalAxis;
 		}
-		else if (num < num2)
+		else if (normalizedDistance < normalizedLeft)
 		{
-			Vector2 vector4 = new Vector2(-halfWidth, 0f) - leftSegment;
-			outNormal = rotation * new Vector3(vector4.y, 0f - vector4.x).normalized;
-			float num5 = (tangentDistance - leftSegment.x) / vector4.x;
-			outPosition = position + (vector4.x * num5 + leftSegment.x) * vector + (vector4.y * num5 + leftSegment.y) * vector2;
+			Vector2 leftPiece = new Vector2(-halfWidth, 0f) - leftSegment;
+			outNormal = rotation * new Vector3(leftPiece.y, 0f - leftPiece.x).normalized;
+			float leftT = (tangentDistance - leftSegment.x) / leftPiece.x;
+			outPosition = position + (leftPiece.x * leftT + leftSegment.x) * tangentAxis + (leftPiece.y * leftT + leftSegment.y) * normalAxis;
 		}
 		else
 		{
-			Vector2 vector5 = rightSegment - leftSegment;
-			outNormal = rotation * new Vector3(0f - vector5.y, vector5.x).normalized;
-			float num6 = (tangentDistance - leftSegment.x) / vector5.x;
-			outPosition = position + (vector5.x * num6 + leftSegment.x) * vector + (vector5.y * num6 + leftSegment.y) * vector2;
+			Vector2 middlePiece = rightSegment - leftSegment;
+			outNormal = rotation * new Vector3(0f - middlePiece.y, middlePiece.x).normalized;
+			float middleT = (tangentDistance - leftSegment.x) / middlePiece.x;
+			outPosition = position + (middlePiece.x * middleT + leftSegment.x) * tangentAxis + (middlePiece.y * middleT + leftSegment.y) * normalAxis;
 		}
 	}
 
 	public Vector3 GetTrackTangent(float tangentDistance)
 	{
-		float num = tangentDistance / halfWidth;
-		float num2 = leftSegment.x / halfWidth;
-		float num3 = rightSegment.x / halfWidth;
-		if (num > num3)
+		float normalizedDistance = tangentDistance / halfWidth;
+		float normalizedLeft = leftSegment.x / halfWidth;
+		float normalizedRight = rightSegment.x / halfWidth;
+		if (normalizedDistance > normalizedRight)
 		{
 			return (new Vector2(halfWidth, 0f) - rightSegment).normalized;
 		}
-		if (num < num2)
+		if (normalizedDistance < normalizedLeft)
 		{
 			return (leftSegment - new Vector2(-halfWidth, 0f)).normalized;
 		}
@@ -275,9 +275,9 @@ public struct TrackWaypoint : IDataSerializable
 
 	public float GetFloorCeilDistance(float tangentDistance)
 	{
-		Vector3 vector = GetCeilPosition(tangentDistance);
+		Vector3 ceilPosition = GetCeilPosition(tangentDistance);
 		Vector3 trackPosition = GetTrackPosition(tangentDistance);
-		return Vector3.Dot(vector - trackPosition, normal);
+		return Vector3.Dot(ceilPosition - trackPosition, normal);
 	}
 
 	/// <summary>
