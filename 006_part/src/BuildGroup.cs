@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The scenery (build) layer of a level part, the IGroup that 005's proxy adds for a BuildGroupFactory record: its
+/// The scenery (build) layer of a level part, the IGroup that the proxy (DataSerializableProxyBehavior) adds for a BuildGroupFactory record: its
 /// buildings (kept as BuildInfo, each standing as an object of its name), death zones, ground boxes and road forks,
 /// built from the proxy's BuildGroupData and written back into it.
 /// </summary>

@@ -79,10 +79,10 @@ public class BuildGroupTransition {
 
         // A null or empty saved array leaves info.buildLightmapInfo untouched.
         if (data.buildLightmapInfo != null && data.buildLightmapInfo.Length > 0) {
-            BuildLightmapInfoData[] _dara = data.buildLightmapInfo;
-            info.buildLightmapInfo = new BuildLightmapInfo[_dara.Length];
-            for (int i = 0; i < _dara.Length; i++) {
-                BuildLightmapInfoData _dataLmData = _dara[i];
+            BuildLightmapInfoData[] _lmDatas = data.buildLightmapInfo;
+            info.buildLightmapInfo = new BuildLightmapInfo[_lmDatas.Length];
+            for (int i = 0; i < _lmDatas.Length; i++) {
+                BuildLightmapInfoData _dataLmData = _lmDatas[i];
                 BuildLightmapInfo _dataLmInfo = new BuildLightmapInfo();
                 _dataLmInfo.renderInd = _dataLmData.renderInd;
                 _dataLmInfo.lightmapIndex = _dataLmData.lightmapIndex;

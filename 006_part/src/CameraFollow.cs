@@ -176,15 +176,15 @@ public class CameraFollow : MonoBehaviour {
             waterEffect.SetActive(true);
             // Playing systems are stopped and cleared so a repeat splash restarts from the
             // beginning. The effect hides itself one second after the last splash.
-            ParticleSystem[] spts = waterEffect.GetComponentsInChildren<ParticleSystem>();
-            for (int i = 0; i < spts.Length; i++)
+            ParticleSystem[] particles = waterEffect.GetComponentsInChildren<ParticleSystem>();
+            for (int i = 0; i < particles.Length; i++)
             {
-                if (spts[i].isPlaying)
+                if (particles[i].isPlaying)
                 {
-                    spts[i].Stop();
-                    spts[i].Clear();
+                    particles[i].Stop();
+                    particles[i].Clear();
                 }
-                spts[i].Play();
+                particles[i].Play();
             }
             CancelInvoke("HideWaterEffect");
             Invoke("HideWaterEffect", 1f);

@@ -246,7 +246,7 @@ public class CameraParameterRecorder : MonoBehaviour
     private void InitSpline()
     {
         CameraFollow cameraFollow = CameraFollow.Instance;
-        mSplineInterp = GetComponent(typeof(SplineObstacleInterpolator)) as SplineObstacleInterpolator;
+        mSplineInterp = GetComponent<SplineObstacleInterpolator>();
         if (mSplineInterp == null)
             mSplineInterp = gameObject.AddComponent<SplineObstacleInterpolator>();
         SetupSplineInterpolator(mSplineInterp, mTransforms);

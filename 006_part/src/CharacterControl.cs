@@ -817,7 +817,7 @@ public class CharacterControl : MonoBehaviour
 	/// </summary>
 	bool isCrit()
 	{
-		return UnityEngine.Random.Range(1, 100) < petCritRate ? true : false;
+		return UnityEngine.Random.Range(1, 100) < petCritRate;
 	}
 
 	/// <summary>
@@ -1466,7 +1466,7 @@ public class CharacterControl : MonoBehaviour
                 if (characterState != running)
                 {
                     characterState = running;
-                    ((Running)running).Reset();
+                    running.Reset();
                     Master.gameMode = GameMode.NormalRun;
                 }
                 break;

@@ -35,7 +35,7 @@ public class GameControl : MonoBehaviour
         root.AddComponent<GameControl>();
         GameObject view = Resources.Load<GameObject>("Player");
         view.SetActive(false);
-        GameObject player = (GameObject)Instantiate(view);
+        GameObject player = Instantiate(view);
         view.SetActive(true);
         player.name = "Player";
         player.SetActive(true);

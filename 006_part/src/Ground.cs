@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// One ground (road piece) of the level: its road as 005's track chunks, its lanes' nodes, start point and the
+/// One ground (road piece) of the level: its road as track chunks, its lanes' nodes, start point and the
 /// speed on it. The ground's object stands at the road's start, so what the level puts under it sits relative to it.
 /// </summary>
 public class Ground : MonoBehaviour
@@ -88,7 +88,7 @@ public class Ground : MonoBehaviour
         GetComponent<ObstacleGroup>().CurrGround = this;
     }
 
-    /// <summary>A chunk of 005's default road (GetStraightChunk), bent along an arc of waypoints when it turns; pipes get their heads.</summary>
+    /// <summary>A chunk of the default road (GetStraightChunk), bent along an arc of waypoints when it turns; pipes get their heads.</summary>
     static TrackChunk MakeChunk(Piece piece)
     {
         TrackChunk chunk = TrackChunk.GetStraightChunk(piece.length);

@@ -38,7 +38,7 @@ public class GroundManager : MonoBehaviour
                 ground.HideRoad();
             Destroy(level);
         }
-        level = (GameObject)Instantiate(Resources.Load<GameObject>("Levels/" + levelId));
+        level = Instantiate(Resources.Load<GameObject>("Levels/" + levelId));
         level.transform.SetParent(transform, false);
         grounds = level.GetComponentsInChildren<Ground>();
         for (int i = 0; i < grounds.Length; i++)

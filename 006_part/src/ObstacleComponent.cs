@@ -201,10 +201,10 @@ public class ObstacleComponent : MonoBehaviour
     private bool lastIsRender = true;
 
     public delegate void ClearDropObsCom(ObstacleComponent obj);
-    private ClearDropObsCom _clearFare = null;
+    private ClearDropObsCom _clearDropObs = null;
 
-    public void SetClearFare(ClearDropObsCom clearFareVal) {
-        _clearFare = clearFareVal;
+    public void SetClearDropObs(ClearDropObsCom clearDropObs) {
+        _clearDropObs = clearDropObs;
     }
 
     private bool isPlayAudio = false;
@@ -274,7 +274,7 @@ public class ObstacleComponent : MonoBehaviour
             }
         }
         DrawGizmosMoreDataList();
-        DrawGizmosDebuff();
+        DrawGizmosDebug();
     }
 
     private void DrawGizmosMoreDataList()
@@ -388,11 +388,8 @@ public class ObstacleComponent : MonoBehaviour
             }
             else
             {
-                float topTime = t;
-                float half = topTime;
                 float sy = target.y - start.y;
-                float upSpeed = gravity * half * 0.5f + sy / half;
-                return upSpeed;
+                return gravity * t * 0.5f + sy / t;
             }
         }
     }
@@ -1532,9 +1529,9 @@ public class ObstacleComponent : MonoBehaviour
         {
             brokenLineAttribute.RecycleItem();
         }
-        if (_clearFare != null)
+        if (_clearDropObs != null)
         {
-            _clearFare(this);
+            _clearDropObs(this);
         }
         if (musicTapeControl != null) musicTapeControl.Hide();
     }
@@ -2106,14 +2103,14 @@ public class ObstacleComponent : MonoBehaviour
     public int GetMoveDir()
     {
         bool[] arr = new bool[] { up, down, left, right };
-        int num = 0;
+        int setCount = 0;
         for (int i = 0; i < arr.Length; i++)
         {
-            num += arr[i] ? 1 : 0;
+            setCount += arr[i] ? 1 : 0;
         }
-        if (num > 0)
+        if (setCount > 0)
         {
-            int n = UnityEngine.Random.Range(0, num);
+            int n = UnityEngine.Random.Range(0, setCount);
             for (int i = 0; i < arr.Length; i++)
             {
                 if (arr[i])
@@ -2187,22 +2184,22 @@ public class ObstacleComponent : MonoBehaviour
                     // mechanismCount is a bit mask with bit 0 for mechanism 1 up to bit 3 for
                     // mechanism 4. For example, 5 shows mechanisms 1 and 3. The bounce start's
                     // parent is shown only when no mechanism is set.
-                    triggerData.openMechanism1.gameObject.SetActive((triggerData.mechanismCount & 0x01) == 1 ? true : false);
+                    triggerData.openMechanism1.gameObject.SetActive((triggerData.mechanismCount & 0x01) == 1);
                 }
                 if (triggerData.openMechanism2 != null)
                 {
                     triggerData.openMechanism2.localPosition = obsInfo.openMechanism2;
-                    triggerData.openMechanism2.gameObject.SetActive(((triggerData.mechanismCount & 0x02) >> 1) == 1 ? true : false);
+                    triggerData.openMechanism2.gameObject.SetActive(((triggerData.mechanismCount & 0x02) >> 1) == 1);
                 }
                 if (triggerData.openMechanism3 != null)
                 {
                     triggerData.openMechanism3.localPosition = obsInfo.openMechanism3;
-                    triggerData.openMechanism3.gameObject.SetActive(((triggerData.mechanismCount & 0x04) >> 2) == 1 ? true : false);
+                    triggerData.openMechanism3.gameObject.SetActive(((triggerData.mechanismCount & 0x04) >> 2) == 1);
                 }
                 if (triggerData.openMechanism4 != null)
                 {
                     triggerData.openMechanism4.localPosition = obsInfo.openMechanism4;
-                    triggerData.openMechanism4.gameObject.SetActive(((triggerData.mechanismCount & 0x08) >> 3) == 1 ? true : false);
+                    triggerData.openMechanism4.gameObject.SetActive(((triggerData.mechanismCount & 0x08) >> 3) == 1);
                 }
                 triggerData.bounceStart.parent.gameObject.SetActive(triggerData.mechanismCount == 0);
                 triggerData.flySpeed = obsInfo.flySpeed;
@@ -2306,7 +2303,7 @@ public class ObstacleComponent : MonoBehaviour
             obstacleNormal.musicPointList = new Vector2[] { };
         }
     }
-    private void DrawGizmosDebuff()
+    private void DrawGizmosDebug()
     {
         if (!isDrawGizoms) return;
         Gizmos.color = drawGizomsColor;

@@ -17,10 +17,9 @@ public class ObstacleContainer : MonoBehaviour
     Transform trans;
 
     /// <summary>
-    /// This field hides Behaviour.enabled. It only gates movement, and Update keeps running
-    /// whichever way it is set.
+    /// Gates movement only; Update keeps running whichever way it is set.
     /// </summary>
-    private bool enabled = false;
+    private bool isActivated = false;
 
     public Transform Child;        //增加一个子物体，方便随机障碍物双花演示
 
@@ -85,7 +84,7 @@ public class ObstacleContainer : MonoBehaviour
     /// </summary>
     public void Init()
     {
-        enabled = false;
+        isActivated = false;
         if (type == ObstacleContainerType.两点移动)
         {
             // The collider is used only for trigger activation. OnTriggerEnter turns it off, so it
@@ -110,7 +109,7 @@ public class ObstacleContainer : MonoBehaviour
     void Update()
     {
         // Once active, no further checks run until Init clears the flag.
-        if (Master.IsGameRun() && !this.enabled)
+        if (Master.IsGameRun() && !this.isActivated)
         {
             switch (type)
             {
@@ -119,7 +118,7 @@ public class ObstacleContainer : MonoBehaviour
                     {
                         if (moveObstacleAttribute.openDistanceMode)
                         {
-                            enabled = CheckActive(sqrtMoveActiveDis, moveObstacleAttribute.ActiveDistance > 0, GroundManager.instance.isReverse);
+                            isActivated = CheckActive(sqrtMoveActiveDis, moveObstacleAttribute.ActiveDistance > 0, GroundManager.instance.isReverse);
                         }
                         else if (!moveObstacleAttribute.openDistanceMode)
                         {
@@ -128,7 +127,7 @@ public class ObstacleContainer : MonoBehaviour
                             // waits and one 8 ahead, or anywhere behind, activates. Reverse flips
                             // the comparison.
                             tempDot = Vector3.Dot(playerTrans.forward, (trans.position - playerTrans.position));
-                            enabled = GroundManager.instance.isReverse ? tempDot > moveObstacleAttribute.ActiveDistance : tempDot < moveObstacleAttribute.ActiveDistance;
+                            isActivated = GroundManager.instance.isReverse ? tempDot > moveObstacleAttribute.ActiveDistance : tempDot < moveObstacleAttribute.ActiveDistance;
                         }
 
                     }
@@ -138,12 +137,12 @@ public class ObstacleContainer : MonoBehaviour
                     {
                         if (splineObstacleAttribute.openDistanceMode)
                         {
-                            enabled = CheckActive(sqrtSplineMoveActiveDis, splineObstacleAttribute.ActiveDistance > 0, GroundManager.instance.isReverse);
+                            isActivated = CheckActive(sqrtSplineMoveActiveDis, splineObstacleAttribute.ActiveDistance > 0, GroundManager.instance.isReverse);
                         }
                         else if (!splineObstacleAttribute.openDistanceMode)
                         {
                             tempDot = Vector3.Dot(playerTrans.forward, (trans.position - playerTrans.position));
-                            enabled = GroundManager.instance.isReverse ? tempDot > splineObstacleAttribute.ActiveDistance : tempDot < splineObstacleAttribute.ActiveDistance;
+                            isActivated = GroundManager.instance.isReverse ? tempDot > splineObstacleAttribute.ActiveDistance : tempDot < splineObstacleAttribute.ActiveDistance;
                         }
                     }
                     break;
@@ -203,7 +202,7 @@ public class ObstacleContainer : MonoBehaviour
     /// </summary>
     void UpdateLate()
     {
-        if (Master.IsGameRun() && enabled)
+        if (Master.IsGameRun() && isActivated)
         {
             switch (type)
             {
@@ -228,7 +227,7 @@ public class ObstacleContainer : MonoBehaviour
         if (collider.CompareTag("Player"))
         {
             GetComponent<Collider>().enabled = false;
-            enabled = true;
+            isActivated = true;
         }
     }
 

@@ -264,7 +264,7 @@ public class ObstacleGroup : MonoBehaviour, IGroup, IRoad
                             if (obstacleComps[i].isRecycle)
                             {
                                 // isHide is set together with the pool return and the slot is
-                                // nulled, so PutbackObstaclesCoroutine does not return the same
+                                // nulled, so PutbackObjects does not return the same
                                 // object a second time.
                                 obstacleInfoList[i].isHide = true;
                                 UResourceManager.ReSpawn(obstacleObjs[i]);
@@ -337,7 +337,7 @@ public class ObstacleGroup : MonoBehaviour, IGroup, IRoad
                         if (Vector3.SqrMagnitude(tempObstaclePosition - playerTrans.position) < tempdistance * tempdistance)
                         {
                             pickupGroups[i].ShowPickup();
-                            // PutbackObstaclesCoroutine calls HidePickup only for groups carrying
+                            // PutbackObjects calls HidePickup only for groups carrying
                             // this flag, then clears it.
                             pickupGroups[i].isSpawned = true;
                             creatCount++;
@@ -398,7 +398,7 @@ public class ObstacleGroup : MonoBehaviour, IGroup, IRoad
         // obstacle 200 units ahead is out of range at the default 140, while anything behind the
         // player passes. Otherwise it is a radial check on squared lengths: the default compares
         // against 19600, and a custom showDistance of 60 against 3600.
-        if ((bool)LevelModelManager.Instance && LevelModelManager.Instance.IsRunAfterLevel())
+        if (LevelModelManager.Instance && LevelModelManager.Instance.IsRunAfterLevel())
         {
             return Vector3.Dot(PlayerControl.Instance.trans.forward, obstaclePosition - playerPosition) < (useOwnShowDistance ? showDis : ShowDistance);
         }
@@ -410,9 +410,9 @@ public class ObstacleGroup : MonoBehaviour, IGroup, IRoad
 
     private bool IsHideObstacle(Vector3 obstaclePosition, Vector3 playerPosition)
     {
-        // The (bool) cast uses Unity's object test, so a destroyed LevelModelManager counts as
+        // The check uses Unity's object test, so a destroyed LevelModelManager counts as
         // absent.
-        if ((bool)LevelModelManager.Instance && LevelModelManager.Instance.IsRunAfterLevel())
+        if (LevelModelManager.Instance && LevelModelManager.Instance.IsRunAfterLevel())
         {//跑图
             return Vector3.SqrMagnitude(obstaclePosition - playerPosition) > sqrtShowDistance;
         }
@@ -447,7 +447,7 @@ public class ObstacleGroup : MonoBehaviour, IGroup, IRoad
 
     protected bool IsRunAfterLevel()
     {
-        return (bool)LevelModelManager.Instance && LevelModelManager.Instance.IsRunAfterLevel();
+        return LevelModelManager.Instance && LevelModelManager.Instance.IsRunAfterLevel();
     }
 
     public void AddDropItem(PickupSpawn spawn)
@@ -461,7 +461,7 @@ public class ObstacleGroup : MonoBehaviour, IGroup, IRoad
         dropObsList.Add(obj);
         // The obstacle reports back through ClearDropObs so that it can be removed from
         // dropObsList.
-        obj.SetClearFare(ClearDropObs);
+        obj.SetClearDropObs(ClearDropObs);
     }
 
     private void ClearDropObs(ObstacleComponent obj)
@@ -550,7 +550,7 @@ public class ObstacleGroup : MonoBehaviour, IGroup, IRoad
             for (int i = 0; i < propSpawnInfos.Length; i++)
             {
                 // Each prop is rolled once per show; a showRate of 0.25 shows it about one show in
-                // four. Skipped props leave a null slot, which PutbackObstaclesCoroutine ignores.
+                // four. Skipped props leave a null slot, which PutbackObjects ignores.
                 if (UnityEngine.Random.Range(0.0f, 1.0f) < propSpawnInfos[i].showRate)
                 {
                     GameObject propObj = UResourceManager.Spawn(PrefabGroupNameConfig.PropName, propSpawnInfos[i].spawnID.ToString());
@@ -572,16 +572,6 @@ public class ObstacleGroup : MonoBehaviour, IGroup, IRoad
         if (pickupGroups != null && pickupGroups.Length > 0)
         {
             startShow = true;
-
-            List<PickupSpawnGroup> grouplist = new List<PickupSpawnGroup>();
-
-            for (int i = 0; i < pickupGroups.Length; i++)
-            {
-                if (!pickupGroups[i].isTriggerCreate)
-                {
-                    grouplist.Add(pickupGroups[i]);
-                }
-            }
         }
 
         // Enemies, bosses and NPCs are not spawned by distance; they are initialised once per
@@ -677,10 +667,10 @@ public class ObstacleGroup : MonoBehaviour, IGroup, IRoad
         // are returned only while still parented here; obstacle slots are returned whatever their
         // parent.
         RemoveObstacles();
-        PutbackObstaclesCoroutine();
+        PutbackObjects();
     }
 
-    private void PutbackObstaclesCoroutine()
+    private void PutbackObjects()
     {
         if (obstacleObjs != null && obstacleObjs.Length > 0)
         {
@@ -764,7 +754,6 @@ public class ObstacleGroup : MonoBehaviour, IGroup, IRoad
         // captured and then destroyed; the other kinds are collected as component references and
         // stay in the scene. Inactive children are included.
         List<ObstacleComponent> list = new List<ObstacleComponent>();
-        var test = GetComponentsInChildren<ObstacleComponent>();
         ObstacleComponent[] obstacleList = transform.GetComponentsInChildren<ObstacleComponent>(true);
 
         if (obstacleList != null)

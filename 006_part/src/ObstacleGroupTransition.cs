@@ -529,7 +529,7 @@ public static class ObstacleGroupTransition
         data.shift = info.shift;
         data.forward = info.forward;
         data.autoToPlayerTime = info.autoToPlayerTime;
-        UnityEngine.BoxCollider col = info.GetComponent<UnityEngine.BoxCollider>();
+        BoxCollider col = info.GetComponent<BoxCollider>();
         if (col != null)
         {
             data.colliderCenter = col.center;
@@ -547,7 +547,7 @@ public static class ObstacleGroupTransition
         info.spawnGroupTriggerType = (SpawnGroupTriggerType)data.spawnGroupTriggerType;
         info.distance = data.distance;
         info.spawnID = data.spawnID;
-        info.pickupPositions = data.pickupPositions ?? new UnityEngine.Vector3[0];
+        info.pickupPositions = data.pickupPositions ?? new Vector3[0];
         info.effectType = (SpawnGroupEffectType)data.effectType;
         info.startSpeed = data.startSpeed;
         info.height = data.height;
@@ -557,7 +557,7 @@ public static class ObstacleGroupTransition
         info.autoToPlayerTime = data.autoToPlayerTime;
         if (info.spawnGroupTriggerType == SpawnGroupTriggerType.触发器激活)
         {
-            UnityEngine.BoxCollider col = info.gameObject.AddComponent<UnityEngine.BoxCollider>();
+            BoxCollider col = info.gameObject.AddComponent<BoxCollider>();
             col.isTrigger = true;
             col.center = data.colliderCenter;
             col.size = data.colliderSize;
@@ -578,11 +578,11 @@ public static class ObstacleGroupTransition
     {
         info.transform.localPosition = data.localPosition;
         info.transform.localRotation = data.localRotation;
-        info.start = new UnityEngine.GameObject("start").transform;
+        info.start = new GameObject("start").transform;
         info.start.parent = info.transform;
         info.start.localPosition = data.startPosition;
         info.start.localRotation = data.startRotation;
-        info.end = new UnityEngine.GameObject("end").transform;
+        info.end = new GameObject("end").transform;
         info.end.parent = info.transform;
         info.end.localPosition = data.endPosition;
         info.end.localRotation = data.endRotation;

@@ -55,7 +55,7 @@ public class PickupSpawn : SpawnBase
         coinFlyEffect.SetCoinFlyEffect(transform, this);
         coinShapeEffect = new CoinShapeEffect(transform, this);
     }
-    UnityEngine.Collider col;
+    Collider col;
     Vector3 tempplayerPos;
     Vector3 moveDirect;
     public bool startMagnet;
@@ -77,7 +77,7 @@ public class PickupSpawn : SpawnBase
         speed = 10f;
         velocity = 0;
         curTime = 0;
-        col = GetComponent<UnityEngine.Collider>();
+        col = GetComponent<Collider>();
 		Self.localRotation = Quaternion.identity;
     }
 
@@ -107,7 +107,7 @@ public class PickupSpawn : SpawnBase
     /// <param name="enabled">激活​</param>
     public void Init(bool enabled = true)
     {
-        if (col == null) col = GetComponent<UnityEngine.Collider>();
+        if (col == null) col = GetComponent<Collider>();
         col.enabled = enabled;
         // Init(false) turns off both the collider and Update.
         this.enabled = enabled;
@@ -131,8 +131,8 @@ public class PickupSpawn : SpawnBase
         {
             // Clamps the last step so total motion equals the full offset. E.g. time 0.5, curTime
             // 0.45 and a 0.1 frame move only 0.05.
-            float deltaTime = curTime + UnityEngine.Time.deltaTime <= time ? UnityEngine.Time.deltaTime : time - curTime;
-            curTime += UnityEngine.Time.deltaTime;
+            float deltaTime = curTime + Time.deltaTime <= time ? Time.deltaTime : time - curTime;
+            curTime += Time.deltaTime;
             if (effectType == SpawnGroupEffectType.匀速下落)
             {
                 // Moves down height over time, undoing the upward offset applied in
@@ -144,9 +144,9 @@ public class PickupSpawn : SpawnBase
                 // Horizontal offsets shrink linearly while the vertical follows startSpeed and
                 // gravity. The item ends back where it was before the offset.
                 Self.position -= Self.right * shift * deltaTime / time + Self.forward * forward * deltaTime / time;
-                float height = this.startSpeed * deltaTime + 0.5f * gravity * Mathf.Pow(deltaTime, 2);
+                float rise = this.startSpeed * deltaTime + 0.5f * gravity * Mathf.Pow(deltaTime, 2);
                 this.startSpeed += gravity * deltaTime;
-                Self.position += Self.up * height;
+                Self.position += Self.up * rise;
             }
 
             if (curTime >= time)
@@ -343,7 +343,7 @@ public class PickupSpawn : SpawnBase
     {
         mIsMusicPickup = true;
     }
-    void OnTriggerEnter(UnityEngine.Collider player)
+    void OnTriggerEnter(Collider player)
     {
         // Items already being pulled, or running a fly or shape effect, ignore triggers.
         if (canMagnet() ||
@@ -448,22 +448,19 @@ public class PickupSpawn : SpawnBase
 
     void AddPickupData()
     {
-        int i = 0;
-        bool eatFood;
-        bool ret = false;
+        bool eatFood = false;
         // Food eaten by FlowerControl mutes sound and effect but still grants the rewards below.
         if(FlowerControl.IsOpen)
         {
             eatFood = FlowerControl.Instance.CheckEatPickupFood(spawnID);
-            ret = ret || eatFood;
             if(eatFood)FlowerControl.Instance.EatPickupFood(spawnID);
         }
-		if (!QualityManager.isLow && !ret)
+		if (!QualityManager.isLow && !eatFood)
 		{
 			PlaySound();
             PlayEffect();
 		}
-        for (; i < pickupDatas.Length; i++)
+        for (int i = 0; i < pickupDatas.Length; i++)
         {
             if (pickupDatas[i].type == PickUpType.积分)
             {
@@ -516,13 +513,13 @@ public class PickupSpawn : SpawnBase
 
     void FallLogic()
     {
-        float height = this.startSpeed * Time.deltaTime + gravity * Mathf.Pow(Time.deltaTime, 2) / 2;
+        float step = this.startSpeed * Time.deltaTime + gravity * Mathf.Pow(Time.deltaTime, 2) / 2;
         // The step is clamped to the height left, so the total drop is exactly height. E.g. 0.3
         // left and a 0.5 step moves 0.3 and stops.
-        height = this.height - height >= 0 ? height : this.height;
-        this.height -= height;
+        step = this.height - step >= 0 ? step : this.height;
+        this.height -= step;
         this.startSpeed += gravity * Time.deltaTime;
-        transform.position -= Vector3.up * height;
+        transform.position -= Vector3.up * step;
 
         if (this.height <= 0)
         {
@@ -583,7 +580,6 @@ public class PickupData
     { }
     public PickupData(PlebDataPickupVO pickupVO)
     {
-        type = PickUpType.积分;
         type = pickupVO.type;
         num = pickupVO.num;
     }

@@ -86,48 +86,48 @@ public class PreviewSkillScene : MonoBehaviour
 
     void ShowPlayerModel(int itemID)
     {
-        GameModelHelper gmh = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Player_Start);
-        if (gmh == null) return;
+        GameModelHelper modelHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Player_Start);
+        if (modelHelper == null) return;
 
-        ModelInfoItem mI = gmh.loadModle(itemID);
-        if (mI.modelObj == null) return;
+        ModelInfoItem modelInfo = modelHelper.loadModle(itemID);
+        if (modelInfo.modelObj == null) return;
 
-        model = mI.modelObj;
+        model = modelInfo.modelObj;
         playerModelController = model.GetComponent<PlayerModelController>();
         // E.g. itemID 1002 gives playerId 2 and loads "PreviewSkill3_" plus the weapon id, because
         // prefab names count from 1.
-        playerId = itemID - 1000;
+        playerId = itemID - (int)ItemIDCustom.Player_Start;
         weaponId = UGameDataManager.getVali(GameData.Weapon_Id);
         playerModelController.InitFromUI(playerId);
         playerModelController.PutOnEquipInGame(weaponId);
         aniControl = playerModelController.aniControl;
 
-        GameObject gameObject = Instantiate(Resources.Load<GameObject>("PreviewSkill/PreviewSkill" + (playerId + 1) + "_" + weaponId));
+        GameObject skillObj = Instantiate(Resources.Load<GameObject>("PreviewSkill/PreviewSkill" + (playerId + 1) + "_" + weaponId));
         // Kept inactive until ShowSkill starts it.
-        gameObject.SetActive(false);
-        curPreviewSkill = gameObject.GetComponent<PreviewSkill>();
+        skillObj.SetActive(false);
+        curPreviewSkill = skillObj.GetComponent<PreviewSkill>();
     }
 
     void ShowPetModel(int itemID)
     {
-        GameModelHelper gmh = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Pet_Start);
-        if (gmh == null) return;
+        GameModelHelper modelHelper = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Pet_Start);
+        if (modelHelper == null) return;
 
-        ModelInfoItem mI = gmh.loadModle(itemID, false, "pet");
-        if (mI.modelObj == null) return;
+        ModelInfoItem modelInfo = modelHelper.loadModle(itemID, false, "pet");
+        if (modelInfo.modelObj == null) return;
 
-        model = mI.modelObj;
+        model = modelInfo.modelObj;
         petModelController = model.GetComponent<PetModelController>();
         // Three consecutive item IDs per pet. E.g. 18005 gives petId 1, level 1 and prefab
         // "petPreviewSkill2".
-        petId = (itemID - 18001) / 3;
-        petModelController.petLevel = (itemID - 18001) % 3;
+        petId = (itemID - (int)ItemIDCustom.Pet_Start) / 3;
+        petModelController.petLevel = (itemID - (int)ItemIDCustom.Pet_Start) % 3;
         petModelController.InitFromUI(petId);
         aniControl = petModelController.aniControl;
 
-        GameObject gameObject = Instantiate(Resources.Load<GameObject>("PreviewSkill/petPreviewSkill" + (petId + 1)));
-        gameObject.SetActive(false);
-        curPreviewSkill = gameObject.GetComponent<PreviewSkill>();
+        GameObject skillObj = Instantiate(Resources.Load<GameObject>("PreviewSkill/petPreviewSkill" + (petId + 1)));
+        skillObj.SetActive(false);
+        curPreviewSkill = skillObj.GetComponent<PreviewSkill>();
         curPreviewSkill.transform.parent = transform;
         curPreviewSkill.transform.position = model.transform.position + model.transform.forward * curPreviewSkill.startDistance;
     }

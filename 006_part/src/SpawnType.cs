@@ -1,5 +1,5 @@
 /// <summary>
-/// A spawn point's kind (SpawnBase.type); the code names no member yet.
+/// A spawn point's kind (SpawnBase.type); the code names no member.
 /// </summary>
 public enum SpawnType
 {

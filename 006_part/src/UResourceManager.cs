@@ -33,7 +33,7 @@ public static class UResourceManager
         {
             foreach (GameObject lost in new List<GameObject>(spawned.Keys))
                 if (lost == null) spawned.Remove(lost);
-            obj = (GameObject)Object.Instantiate(item.prefab);
+            obj = Object.Instantiate(item.prefab);
             spawned[obj] = item;
         }
         obj.SetActive(true);
