@@ -3,3 +3,9 @@ namespace UMT { }
 namespace Tool { }
 namespace Callator { }
 namespace GameResource { }
+namespace Howin { }
+namespace BaseEvent.Input { }
+namespace DynamicRiverLibrary { }
+namespace TCommonent.Mapkit { }
+namespace PetSystem { }
+namespace UTools.Modbus { }
