@@ -351,7 +351,7 @@ public delegate void CallBack_Void_B(bool isOk);
 public delegate void CallBack_Void_I(int i);
 
 //充值相关的委托定义
-public delegate UnityEngine.GameObject Callback_GameObject_V();
+public delegate GameObject Callback_GameObject_V();
 public delegate IPayData Callback_IPayData_V();
 public delegate void Callback_V_III( int itemID, int oldLevel, int newLevel);
 public delegate int Callback_I_ListString(List<string> ls);
